@@ -1,0 +1,16 @@
+using Newtonsoft.Json;
+using System;
+
+namespace Telrotec.Models
+{
+    /// <summary>
+    /// A recommended app entry; Descriptio is used under that name.
+    /// </summary>
+    public class RecommendAppInfo
+    {
+        public string Name { get; set; }
+        public string Icon { get; set; }
+        public string Guid { get; set; }
+        public string Descriptio { get; set; }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Telrotec.ViewModels.SampleData
+{
+    public class TingChannelDetailViewModelSampleData : TingChannelDetailViewModel
+    {
+        public TingChannelDetailViewModelSampleData()
+        {
+
+        }
+    }
+}

@@ -1,0 +1,10 @@
+namespace Calnotec.Utility.Helpers
+{
+    public interface IWindowManager
+    {
+        /// <summary>
+        /// Implementations may close asynchronously after an animation.
+        /// </summary>
+        void Close();
+    }
+}

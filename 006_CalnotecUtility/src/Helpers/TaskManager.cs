@@ -1,0 +1,142 @@
+using System;
+using System.Collections.Concurrent;
+using System.Threading;
+using System.Threading.Tasks;
+namespace Calnotec.Utility.Helpers
+{
+    public class TaskManager
+    {
+        private readonly ConcurrentQueue<object> taskQueue;
+        private readonly object initTask;
+        /// <summary>
+        /// At most 100 pending releases; more throws from Release.
+        /// </summary>
+        private readonly Semaphore sem = new System.Threading.Semaphore(0, 100);
+        private readonly CancellationTokenSource cts;
+
+        public TaskManager(Func<Task> initTask)
+        {
+            this.initTask = initTask;
+            this.taskQueue = new ConcurrentQueue<object>();
+            this.cts = new CancellationTokenSource();
+            CancellationToken ct = cts.Token;
+            Task.Factory.StartNew(Run, ct);
+        }
+        public TaskManager(Action initTask)
+        {
+            this.initTask = initTask;
+            this.taskQueue = new ConcurrentQueue<object>();
+            this.cts = new CancellationTokenSource();
+            CancellationToken ct = cts.Token;
+            Task.Factory.StartNew(Run, ct);
+        }
+
+        public void AddTask(Func<Task> task)
+        {
+            taskQueue.Enqueue(task);
+            sem.Release();
+        }
+
+        public void AddTask(Action task)
+        {
+            taskQueue.Enqueue(task);
+            sem.Release();
+        }
+
+        public T AddTask<T>(Func<T> task)
+        {
+            T result = default(T);
+            ManualResetEvent mre = new ManualResetEvent(false);
+            // Wrapped as Func<T>, so the worker matches it only when T is one of the listed types
+            // or a reference type.
+            taskQueue.Enqueue(new Func<T>(() =>
+            {
+                result = task();
+                mre.Set();
+                return result;
+            }));
+            sem.Release();
+            // The caller blocks until the worker runs the task; calling this from a queued task or
+            // before the first task can wait forever.
+            mre.WaitOne();
+            return result;
+        }
+
+        public void Close()
+        {
+            try
+            {
+                cts.Cancel();
+            }
+            catch (Exception)
+            {
+            }
+        }
+
+        private async Task Init()
+        {
+            if (initTask is Func<Task>)
+            {
+                await (initTask as Func<Task>)();
+            }
+            else if (initTask is Action)
+            {
+                (initTask as Action)();
+            }
+        }
+
+        private async void Run()
+        {
+            // The semaphore starts at zero, so initialization waits for the first queued task;
+            // that task then runs after Init.
+            sem.WaitOne();
+            await Init();
+            // Release and the WaitOne inside the loop keep the count in step with queued items, so
+            // each release lets one dequeue through.
+            sem.Release();
+            // Cancellation is checked only between tasks; a loop blocked on WaitOne stays blocked
+            // until another task is added.
+            while (!cts.IsCancellationRequested)
+            {
+                object task;
+                sem.WaitOne();
+                if (taskQueue.TryDequeue(out task))
+                {
+                    if (task is Func<Task>)
+                    {
+                        await (task as Func<Task>)();
+                    }
+                    else if (task is Func<object>)
+                    {
+                        (task as Func<object>)();
+                    }
+                    else if (task is Action)
+                    {
+                        (task as Action)();
+                    }
+                    else if (task is Func<int>)
+                    {
+                        (task as Func<int>)();
+                    }
+                    else if (task is Func<double>)
+                    {
+                        (task as Func<double>)();
+                    }
+                    else if (task is Func<long>)
+                    {
+                        (task as Func<long>)();
+                    }
+                    else if (task is Func<bool>)
+                    {
+                        (task as Func<bool>)();
+                    }
+                    else if (task is Func<DateTime>)
+                    {
+                        (task as Func<DateTime>)();
+                    }
+                }
+                sem.Release();
+            }
+        }
+    }
+}
