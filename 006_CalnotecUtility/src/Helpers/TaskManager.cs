@@ -91,8 +91,8 @@ namespace Calnotec.Utility.Helpers
             // that task then runs after Init.
             sem.WaitOne();
             await Init();
-            // Release and the WaitOne inside the loop keep the count in step with queued items, so
-            // each release lets one dequeue through.
+            // From here the count stays in step with queued items: each AddTask release lets one
+            // dequeue through.
             sem.Release();
             // Cancellation is checked only between tasks; a loop blocked on WaitOne stays blocked
             // until another task is added.
@@ -135,7 +135,6 @@ namespace Calnotec.Utility.Helpers
                         (task as Func<DateTime>)();
                     }
                 }
-                sem.Release();
             }
         }
     }

@@ -1,0 +1,13 @@
+// Stand-in of the Windows Runtime (not on these machines): the store. This app is not in a store here.
+using System;
+
+namespace Windows.ApplicationModel.Store
+{
+    public static class CurrentApp
+    {
+        public static Guid AppId
+        {
+            get { return Guid.Empty; }
+        }
+    }
+}

@@ -1,0 +1,176 @@
+// Stand-in of the Windows Runtime (not on these machines): there is no image codec here. A decoder keeps
+// the encoded bytes as its "pixels" and an encoder writes the pixels it is given, so images pass through
+// unchanged; sizes read as 0 and the display reports the phone's 96 dpi.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Threading.Tasks;
+using Windows.Foundation;
+using Windows.Storage.Streams;
+
+namespace Windows.Graphics.Imaging
+{
+    public enum BitmapRotation { None, Clockwise90Degrees, Clockwise180Degrees, Clockwise270Degrees }
+
+    public enum BitmapPixelFormat { Rgba8, Bgra8 }
+
+    public enum BitmapAlphaMode { Premultiplied, Straight, Ignore }
+
+    public enum ExifOrientationMode { IgnoreExifOrientation, RespectExifOrientation }
+
+    public enum ColorManagementMode { DoNotColorManage, ColorManageToSRgb }
+
+    public class BitmapTransform
+    {
+        public uint ScaledWidth { get; set; }
+
+        public uint ScaledHeight { get; set; }
+
+        public BitmapRotation Rotation { get; set; }
+    }
+
+    public class BitmapTypedValue
+    {
+        public BitmapTypedValue(object value, PropertyType type)
+        {
+            Value = value;
+            Type = type;
+        }
+
+        public object Value { get; private set; }
+
+        public PropertyType Type { get; private set; }
+    }
+
+    public class BitmapPropertySet : Dictionary<string, BitmapTypedValue>
+    {
+    }
+
+    public class PixelDataProvider
+    {
+        private readonly byte[] pixels;
+
+        internal PixelDataProvider(byte[] pixels)
+        {
+            this.pixels = pixels;
+        }
+
+        public byte[] DetachPixelData()
+        {
+            return pixels;
+        }
+    }
+
+    public class BitmapDecoder
+    {
+        private readonly byte[] data;
+
+        private BitmapDecoder(byte[] data)
+        {
+            this.data = data;
+        }
+
+        public uint PixelWidth { get; private set; }
+
+        public uint PixelHeight { get; private set; }
+
+        public double DpiX
+        {
+            get { return 96; }
+        }
+
+        public double DpiY
+        {
+            get { return 96; }
+        }
+
+        public static IAsyncOperation<BitmapDecoder> CreateAsync(IRandomAccessStream stream)
+        {
+            var copy = new MemoryStream();
+            stream.AsStream().CopyTo(copy);
+            return AsyncInfoFactory.From(new BitmapDecoder(copy.ToArray()));
+        }
+
+        public IAsyncOperation<PixelDataProvider> GetPixelDataAsync(BitmapPixelFormat pixelFormat, BitmapAlphaMode alphaMode,
+            BitmapTransform transform, ExifOrientationMode exifOrientationMode, ColorManagementMode colorManagementMode)
+        {
+            return AsyncInfoFactory.From(new PixelDataProvider(data));
+        }
+    }
+
+    public class BitmapEncoder
+    {
+        public static readonly Guid JpegEncoderId = new Guid("1a34f5c1-4a5a-46dc-b644-1f4567e7a676");
+
+        public static readonly Guid PngEncoderId = new Guid("27949969-876a-41d7-9447-568f6a35a4dc");
+
+        private readonly IRandomAccessStream stream;
+
+        private byte[] pixels = new byte[0];
+
+        private BitmapEncoder(IRandomAccessStream stream)
+        {
+            this.stream = stream;
+        }
+
+        public static IAsyncOperation<BitmapEncoder> CreateAsync(Guid encoderId, IRandomAccessStream stream)
+        {
+            return AsyncInfoFactory.From(new BitmapEncoder(stream));
+        }
+
+        public static IAsyncOperation<BitmapEncoder> CreateAsync(Guid encoderId, IRandomAccessStream stream, IEnumerable<KeyValuePair<string, BitmapTypedValue>> encodingOptions)
+        {
+            return CreateAsync(encoderId, stream);
+        }
+
+        public void SetPixelData(BitmapPixelFormat pixelFormat, BitmapAlphaMode alphaMode, uint width, uint height, double dpiX, double dpiY, byte[] pixels)
+        {
+            this.pixels = pixels;
+        }
+
+        public IAsyncAction FlushAsync()
+        {
+            stream.AsStream().Write(pixels, 0, pixels.Length);
+            return AsyncInfoFactory.Done();
+        }
+    }
+}
+
+namespace Windows.Graphics.Display
+{
+    public class DisplayInformation
+    {
+        public float LogicalDpi
+        {
+            get { return 96; }
+        }
+
+        public static DisplayInformation GetForCurrentView()
+        {
+            return new DisplayInformation();
+        }
+    }
+}
+
+namespace Windows.UI.Xaml.Media.Imaging
+{
+    using global::System.Runtime.InteropServices.WindowsRuntime;
+
+    /// <summary>Nothing is rendered here, so a capture holds no pixels.</summary>
+    public class RenderTargetBitmap
+    {
+        public int PixelWidth { get; private set; }
+
+        public int PixelHeight { get; private set; }
+
+        public IAsyncAction RenderAsync(UIElement element)
+        {
+            return AsyncInfoFactory.Done();
+        }
+
+        public IAsyncOperation<IBuffer> GetPixelsAsync()
+        {
+            return AsyncInfoFactory.From(new byte[0].AsBuffer());
+        }
+    }
+}

@@ -1,0 +1,92 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Calnotec.Common.Storage;
+using Calnotec.Utility.Helpers;
+using Windows.System;
+using Windows.UI.Popups;
+using Xunit;
+
+namespace Telrotec.Tests.Utility
+{
+    public class CalnotecUtilityTests
+    {
+        private class Sample
+        {
+            public int Id { get; set; }
+
+            public string Name { get; set; }
+        }
+
+        [Fact]
+        public void SettingsContainerKeepsValuesAcrossInstances()
+        {
+            var first = new AppSettingContainer("user/test.db");
+            first.Set("count", 7);
+            first.Set("sample", new Sample { Id = 3, Name = "three" }, true);
+
+            var second = new AppSettingContainer("user/test.db");
+            Assert.Equal(7, second.Get("count", 0));
+            Assert.Equal("three", second.Get<Sample>("sample", null, true).Name);
+            Assert.Equal(5, second.Get("missing", 5));
+
+            second.Clear();
+            Assert.Null(new AppSettingContainer("user/test.db").Get<Sample>("sample", null, true));
+        }
+
+        [Fact]
+        public async Task TaskQueueRunsWorkInOrderAndHandsBackResults()
+        {
+            var order = new List<string>();
+            var manager = new TaskManager(async () =>
+            {
+                await Task.Delay(50);
+                order.Add("init");
+            });
+            manager.AddTask(async () =>
+            {
+                await Task.Delay(50);
+                order.Add("first");
+            });
+            manager.AddTask(() => order.Add("second"));
+            var number = await Task.Run(() => manager.AddTask(() => order.Count * 10));
+            var text = await Task.Run(() => manager.AddTask(() => "done after " + string.Join(",", order)));
+            manager.Close();
+
+            Assert.Equal(30, number);
+            Assert.Equal("done after init,first,second", text);
+        }
+
+        [Fact]
+        public async Task RateReminderAsksOnEveryTenthLaunchAfterTheFirstTenAndStoresTheAnswer()
+        {
+            var store = new AppSettingContainer("rateReminder.info");
+
+            // Launch 10: no question yet.
+            store.Clear();
+            store.Set("LaunchCount", 9);
+            MessageDialog.NextAnswer = "残忍拒绝";
+            new RateReminder().Reminde();
+            Assert.True(await TestAppData.WaitFor(() => store.Get<int>("LaunchCount") == 10, TimeSpan.FromSeconds(20)));
+            await Task.Delay(300);
+            Assert.Equal("残忍拒绝", MessageDialog.NextAnswer);
+            Assert.False(store.Get<bool>("NeverRemind"));
+
+            // Launch 20, answered "refuse": never asked again.
+            store.Set("LaunchCount", 19);
+            new RateReminder().Reminde();
+            Assert.True(await TestAppData.WaitFor(() => store.Get<bool>("NeverRemind"), TimeSpan.FromSeconds(20)));
+            Assert.Null(MessageDialog.NextAnswer);
+            Assert.False(store.Get<bool>("HasRate"));
+
+            // Launch 30 on a fresh record, answered with the default "rate": the store page opens.
+            store.Clear();
+            store.Set("LaunchCount", 29);
+            new RateReminder().Reminde();
+            Assert.True(await TestAppData.WaitFor(() => store.Get<bool>("HasRate"), TimeSpan.FromSeconds(20)));
+            Assert.StartsWith("zune:reviewapp?appid=", Launcher.Launched.Last().OriginalString);
+            Assert.False(store.Get<bool>("NeverRemind"));
+        }
+    }
+}
