@@ -1,4 +1,3 @@
-using Calnotec.Common.Diagnostics;
 using Calnotec.Common.Extensions;
 using Telrotec.Domain.Interface;
 using Telrotec.Domain.Models;

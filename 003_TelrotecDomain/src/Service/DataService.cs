@@ -104,6 +104,12 @@ namespace Telrotec.Domain.Service
             return await Post<ApiResult<ListResult<TingInfo2>>>("http://api.telrotec.me/ting/category_detail", dic);
         }
 
+        public async Task<RequestResult<ApiResult<string>>> GetTingComment()
+        {
+            var dic = new Dictionary<string, string> { { "client", CLIENT } };
+            return await Post<ApiResult<string>>("http://api.telrotec.me/comment/getnew", dic);
+        }
+
         public async Task<RequestResult<string>> GetHtml(string url)
         {
             var handler = new HttpClientHandler();

@@ -1,10 +1,8 @@
 using System.Threading.Tasks;
 using System.Collections.Generic;
-using Telrotec.Domain.Framework;
 using Telrotec.Domain.Models;
 using Telrotec.Domain.Interface;
 using System;
-using Calnotec.Common.Json;
 
 namespace Telrotec.Domain.Service
 {

@@ -5,7 +5,6 @@ using System.Threading.Tasks;
 using Telrotec.Domain.Interface;
 using Telrotec.Domain.Models;
 using Telrotec.Domain.Models.Read;
-using Telrotec.Domain.Task;
 
 namespace Telrotec.Domain.Service
 {

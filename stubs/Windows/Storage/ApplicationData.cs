@@ -18,6 +18,8 @@ namespace Windows.Storage
                 root = Path.Combine(Path.GetTempPath(), "telrotec-appdata");
             }
             LocalFolder = new StorageFolder(Path.Combine(root, "LocalState"));
+            LocalCacheFolder = new StorageFolder(Path.Combine(root, "LocalCache"));
+            TemporaryFolder = new StorageFolder(Path.Combine(root, "TempState"));
         }
 
         public static ApplicationData Current
@@ -26,16 +28,9 @@ namespace Windows.Storage
         }
 
         public StorageFolder LocalFolder { get; private set; }
-    }
 
-    public sealed class StorageFolder
-    {
-        internal StorageFolder(string path)
-        {
-            Directory.CreateDirectory(path);
-            Path = path;
-        }
+        public StorageFolder LocalCacheFolder { get; private set; }
 
-        public string Path { get; private set; }
+        public StorageFolder TemporaryFolder { get; private set; }
     }
 }

@@ -30,8 +30,15 @@ namespace Windows.Storage.Streams
         public uint Length { get; set; }
     }
 
+    public interface IInputStream : IDisposable
+    {
+        internal Stream Stream { get; }
+    }
+
     public interface IRandomAccessStream : IDisposable
     {
+        IInputStream GetInputStreamAt(ulong position);
+
         ulong Size { get; set; }
 
         ulong Position { get; }
@@ -41,7 +48,7 @@ namespace Windows.Storage.Streams
         internal Stream Stream { get; }
     }
 
-    public class RandomAccessStream : IRandomAccessStream
+    public class RandomAccessStream : IRandomAccessStream, IInputStream
     {
         private readonly Stream stream;
 
@@ -53,6 +60,18 @@ namespace Windows.Storage.Streams
         Stream IRandomAccessStream.Stream
         {
             get { return stream; }
+        }
+
+        Stream IInputStream.Stream
+        {
+            get { return stream; }
+        }
+
+        /// <summary>This stream, read on from the position.</summary>
+        public IInputStream GetInputStreamAt(ulong position)
+        {
+            Seek(position);
+            return this;
         }
 
         public ulong Size
@@ -92,6 +111,11 @@ namespace System.IO
     {
         /// <summary>The .NET stream behind a random-access stream; position and data are shared.</summary>
         public static Stream AsStream(this IRandomAccessStream windowsRuntimeStream)
+        {
+            return windowsRuntimeStream.Stream;
+        }
+
+        public static Stream AsStreamForRead(this IInputStream windowsRuntimeStream)
         {
             return windowsRuntimeStream.Stream;
         }

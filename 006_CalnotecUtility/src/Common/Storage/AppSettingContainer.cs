@@ -1,6 +1,5 @@
 using System.ComponentModel;
 using System.IO;
-using Newtonsoft.Json;
 using Newtonsoft.Json.Linq;
 using Windows.Storage;
 
@@ -28,12 +27,7 @@ namespace Calnotec.Common.Storage
         /// </summary>
         public T Get<T>(string key, T defaultValue = default(T), bool isJson = false)
         {
-            JToken token;
-            if (!Load().TryGetValue(key, out token))
-            {
-                return defaultValue;
-            }
-            return isJson ? JsonConvert.DeserializeObject<T>((string)token) : token.ToObject<T>();
+            return JsonValues.Get(Load(), key, defaultValue, isJson);
         }
 
         public void Set<T>(string key, T value, bool isJson = false)
@@ -41,7 +35,7 @@ namespace Calnotec.Common.Storage
             lock (fileLock)
             {
                 var values = Load();
-                values[key] = isJson ? new JValue(JsonConvert.SerializeObject(value)) : (value == null ? JValue.CreateNull() : JToken.FromObject(value));
+                JsonValues.Set(values, key, value, isJson);
                 Directory.CreateDirectory(Path.GetDirectoryName(path));
                 File.WriteAllText(path, values.ToString());
             }

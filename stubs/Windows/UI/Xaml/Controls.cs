@@ -1,6 +1,7 @@
 // Stand-in of the Windows Runtime (not on these machines): XAML controls as plain objects; a popup that
 // opens writes one line to the console in place of showing itself.
 using System;
+using System.Collections.Generic;
 using Windows.UI.Xaml.Media;
 
 namespace Windows.UI.Xaml.Controls
@@ -12,6 +13,11 @@ namespace Windows.UI.Xaml.Controls
         public Brush Background { get; set; }
 
         public CornerRadius CornerRadius { get; set; }
+
+        internal override IEnumerable<UIElement> VisualChildren()
+        {
+            return Child == null ? new UIElement[0] : new[] { Child };
+        }
     }
 
     public class TextBlock : FrameworkElement

@@ -73,6 +73,11 @@ namespace Windows.UI.Xaml
         public Transform RenderTransform { get; set; }
 
         public Projection Projection { get; set; }
+
+        internal virtual IEnumerable<UIElement> VisualChildren()
+        {
+            return new UIElement[0];
+        }
     }
 
     public class FrameworkElement : UIElement

@@ -1,0 +1,10 @@
+using Newtonsoft.Json;
+
+namespace Telrotec.Domain.Models
+{
+    public class RadioInfo
+    {
+        [JsonProperty("radioid")]
+        public string RadioId { get; set; }
+    }
+}

@@ -1,0 +1,6 @@
+namespace Telrotec.Domain.Models
+{
+    public class UserProfile
+    {
+    }
+}

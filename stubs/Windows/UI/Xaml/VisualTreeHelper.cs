@@ -1,0 +1,19 @@
+// Stand-in of the Windows Runtime (not on these machines): the visual tree, as the element objects hold it.
+using System.Linq;
+
+namespace Windows.UI.Xaml.Media
+{
+    public static class VisualTreeHelper
+    {
+        public static int GetChildrenCount(DependencyObject reference)
+        {
+            var element = reference as UIElement;
+            return element == null ? 0 : element.VisualChildren().Count();
+        }
+
+        public static DependencyObject GetChild(DependencyObject reference, int childIndex)
+        {
+            return ((UIElement)reference).VisualChildren().ElementAt(childIndex);
+        }
+    }
+}
