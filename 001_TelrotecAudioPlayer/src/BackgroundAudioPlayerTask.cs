@@ -19,7 +19,7 @@ namespace Telrotec.AudioPlayer
     {
         private string currentTingId = string.Empty;
         private string tingId = string.Empty;
-        private List<BackgroundAudioPlayerFactory> playList = new List<BackgroundAudioPlayerFactory>();
+        private List<MediaItem> playList = new List<MediaItem>();
 
         private const string AUDIO_LAUDIO_INFO_FILE_NAME = "audioInfo.xml";
         #region Private Fields
@@ -375,7 +375,7 @@ namespace Telrotec.AudioPlayer
                 {
                     var streamReader = new StreamReader(stream.AsStreamForRead(), Encoding.UTF8);
                     var content = streamReader.ReadToEnd();
-                    playList = JsonConvert.DeserializeObject<List<BackgroundAudioPlayerFactory>>(content);
+                    playList = JsonConvert.DeserializeObject<List<MediaItem>>(content);
                 }
             }
             catch (FileNotFoundException)

@@ -3,7 +3,7 @@ using System;
 
 namespace Windows.ApplicationModel.Store
 {
-    public static class CurrentApp
+    public static partial class CurrentApp
     {
         public static Guid AppId
         {

@@ -80,7 +80,7 @@ namespace Windows.Foundation
 
 namespace System
 {
-    public static class WindowsRuntimeSystemExtensions
+    public static partial class WindowsRuntimeSystemExtensions
     {
         public static Task<T> AsTask<T>(this IAsyncOperation<T> operation)
         {
@@ -106,7 +106,7 @@ namespace System
 
 namespace System.Runtime.InteropServices.WindowsRuntime
 {
-    public static class AsyncInfo
+    public static partial class AsyncInfo
     {
         public static IAsyncOperation<T> Run<T>(Func<CancellationToken, Task<T>> taskProvider)
         {

@@ -14,6 +14,19 @@ namespace Windows.Foundation
         public double Height { get; set; }
     }
 
+    public struct Point
+    {
+        public Point(double x, double y)
+        {
+            X = x;
+            Y = y;
+        }
+
+        public double X { get; set; }
+
+        public double Y { get; set; }
+    }
+
     public struct Rect
     {
         public Rect(double x, double y, double width, double height)
@@ -22,6 +35,11 @@ namespace Windows.Foundation
             Y = y;
             Width = width;
             Height = height;
+        }
+
+        public Rect(Point point, Size size)
+            : this(point.X, point.Y, size.Width, size.Height)
+        {
         }
 
         public double X { get; set; }

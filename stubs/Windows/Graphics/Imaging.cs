@@ -20,7 +20,7 @@ namespace Windows.Graphics.Imaging
 
     public enum ColorManagementMode { DoNotColorManage, ColorManageToSRgb }
 
-    public class BitmapTransform
+    public partial class BitmapTransform
     {
         public uint ScaledWidth { get; set; }
 
@@ -29,7 +29,7 @@ namespace Windows.Graphics.Imaging
         public BitmapRotation Rotation { get; set; }
     }
 
-    public class BitmapTypedValue
+    public partial class BitmapTypedValue
     {
         public BitmapTypedValue(object value, PropertyType type)
         {
@@ -42,11 +42,11 @@ namespace Windows.Graphics.Imaging
         public PropertyType Type { get; private set; }
     }
 
-    public class BitmapPropertySet : Dictionary<string, BitmapTypedValue>
+    public partial class BitmapPropertySet : Dictionary<string, BitmapTypedValue>
     {
     }
 
-    public class PixelDataProvider
+    public partial class PixelDataProvider
     {
         private readonly byte[] pixels;
 
@@ -61,7 +61,7 @@ namespace Windows.Graphics.Imaging
         }
     }
 
-    public class BitmapDecoder
+    public partial class BitmapDecoder
     {
         private readonly byte[] data;
 
@@ -98,7 +98,7 @@ namespace Windows.Graphics.Imaging
         }
     }
 
-    public class BitmapEncoder
+    public partial class BitmapEncoder
     {
         public static readonly Guid JpegEncoderId = new Guid("1a34f5c1-4a5a-46dc-b644-1f4567e7a676");
 
@@ -138,7 +138,7 @@ namespace Windows.Graphics.Imaging
 
 namespace Windows.Graphics.Display
 {
-    public class DisplayInformation
+    public partial class DisplayInformation
     {
         public float LogicalDpi
         {
@@ -157,7 +157,7 @@ namespace Windows.UI.Xaml.Media.Imaging
     using global::System.Runtime.InteropServices.WindowsRuntime;
 
     /// <summary>Nothing is rendered here, so a capture holds no pixels.</summary>
-    public class RenderTargetBitmap
+    public partial class RenderTargetBitmap
     {
         public int PixelWidth { get; private set; }
 

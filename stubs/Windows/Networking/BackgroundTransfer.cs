@@ -47,7 +47,7 @@ namespace Windows.Foundation
 
 namespace System
 {
-    public static class WindowsRuntimeProgressExtensions
+    public static partial class WindowsRuntimeProgressExtensions
     {
         public static Task<TResult> AsTask<TResult, TProgress>(this IAsyncOperationWithProgress<TResult, TProgress> source, CancellationToken cancellationToken, IProgress<TProgress> progress)
         {
@@ -84,7 +84,7 @@ namespace Windows.Networking.BackgroundTransfer
         public BackgroundTransferStatus Status;
     }
 
-    public sealed class ResponseInformation
+    public sealed partial class ResponseInformation
     {
         internal ResponseInformation(uint statusCode)
         {
@@ -94,7 +94,7 @@ namespace Windows.Networking.BackgroundTransfer
         public uint StatusCode { get; private set; }
     }
 
-    public sealed class DownloadOperation
+    public sealed partial class DownloadOperation
     {
         private readonly AsyncOperationWithProgress<DownloadOperation, DownloadOperation> run;
 
@@ -193,7 +193,7 @@ namespace Windows.Networking.BackgroundTransfer
         }
     }
 
-    public sealed class BackgroundDownloader
+    public sealed partial class BackgroundDownloader
     {
         internal static readonly List<DownloadOperation> Current = new List<DownloadOperation>();
 

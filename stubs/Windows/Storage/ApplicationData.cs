@@ -6,7 +6,7 @@ using System.IO;
 
 namespace Windows.Storage
 {
-    public sealed class ApplicationData
+    public sealed partial class ApplicationData
     {
         private static readonly Lazy<ApplicationData> current = new Lazy<ApplicationData>(() => new ApplicationData());
 

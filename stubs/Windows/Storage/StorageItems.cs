@@ -27,7 +27,7 @@ namespace Windows.Storage
         IAsyncAction MoveAndReplaceAsync(IStorageFile fileToReplace);
     }
 
-    public sealed class StorageFile : IStorageFile
+    public sealed partial class StorageFile : IStorageFile
     {
         internal StorageFile(string path)
         {
@@ -56,6 +56,11 @@ namespace Windows.Storage
             return AsyncInfoFactory.Done();
         }
 
+        public IAsyncOperation<Streams.IInputStream> OpenSequentialReadAsync()
+        {
+            return AsyncInfoFactory.From<Streams.IInputStream>(new Streams.RandomAccessStream(File.OpenRead(Path)));
+        }
+
         public IAsyncAction MoveAndReplaceAsync(IStorageFile fileToReplace)
         {
             File.Move(Path, fileToReplace.Path, true);
@@ -64,7 +69,7 @@ namespace Windows.Storage
         }
     }
 
-    public sealed class StorageFolder : IStorageItem
+    public sealed partial class StorageFolder : IStorageItem
     {
         internal StorageFolder(string path)
         {

@@ -1,7 +1,9 @@
 // Stand-in of the Windows Runtime (not on these machines): random-access streams and buffers over .NET
-// streams and byte arrays.
+// streams and byte arrays. An input or output stream got at a position reads or writes the same data
+// from its own position, leaving the random-access stream's position as it was.
 using System;
 using System.IO;
+using Windows.Foundation;
 using Windows.Storage.Streams;
 
 namespace Windows.Storage.Streams
@@ -13,7 +15,7 @@ namespace Windows.Storage.Streams
         uint Length { get; set; }
     }
 
-    public sealed class Buffer : IBuffer
+    public sealed partial class Buffer : IBuffer
     {
         internal byte[] Data;
 
@@ -35,26 +37,47 @@ namespace Windows.Storage.Streams
         internal Stream Stream { get; }
     }
 
-    public interface IRandomAccessStream : IDisposable
+    public interface IOutputStream : IDisposable
+    {
+        IAsyncOperationWithProgress<uint, uint> WriteAsync(IBuffer buffer);
+
+        IAsyncOperation<bool> FlushAsync();
+
+        internal Stream Stream { get; }
+    }
+
+    public interface IRandomAccessStream : IInputStream, IOutputStream
     {
         IInputStream GetInputStreamAt(ulong position);
+
+        IOutputStream GetOutputStreamAt(ulong position);
 
         ulong Size { get; set; }
 
         ulong Position { get; }
 
+        bool CanRead { get; }
+
+        bool CanWrite { get; }
+
         void Seek(ulong position);
 
-        internal Stream Stream { get; }
+        internal new Stream Stream { get; }
     }
 
-    public class RandomAccessStream : IRandomAccessStream, IInputStream
+    public interface IRandomAccessStreamWithContentType : IRandomAccessStream
+    {
+        string ContentType { get; }
+    }
+
+    public partial class RandomAccessStream : IRandomAccessStreamWithContentType
     {
         private readonly Stream stream;
 
         internal RandomAccessStream(Stream stream)
         {
             this.stream = stream;
+            ContentType = "application/octet-stream";
         }
 
         Stream IRandomAccessStream.Stream
@@ -67,11 +90,21 @@ namespace Windows.Storage.Streams
             get { return stream; }
         }
 
-        /// <summary>This stream, read on from the position.</summary>
+        Stream IOutputStream.Stream
+        {
+            get { return stream; }
+        }
+
+        public string ContentType { get; internal set; }
+
         public IInputStream GetInputStreamAt(ulong position)
         {
-            Seek(position);
-            return this;
+            return new StreamAt(stream, position);
+        }
+
+        public IOutputStream GetOutputStreamAt(ulong position)
+        {
+            return new StreamAt(stream, position);
         }
 
         public ulong Size
@@ -85,9 +118,30 @@ namespace Windows.Storage.Streams
             get { return (ulong)stream.Position; }
         }
 
+        public bool CanRead
+        {
+            get { return stream.CanRead; }
+        }
+
+        public bool CanWrite
+        {
+            get { return stream.CanWrite; }
+        }
+
         public void Seek(ulong position)
         {
             stream.Position = (long)position;
+        }
+
+        public IAsyncOperationWithProgress<uint, uint> WriteAsync(IBuffer buffer)
+        {
+            return StreamAt.Write(stream, buffer);
+        }
+
+        public IAsyncOperation<bool> FlushAsync()
+        {
+            stream.Flush();
+            return AsyncInfoFactory.From(true);
         }
 
         public void Dispose()
@@ -96,18 +150,179 @@ namespace Windows.Storage.Streams
         }
     }
 
-    public sealed class InMemoryRandomAccessStream : RandomAccessStream
+    public sealed partial class InMemoryRandomAccessStream : RandomAccessStream
     {
         public InMemoryRandomAccessStream()
             : base(new MemoryStream())
         {
         }
     }
+
+    /// <summary>An input and output stream over the data of another stream, from its own position.</summary>
+    internal sealed class StreamAt : Stream, IInputStream, IOutputStream
+    {
+        private readonly Stream inner;
+
+        private long position;
+
+        internal StreamAt(Stream inner, ulong position)
+        {
+            this.inner = inner;
+            this.position = (long)position;
+        }
+
+        Stream IInputStream.Stream
+        {
+            get { return this; }
+        }
+
+        Stream IOutputStream.Stream
+        {
+            get { return this; }
+        }
+
+        public override bool CanRead
+        {
+            get { return inner.CanRead; }
+        }
+
+        public override bool CanSeek
+        {
+            get { return true; }
+        }
+
+        public override bool CanWrite
+        {
+            get { return inner.CanWrite; }
+        }
+
+        public override long Length
+        {
+            get { return inner.Length; }
+        }
+
+        public override long Position
+        {
+            get { return position; }
+            set { position = value; }
+        }
+
+        internal static IAsyncOperationWithProgress<uint, uint> Write(Stream stream, IBuffer buffer)
+        {
+            var data = (Buffer)buffer;
+            stream.Write(data.Data, 0, (int)data.Length);
+            return new AsyncOperationWithProgress<uint, uint>((token, progress) => global::System.Threading.Tasks.Task.FromResult(data.Length));
+        }
+
+        public IAsyncOperationWithProgress<uint, uint> WriteAsync(IBuffer buffer)
+        {
+            return Write(this, buffer);
+        }
+
+        public IAsyncOperation<bool> FlushAsync()
+        {
+            inner.Flush();
+            return AsyncInfoFactory.From(true);
+        }
+
+        public override int Read(byte[] buffer, int offset, int count)
+        {
+            lock (inner)
+            {
+                var saved = inner.Position;
+                inner.Position = position;
+                var read = inner.Read(buffer, offset, count);
+                position += read;
+                inner.Position = saved;
+                return read;
+            }
+        }
+
+        public override void Write(byte[] buffer, int offset, int count)
+        {
+            lock (inner)
+            {
+                var saved = inner.Position;
+                inner.Position = position;
+                inner.Write(buffer, offset, count);
+                position += count;
+                inner.Position = saved;
+            }
+        }
+
+        public override long Seek(long offset, SeekOrigin origin)
+        {
+            position = origin == SeekOrigin.Begin ? offset : origin == SeekOrigin.Current ? position + offset : Length + offset;
+            return position;
+        }
+
+        public override void SetLength(long value)
+        {
+            inner.SetLength(value);
+        }
+
+        public override void Flush()
+        {
+            inner.Flush();
+        }
+    }
+
+    /// <summary>Collects written values and stores them into the output stream.</summary>
+    public sealed partial class DataWriter : IDisposable
+    {
+        private readonly MemoryStream pending = new MemoryStream();
+
+        private IOutputStream stream;
+
+        public DataWriter(IOutputStream outputStream)
+        {
+            stream = outputStream;
+        }
+
+        public uint UnstoredBufferLength
+        {
+            get { return (uint)pending.Length; }
+        }
+
+        public void WriteBytes(byte[] value)
+        {
+            pending.Write(value, 0, value.Length);
+        }
+
+        public IAsyncOperation<uint> StoreAsync()
+        {
+            var count = (uint)pending.Length;
+            pending.Position = 0;
+            pending.CopyTo(stream.Stream);
+            pending.SetLength(0);
+            return AsyncInfoFactory.From(count);
+        }
+
+        public IAsyncOperation<bool> FlushAsync()
+        {
+            return stream.FlushAsync();
+        }
+
+        public IOutputStream DetachStream()
+        {
+            var detached = stream;
+            stream = null;
+            return detached;
+        }
+
+        public void Dispose()
+        {
+            if (stream != null)
+            {
+                stream.Dispose();
+            }
+        }
+    }
 }
 
 namespace System.IO
 {
-    public static class WindowsRuntimeStreamExtensions
+    public static partial class WindowsRuntimeStreamExtensions
     {
         /// <summary>The .NET stream behind a random-access stream; position and data are shared.</summary>
         public static Stream AsStream(this IRandomAccessStream windowsRuntimeStream)
@@ -119,12 +334,32 @@ namespace System.IO
         {
             return windowsRuntimeStream.Stream;
         }
+
+        public static Stream AsStreamForWrite(this IOutputStream windowsRuntimeStream)
+        {
+            return windowsRuntimeStream.Stream;
+        }
+
+        public static IRandomAccessStream AsRandomAccessStream(this Stream stream)
+        {
+            return new RandomAccessStream(stream);
+        }
+
+        public static IInputStream AsInputStream(this Stream stream)
+        {
+            return new RandomAccessStream(stream);
+        }
+
+        public static IOutputStream AsOutputStream(this Stream stream)
+        {
+            return new RandomAccessStream(stream);
+        }
     }
 }
 
 namespace System.Runtime.InteropServices.WindowsRuntime
 {
-    public static class WindowsRuntimeBufferExtensions
+    public static partial class WindowsRuntimeBufferExtensions
     {
         public static IBuffer AsBuffer(this byte[] source)
         {
@@ -137,6 +372,12 @@ namespace System.Runtime.InteropServices.WindowsRuntime
             var result = new byte[buffer.Length];
             Array.Copy(buffer.Data, result, result.Length);
             return result;
+        }
+
+        /// <summary>A stream over the buffer's bytes (its capacity), writing into the buffer itself.</summary>
+        public static Stream AsStream(this IBuffer source)
+        {
+            return new MemoryStream(((global::Windows.Storage.Streams.Buffer)source).Data, true);
         }
     }
 }

@@ -6,7 +6,7 @@ using Windows.Foundation;
 
 namespace Windows.System
 {
-    public static class Launcher
+    public static partial class Launcher
     {
         private static readonly List<Uri> launched = new List<Uri>();
 

@@ -12,7 +12,7 @@ namespace Windows.UI.Core
 
     public enum CoreDispatcherPriority { Low = -1, Normal = 0, High = 1 }
 
-    public class CoreDispatcher
+    public partial class CoreDispatcher
     {
         private static readonly Lazy<CoreDispatcher> main = new Lazy<CoreDispatcher>(() => new CoreDispatcher());
 
@@ -71,7 +71,12 @@ namespace Windows.UI.Core
                 }
                 catch (Exception ex)
                 {
-                    Console.Error.WriteLine("[ui thread] unhandled: " + ex);
+                    // As on the phone, an exception no code caught goes to the app's UnhandledException.
+                    var app = Windows.UI.Xaml.Application.Current;
+                    if (app == null || !app.RaiseUnhandledException(ex))
+                    {
+                        Console.Error.WriteLine("[ui thread] unhandled: " + ex);
+                    }
                 }
             }
         }

@@ -18,7 +18,7 @@ namespace Windows.UI.Popups
         UICommandInvokedHandler Invoked { get; set; }
     }
 
-    public class UICommand : IUICommand
+    public partial class UICommand : IUICommand
     {
         public UICommand(string label, UICommandInvokedHandler action, object commandId)
         {
@@ -34,7 +34,7 @@ namespace Windows.UI.Popups
         public UICommandInvokedHandler Invoked { get; set; }
     }
 
-    public class MessageDialog
+    public partial class MessageDialog
     {
         private readonly string content;
 

@@ -46,21 +46,21 @@ namespace Windows.UI.Xaml.Media.Animation
         }
     }
 
-    public class EasingFunctionBase : DependencyObject
+    public partial class EasingFunctionBase : DependencyObject
     {
         public EasingMode EasingMode { get; set; }
     }
 
-    public class CubicEase : EasingFunctionBase
+    public partial class CubicEase : EasingFunctionBase
     {
     }
 
-    public class ExponentialEase : EasingFunctionBase
+    public partial class ExponentialEase : EasingFunctionBase
     {
         public double Exponent { get; set; }
     }
 
-    public abstract class Timeline : DependencyObject
+    public abstract partial class Timeline : DependencyObject
     {
         private static readonly ConditionalWeakTable<Timeline, Tuple<DependencyObject, string>> targets =
             new ConditionalWeakTable<Timeline, Tuple<DependencyObject, string>>();
@@ -114,7 +114,7 @@ namespace Windows.UI.Xaml.Media.Animation
         }
     }
 
-    public class DoubleAnimation : Timeline
+    public partial class DoubleAnimation : Timeline
     {
         public double? From { get; set; }
 
@@ -133,19 +133,19 @@ namespace Windows.UI.Xaml.Media.Animation
         }
     }
 
-    public class DoubleKeyFrame : DependencyObject
+    public partial class DoubleKeyFrame : DependencyObject
     {
         public KeyTime KeyTime { get; set; }
 
         public double Value { get; set; }
     }
 
-    public class EasingDoubleKeyFrame : DoubleKeyFrame
+    public partial class EasingDoubleKeyFrame : DoubleKeyFrame
     {
         public EasingFunctionBase EasingFunction { get; set; }
     }
 
-    public class DoubleAnimationUsingKeyFrames : Timeline
+    public partial class DoubleAnimationUsingKeyFrames : Timeline
     {
         public DoubleAnimationUsingKeyFrames()
         {
@@ -160,18 +160,18 @@ namespace Windows.UI.Xaml.Media.Animation
         }
     }
 
-    public class ObjectKeyFrame : DependencyObject
+    public partial class ObjectKeyFrame : DependencyObject
     {
         public KeyTime KeyTime { get; set; }
 
         public object Value { get; set; }
     }
 
-    public class DiscreteObjectKeyFrame : ObjectKeyFrame
+    public partial class DiscreteObjectKeyFrame : ObjectKeyFrame
     {
     }
 
-    public class ObjectAnimationUsingKeyFrames : Timeline
+    public partial class ObjectAnimationUsingKeyFrames : Timeline
     {
         public ObjectAnimationUsingKeyFrames()
         {
@@ -186,7 +186,7 @@ namespace Windows.UI.Xaml.Media.Animation
         }
     }
 
-    public sealed class Storyboard : Timeline
+    public sealed partial class Storyboard : Timeline
     {
         private CancellationTokenSource running;
 

@@ -1,11 +1,11 @@
 // Stand-in of the Windows Runtime (not on these machines): brushes, transforms and projections as values.
 namespace Windows.UI.Xaml.Media
 {
-    public class Brush : DependencyObject
+    public partial class Brush : DependencyObject
     {
     }
 
-    public class SolidColorBrush : Brush
+    public partial class SolidColorBrush : Brush
     {
         public SolidColorBrush()
         {
@@ -19,22 +19,22 @@ namespace Windows.UI.Xaml.Media
         public Color Color { get; set; }
     }
 
-    public class Transform : DependencyObject
+    public partial class Transform : DependencyObject
     {
     }
 
-    public class CompositeTransform : Transform
+    public partial class CompositeTransform : Transform
     {
         public double TranslateX { get; set; }
 
         public double TranslateY { get; set; }
     }
 
-    public class Projection : DependencyObject
+    public partial class Projection : DependencyObject
     {
     }
 
-    public class PlaneProjection : Projection
+    public partial class PlaneProjection : Projection
     {
         public double RotationX { get; set; }
     }

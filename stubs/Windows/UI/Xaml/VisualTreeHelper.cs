@@ -3,7 +3,7 @@ using System.Linq;
 
 namespace Windows.UI.Xaml.Media
 {
-    public static class VisualTreeHelper
+    public static partial class VisualTreeHelper
     {
         public static int GetChildrenCount(DependencyObject reference)
         {
