@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 using System.Text.RegularExpressions;
-using Calnotec.Controls.WindowsPhone;
 using Windows.ApplicationModel;
 using Windows.ApplicationModel.Activation;
 using Windows.Foundation;
@@ -30,7 +29,6 @@ using Telrotec.Domain;
 using SQLite.Net.Platform.WinRT;
 using SQLite.Net.Interop;
 using Telrotec.Views.Common;
-using AnimationManager;
 using System.Runtime.CompilerServices;
 using System.Reflection;
 using Calnotec.Utility.Helpers;
@@ -43,6 +41,7 @@ namespace Telrotec
 
         public App()
         {
+            InitializeComponent();
             UmengKey = "YOUR_UMENG_APP_KEY";
             ApplicationLanguages.PrimaryLanguageOverride = "en-us";
         }
@@ -88,7 +87,7 @@ namespace Telrotec
 
             // AudioPlayer and RateReminder are built right here and shared as single instances, so
             // their constructors run during startup.
-            Container.RegisterInstance(typeof(AudioPlayer), null, new AudioPlayer());
+            Container.RegisterInstance(typeof(Helpers.AudioPlayer), null, new Helpers.AudioPlayer());
             Container.RegisterInstance(typeof(RateReminder), null, new RateReminder());
             Container.RegisterSingleton(typeof(ShareManager), null, typeof(ShareManager));
             Container.RegisterSingleton(typeof(CommonSettingManager), null, typeof(CommonSettingManager));

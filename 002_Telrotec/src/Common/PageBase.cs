@@ -69,7 +69,7 @@ namespace Telrotec.Common
                     ViewModelBinder.Bind(viewModel, this, null);
                     var activate = viewModel as IActivate;
                     if (activate != null) {
-                        activate.Activate();
+                        activate.ActivateAsync();
                     }
                 }
             }

@@ -11,7 +11,6 @@ using Telrotec.Domain.Models;
 using Telrotec.Domain.Service;
 
 using Calnotec.UI.Common;
-using Calnotec.Controls.WindowsPhone;
 using Calnotec.Utility.Extensions;
 using Calnotec.Utility.Helpers;
 using Windows.Storage;
@@ -19,7 +18,6 @@ using Windows.Storage.Streams;
 using Calnotec.UI.Utility;
 using Windows.Storage.Pickers;
 using Windows.UI.Xaml.Media.Imaging;
-using Calnotec.Apis.Weibo;
 using Calnotec.Common.Utils;
 using Windows.Phone.UI.Input;
 
@@ -130,8 +128,8 @@ namespace Telrotec.ViewModels
                 // Must be set before the await, since the event is read as soon as the handler
                 // yields; after the await it would be too late to stop navigation.
                 e.Handled = true;
-                var res = await MessageBox.ShowAsync("您编写的内容未发表，确定要离开吗", "提示", MessageBoxButton.OkCancel, "确定", "取消");
-                if (res == MessageBoxResult.Ok)
+                var res = await MessageBox.ShowAsync("您编写的内容未发表，确定要离开吗", "提示", MessageBoxButton.OKCancel, "确定", "取消");
+                if (res == MessageBoxResult.OK)
                 {
                     NavigationService.GoBack();
                 }
@@ -207,7 +205,7 @@ namespace Telrotec.ViewModels
                         ToastManager.Show("发表成功");
                         // Broadcasts the new fragment; FragmentListViewModel handles Fragment
                         // messages by refreshing its list.
-                        eventAggregator.PublishOnUIThread(reqResult.Content.Data);
+                        eventAggregator.PublishOnUIThreadAsync(reqResult.Content.Data);
                         NavigationService.GoBack();
                     }
                     else

@@ -33,7 +33,7 @@ namespace Telrotec.ViewModels
             eventAggregator.Subscribe(this);
         }
 
-        public void Handle(Fragment message)
+        public async System.Threading.Tasks.Task HandleAsync(Fragment message, System.Threading.CancellationToken cancellationToken)
         {
             RequestFragment("Refresh");
         }

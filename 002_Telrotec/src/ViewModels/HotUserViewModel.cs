@@ -5,7 +5,6 @@ namespace Telrotec.ViewModels
     using Telrotec.Domain.Interface;
     using Telrotec.Domain.Models;
     using Telrotec.Domain.Service;
-    using Telrotec.ViewModels.AlumniAssociation;
     using Telrotec.ViewModels.UserProfile;
     using Calnotec.Utility;
     using Calnotec.Utility.Extensions;

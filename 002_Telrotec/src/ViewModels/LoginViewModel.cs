@@ -3,11 +3,9 @@ namespace Telrotec.ViewModels
     using Caliburn.Micro;
     using Telrotec.Domain.Models;
     using Telrotec.Utility;
-    using Calnotec.UI.Resources;
     using Calnotec.Utility.Helpers;
     using System;
     using Windows.UI;
-    using Caliburn.Micro.Extensions.Helpers;
     using Calnotec.UI.Utility;
 
     /// <summary>

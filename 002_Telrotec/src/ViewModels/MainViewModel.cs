@@ -16,8 +16,6 @@ using Calnotec.Utility.Extensions;
 using Calnotec.Utility.Helpers;
 using Windows.Phone.UI.Input;
 using Calnotec.UI.Utility;
-using Calnotec.Utility.FMDB;
-using Telrotec.Domain.Models.Exception;
 using Windows.Foundation.Metadata;
 
 namespace Telrotec.ViewModels

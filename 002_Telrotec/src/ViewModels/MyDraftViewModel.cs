@@ -115,7 +115,7 @@ namespace Telrotec.ViewModels
             HideIndicator();
         }
 
-        public void Handle(string message)
+        public async System.Threading.Tasks.Task HandleAsync(string message, System.Threading.CancellationToken cancellationToken)
         {
             RequestDraft("Refresh");
         }

@@ -10,10 +10,7 @@ using Windows.Storage;
 using Caliburn.Micro;
 using Telrotec.Domain.Interface;
 using Telrotec.Domain.Models;
-using Telrotec.Localization;
-using Calnotec.Common.Logging;
 using Calnotec.Common.Utils;
-using Calnotec.UI.Controls.WindowsPhone;
 using Calnotec.UI.Extensions;
 using Calnotec.Utility.Helpers;
 

@@ -53,7 +53,7 @@ namespace Telrotec.ViewModels
         private bool isFav;
         private bool isLike;
 
-        public TingPlayerViewModel(AudioPlayer audioPlayer,ITingArticleService tingArticleService, ITingDownloadService tingDownloadService, ICommonService commonService,ShareManager shareManager, Downloader downloader)
+        public TingPlayerViewModel(Helpers.AudioPlayer audioPlayer,ITingArticleService tingArticleService, ITingDownloadService tingDownloadService, ICommonService commonService,ShareManager shareManager, Downloader downloader)
         {
             
             this.downloader = downloader;
@@ -82,7 +82,7 @@ namespace Telrotec.ViewModels
         
         public ObservableCollectionExt<PlayInfo> Tings { get; set; }
         public ObservableCollectionExt<ArticleItem> Paragraphs { get; set; }
-        public AudioPlayer AudioPlayer
+        public Helpers.AudioPlayer AudioPlayer
         {
             get
             {
@@ -190,7 +190,7 @@ namespace Telrotec.ViewModels
 
                 PlayInfo = Tings.FirstOrDefault();
                 this.audioPlayer.Play(Tings.ToList(), string.Empty);
-               var tingid= this.audioPlayer.GetTindId();
+               this.audioPlayer.GetTindId();
 
             }
         }
@@ -583,8 +583,8 @@ namespace Telrotec.ViewModels
 
         public async void DownloadAll()
         {
-            var result = await Calnotec.Common.Utils.MessageBox.ShowAsync("确定要下载所有的Ting吗", "提示", MessageBoxButton.OkCancel, "确定", "取消");
-            if (result == MessageBoxResult.Ok)
+            var result = await Calnotec.Common.Utils.MessageBox.ShowAsync("确定要下载所有的Ting吗", "提示", MessageBoxButton.OKCancel, "确定", "取消");
+            if (result == MessageBoxResult.OK)
             {
                 Calnotec.UI.Utility.ProgressIndicatorHelper.ShowIndicator("正在加入下载队列，请稍后");
 

@@ -2,7 +2,6 @@ using Newtonsoft.Json;
 using Telrotec.Domain.Models;
 using Telrotec.Domain.Service;
 using Calnotec.UI.Common;
-using Calnotec.UI.Controller;
 using Calnotec.UI.Extensions;
 using Calnotec.Utility.Extensions;
 using System.Collections.Generic;

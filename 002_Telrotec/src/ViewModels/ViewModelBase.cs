@@ -21,7 +21,7 @@ namespace Telrotec.ViewModels
     /// 确保所有ViewModel都派生自该类
     /// 否则会导致与导航相关的异常
     /// </summary>
-    public class ViewModelBase : Common.ViewModelBase
+    public class ViewModelBase : global::Telrotec.Common.ViewModelBase
     {
         /// <summary>
         /// 数据服务
@@ -91,9 +91,9 @@ namespace Telrotec.ViewModels
             Func<Task<RequestResult<ApiResult<ListResult<T>>>>> refreshRequest,
             Action<ApiResult<ListResult<T>>> refreshResultAction,
             Func<int, Task<RequestResult<ApiResult<ListResult<T>>>>> loadRequest,
-            Action<ApiResult<ListResult<T>>> loadResultAction,
-            Task<List<T>> loadCache,
-            Func<List<T>, Task> saveCache)
+            Action<ApiResult<ListResult<T>>> loadResultAction = null,
+            Task<List<T>> loadCache = null,
+            Func<List<T>, Task> saveCache = null)
         {
             // Parsing is case-sensitive, so "load" or "refresh" in lower case fails and throws;
             // only the exact enum names are accepted.

@@ -1,6 +1,7 @@
 // Stand-in of the Windows Runtime (not on these machines): there is no image codec here. A decoder keeps
 // the encoded bytes as its "pixels" and an encoder writes the pixels it is given, so images pass through
-// unchanged; sizes read as 0 and the display reports the phone's 96 dpi.
+// unchanged (a transcoding encoder writes the decoded image's bytes as they were); sizes are those the
+// image header gives, and the display reports the phone's 96 dpi.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -10,6 +11,8 @@ using Windows.Storage.Streams;
 
 namespace Windows.Graphics.Imaging
 {
+    public enum BitmapInterpolationMode { NearestNeighbor, Linear, Cubic, Fant }
+
     public enum BitmapRotation { None, Clockwise90Degrees, Clockwise180Degrees, Clockwise270Degrees }
 
     public enum BitmapPixelFormat { Rgba8, Bgra8 }
@@ -27,6 +30,8 @@ namespace Windows.Graphics.Imaging
         public uint ScaledHeight { get; set; }
 
         public BitmapRotation Rotation { get; set; }
+
+        public BitmapInterpolationMode InterpolationMode { get; set; }
     }
 
     public partial class BitmapTypedValue
@@ -61,6 +66,16 @@ namespace Windows.Graphics.Imaging
         }
     }
 
+    public sealed partial class BitmapCodecInformation
+    {
+        internal BitmapCodecInformation(Guid codecId)
+        {
+            CodecId = codecId;
+        }
+
+        public Guid CodecId { get; private set; }
+    }
+
     public partial class BitmapDecoder
     {
         private readonly byte[] data;
@@ -68,6 +83,20 @@ namespace Windows.Graphics.Imaging
         private BitmapDecoder(byte[] data)
         {
             this.data = data;
+            int width, height;
+            ImageHeader.ReadSize(data, out width, out height);
+            PixelWidth = (uint)width;
+            PixelHeight = (uint)height;
+        }
+
+        internal byte[] Data
+        {
+            get { return data; }
+        }
+
+        public uint FrameCount
+        {
+            get { return 1; }
         }
 
         public uint PixelWidth { get; private set; }
@@ -104,18 +133,40 @@ namespace Windows.Graphics.Imaging
 
         public static readonly Guid PngEncoderId = new Guid("27949969-876a-41d7-9447-568f6a35a4dc");
 
+        public static readonly Guid GifEncoderId = new Guid("114f5598-0b22-40a0-86a1-c83ea495adbd");
+
         private readonly IRandomAccessStream stream;
 
         private byte[] pixels = new byte[0];
 
-        private BitmapEncoder(IRandomAccessStream stream)
+        private BitmapEncoder(Guid encoderId, IRandomAccessStream stream)
         {
             this.stream = stream;
+            EncoderInformation = new BitmapCodecInformation(encoderId);
+            BitmapTransform = new BitmapTransform();
         }
+
+        public BitmapCodecInformation EncoderInformation { get; private set; }
+
+        public BitmapTransform BitmapTransform { get; private set; }
 
         public static IAsyncOperation<BitmapEncoder> CreateAsync(Guid encoderId, IRandomAccessStream stream)
         {
-            return AsyncInfoFactory.From(new BitmapEncoder(stream));
+            return AsyncInfoFactory.From(new BitmapEncoder(encoderId, stream));
+        }
+
+        /// <summary>An encoder of the decoded image's format (known from its header), holding its bytes.</summary>
+        public static IAsyncOperation<BitmapEncoder> CreateForTranscodingAsync(IRandomAccessStream stream, BitmapDecoder bitmapDecoder)
+        {
+            var data = bitmapDecoder.Data;
+            var codec = data.Length > 3 && data[0] == 'G' && data[1] == 'I' && data[2] == 'F' ? GifEncoderId
+                : data.Length > 3 && data[0] == 0x89 && data[1] == 'P' ? PngEncoderId : JpegEncoderId;
+            return AsyncInfoFactory.From(new BitmapEncoder(codec, stream) { pixels = data });
+        }
+
+        public IAsyncAction GoToNextFrameAsync()
+        {
+            return AsyncInfoFactory.Done();
         }
 
         public static IAsyncOperation<BitmapEncoder> CreateAsync(Guid encoderId, IRandomAccessStream stream, IEnumerable<KeyValuePair<string, BitmapTypedValue>> encodingOptions)

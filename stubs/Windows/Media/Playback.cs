@@ -132,12 +132,9 @@ namespace Windows.Media.Playback
                 Raise(MediaOpened, null);
                 if (AutoPlay)
                 {
-                    Play();
+                    played.Start();
                 }
-                else
-                {
-                    SetState(MediaPlayerState.Paused);
-                }
+                SetState(AutoPlay ? MediaPlayerState.Playing : MediaPlayerState.Paused);
             });
         }
 

@@ -22,7 +22,7 @@ namespace Windows.Storage
         IAsyncAction DeleteAsync();
     }
 
-    public interface IStorageFile : IStorageItem
+    public partial interface IStorageFile : IStorageItem
     {
         IAsyncAction MoveAndReplaceAsync(IStorageFile fileToReplace);
     }

@@ -56,10 +56,6 @@ namespace Windows.Storage.Streams
 
         ulong Position { get; }
 
-        bool CanRead { get; }
-
-        bool CanWrite { get; }
-
         void Seek(ulong position);
 
         internal new Stream Stream { get; }
@@ -116,16 +112,6 @@ namespace Windows.Storage.Streams
         public ulong Position
         {
             get { return (ulong)stream.Position; }
-        }
-
-        public bool CanRead
-        {
-            get { return stream.CanRead; }
-        }
-
-        public bool CanWrite
-        {
-            get { return stream.CanWrite; }
         }
 
         public void Seek(ulong position)
@@ -272,16 +258,11 @@ namespace Windows.Storage.Streams
     {
         private readonly MemoryStream pending = new MemoryStream();
 
-        private IOutputStream stream;
+        private readonly IOutputStream stream;
 
         public DataWriter(IOutputStream outputStream)
         {
             stream = outputStream;
-        }
-
-        public uint UnstoredBufferLength
-        {
-            get { return (uint)pending.Length; }
         }
 
         public void WriteBytes(byte[] value)
@@ -298,24 +279,9 @@ namespace Windows.Storage.Streams
             return AsyncInfoFactory.From(count);
         }
 
-        public IAsyncOperation<bool> FlushAsync()
-        {
-            return stream.FlushAsync();
-        }
-
-        public IOutputStream DetachStream()
-        {
-            var detached = stream;
-            stream = null;
-            return detached;
-        }
-
         public void Dispose()
         {
-            if (stream != null)
-            {
-                stream.Dispose();
-            }
+            stream.Dispose();
         }
     }
 }
@@ -335,22 +301,7 @@ namespace System.IO
             return windowsRuntimeStream.Stream;
         }
 
-        public static Stream AsStreamForWrite(this IOutputStream windowsRuntimeStream)
-        {
-            return windowsRuntimeStream.Stream;
-        }
-
         public static IRandomAccessStream AsRandomAccessStream(this Stream stream)
-        {
-            return new RandomAccessStream(stream);
-        }
-
-        public static IInputStream AsInputStream(this Stream stream)
-        {
-            return new RandomAccessStream(stream);
-        }
-
-        public static IOutputStream AsOutputStream(this Stream stream)
         {
             return new RandomAccessStream(stream);
         }
@@ -374,10 +325,11 @@ namespace System.Runtime.InteropServices.WindowsRuntime
             return result;
         }
 
-        /// <summary>A stream over the buffer's bytes (its capacity), writing into the buffer itself.</summary>
+        /// <summary>A stream over the buffer's bytes: reading and writing it reads and writes the buffer itself.</summary>
         public static Stream AsStream(this IBuffer source)
         {
-            return new MemoryStream(((global::Windows.Storage.Streams.Buffer)source).Data, true);
+            var buffer = (global::Windows.Storage.Streams.Buffer)source;
+            return new MemoryStream(buffer.Data, 0, (int)buffer.Length, true);
         }
     }
 }

@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using Caliburn.Micro;
 using Windows.Devices.Enumeration;

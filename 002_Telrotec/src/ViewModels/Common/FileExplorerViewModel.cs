@@ -1,3 +1,4 @@
+using Calnotec.UI.Extensions;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -78,8 +79,8 @@ namespace Telrotec.ViewModels.Common
             // With nothing downloaded the user gets a toast and no confirmation dialog.
             if (DownloadedTings.Count>0)
             {
-                var result = await MessageBox.ShowAsync("确定要删除所有的Ting吗", "提示", MessageBoxButton.OkCancel, "确定", "取消");
-                if (result==MessageBoxResult.Confirm)
+                var result = await MessageBox.ShowAsync("确定要删除所有的Ting吗", "提示", MessageBoxButton.OKCancel, "确定", "取消");
+                if (result==MessageBoxResult.OK)
                 {
                     // The list is emptied only after the downloader has cleared its downloads, so
                     // a cancel leaves both untouched.

@@ -3,9 +3,7 @@ using Caliburn.Micro;
 #else
 using Microsoft.Advertising.Mobile.UI;
 #endif
-using Telrotec.ViewModels.Main;
 using Telrotec.ViewModels.Reading;
-using Calnotec.ImageView;
 using Calnotec.Utility.Helpers;
 using Windows.ApplicationModel;
 using Windows.UI.ViewManagement;
@@ -16,11 +14,6 @@ using Windows.System.Threading;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Navigation;
 using Windows.Storage.Search;
-using Telrotec.Data;
-using Telrotec.Data.Reader;
-using Telrotec.Data.Favorite;
-using Telrotec.Serializer;
-using Telrotec.Data.Post;
 using Telrotec.Controls;
 using Calnotec.Common.Storage;
 using Calnotec.Common.Utils;

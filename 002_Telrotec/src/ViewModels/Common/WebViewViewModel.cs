@@ -1,8 +1,6 @@
 namespace Telrotec.ViewModels.Common
 {
-	using Microsoft.Advertising.WinRT.UI;
 	using Telrotec.Models;
-	using Calnotec.UI.Controls;
 	using System;
 	using System.Net.Http;
 	using Windows.Storage.Streams;

@@ -1,9 +1,7 @@
 using System;
 using Caliburn.Micro;
 using Telrotec.Domain.Interface;
-using Calnotec.UI.Xaml;
 using Calnotec.Utility.Helpers;
-using Calnotec.Weibo.SinaWeibo;
 
 namespace Telrotec.ViewModels.Group
 {

@@ -3,10 +3,8 @@ using Caliburn.Micro;
 using Telrotec.Domain.Interface;
 using Telrotec.Domain.Models;
 using Telrotec.Domain.Models.Group;
-using Calnotec.UI.Xaml;
 using Calnotec.Utility.Extensions;
 using Calnotec.Utility.Helpers;
-using Calnotec.Weibo.SinaWeibo;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Shapes;
 

@@ -92,7 +92,7 @@ namespace Telrotec.ViewModels.Group
         #region 点击
         public void UserItemTap(UserInfo userInfo)
         {
-            this.NavigationService.UriFor<UserProfile.UserProfileViewModel>()
+            this.NavigationService.UriFor<ViewModels.UserProfile.UserProfileViewModel>()
                 .WithParam(vm => vm.NickName, userInfo.Uname)
                 .WithParam(vm => vm.UserId, userInfo.Uid)
                 .Navigate();

@@ -154,7 +154,7 @@ namespace Telrotec.ViewModels.Me
                         userInfo.Desc = this.signature;
                         userInfo.Gender = this.Gender;
                         this.UserInfoManager.User = userInfo;
-                        this.eventAggregator.PublishOnUIThread(userInfo);
+                        this.eventAggregator.PublishOnUIThreadAsync(userInfo);
                         Calnotec.Utility.Helpers.ToastManager.Show(result.Data.Msg);
 
                         // GoBack is called here directly, so the unsaved-changes prompt does not

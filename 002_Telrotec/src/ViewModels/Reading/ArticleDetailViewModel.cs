@@ -1,3 +1,4 @@
+using Caliburn.Micro;
 using Telrotec.Domain.Interface;
 using Telrotec.Domain.Models;
 using Telrotec.Domain.Service;

@@ -1,5 +1,4 @@
 using Telrotec.Domain.Interface;
-using Telrotec.Localization;
 using Telrotec.Domain.Models;
 using Telrotec.Utility;
 using Calnotec.Utility.Extensions;

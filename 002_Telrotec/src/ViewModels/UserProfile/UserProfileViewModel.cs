@@ -3,8 +3,6 @@ using HtmlAgilityPack;
 using Telrotec.Domain;
 using Telrotec.Domain.Interface;
 using Telrotec.Domain.Models;
-using Calnotec.UI.WindowsPhone.Interface;
-using Calnotec.UI.WindowsPhone.Services;
 using Calnotec.Utility;
 using Calnotec.Utility.Extensions;
 using Calnotec.Utility.Helpers;
@@ -268,7 +266,7 @@ namespace Telrotec.ViewModels.UserProfile
             var result = await Calnotec.Common.Utils.MessageBox.ShowAsync("确定要注销登陆吗", "提示", Calnotec.Common.Utils.MessageBoxButton.OKCancel, "确定", "取消");
             // Sign-out happens only on confirmation; cancelling leaves the session and page as
             // they are.
-            if (result == Calnotec.Common.Utils.MessageBoxResult.Yes)
+            if (result == Calnotec.Common.Utils.MessageBoxResult.OK)
             {
                 UserInfoManager.Logout();
                 // Leaves the profile, since it was loaded with the credentials that were just
@@ -283,7 +281,7 @@ namespace Telrotec.ViewModels.UserProfile
         /// Updates the shown profile only when it is the signed-in user's own; other members'
         /// profiles ignore the message.
         /// </summary>
-        public void Handle(UserInfo message)
+        public async System.Threading.Tasks.Task HandleAsync(UserInfo message, System.Threading.CancellationToken cancellationToken)
         {
             if (UserProfile.IsMyself == 1)
             {

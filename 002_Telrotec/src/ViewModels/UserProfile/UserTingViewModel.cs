@@ -3,8 +3,6 @@ using Telrotec.Domain;
 using Telrotec.Domain.Interface;
 using Telrotec.Domain.Models;
 using Calnotec.UI.Extensions;
-using Calnotec.UI.WindowsPhone.Interface;
-using Calnotec.UI.WindowsPhone.Services;
 using Calnotec.Utility;
 using Calnotec.Utility.Extensions;
 using Calnotec.Utility.Helpers;

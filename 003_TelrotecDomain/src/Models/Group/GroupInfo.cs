@@ -18,7 +18,7 @@ namespace Telrotec.Domain.Models.Group
         public GroupInfo GroupInfo { get; set; }
 
         [JsonProperty("isMember")]
-        public int IsMember { get; set; }
+        public bool IsMember { get; set; }
 
         [JsonProperty("topics")]
         public List<TopicInfo> Topics { get; set; }

@@ -31,6 +31,27 @@ namespace Windows.UI.Xaml.Media.Animation
 {
     public enum EasingMode { EaseOut, EaseIn, EaseInOut }
 
+    public enum RepeatBehaviorType { Count, Duration, Forever }
+
+    public struct RepeatBehavior
+    {
+        public RepeatBehavior(double count)
+            : this()
+        {
+            Count = count;
+            Type = RepeatBehaviorType.Count;
+        }
+
+        public static RepeatBehavior Forever
+        {
+            get { return new RepeatBehavior { Type = RepeatBehaviorType.Forever }; }
+        }
+
+        public double Count { get; set; }
+
+        public RepeatBehaviorType Type { get; set; }
+    }
+
     public struct KeyTime
     {
         public TimeSpan TimeSpan { get; private set; }
@@ -68,6 +89,10 @@ namespace Windows.UI.Xaml.Media.Animation
         public bool AutoReverse { get; set; }
 
         public Duration Duration { get; set; }
+
+        public TimeSpan? BeginTime { get; set; } = TimeSpan.Zero;
+
+        public RepeatBehavior RepeatBehavior { get; set; } = new RepeatBehavior(1);
 
         /// <summary>The (time, value) steps this timeline sets on its target.</summary>
         internal abstract IEnumerable<Tuple<TimeSpan, object>> Steps();
@@ -190,6 +215,8 @@ namespace Windows.UI.Xaml.Media.Animation
     {
         private CancellationTokenSource running;
 
+        private bool paused;
+
         public Storyboard()
         {
             Children = new List<Timeline>();
@@ -220,8 +247,11 @@ namespace Windows.UI.Xaml.Media.Animation
             running = new CancellationTokenSource();
             var token = running.Token;
             var context = SynchronizationContext.Current;
-            var steps = Children.SelectMany(c => c.Steps().Select(s => Tuple.Create(s.Item1, c, s.Item2))).OrderBy(s => s.Item1).ToList();
-            var end = Children.Select(c => c.Duration.TimeSpan).Concat(steps.Select(s => s.Item1)).DefaultIfEmpty(TimeSpan.Zero).Max();
+            var steps = Children.SelectMany(c => c.Steps().Select(s => Tuple.Create((c.BeginTime ?? TimeSpan.Zero) + s.Item1, c, s.Item2))).OrderBy(s => s.Item1).ToList();
+            var end = Children.Select(c => (c.BeginTime ?? TimeSpan.Zero) + c.Duration.TimeSpan).Concat(steps.Select(s => s.Item1)).Concat(new[] { Duration.TimeSpan }).Max();
+            // A storyboard that repeats forever never completes; its one pass here sets the values.
+            var completes = RepeatBehavior.Type != RepeatBehaviorType.Forever;
+            paused = false;
             Task.Run(async () =>
             {
                 var started = DateTime.UtcNow;
@@ -231,6 +261,10 @@ namespace Windows.UI.Xaml.Media.Animation
                     Post(context, () => step.Item2.Apply(step.Item3), token);
                 }
                 await Delay(started + end, token);
+                if (!completes)
+                {
+                    return;
+                }
                 Post(context, () =>
                 {
                     var completed = Completed;
@@ -247,6 +281,21 @@ namespace Windows.UI.Xaml.Media.Animation
             if (running != null)
             {
                 running.Cancel();
+            }
+        }
+
+        /// <summary>Holds the storyboard where it is: no further value is set until Resume begins it again.</summary>
+        public void Pause()
+        {
+            Stop();
+            paused = true;
+        }
+
+        public void Resume()
+        {
+            if (paused)
+            {
+                Begin();
             }
         }
 

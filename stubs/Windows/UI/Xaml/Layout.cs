@@ -10,7 +10,7 @@ namespace Windows.UI.Xaml
 
     public sealed partial class SizeChangedEventArgs : RoutedEventArgs
     {
-        public SizeChangedEventArgs(Size previousSize, Size newSize)
+        internal SizeChangedEventArgs(Size previousSize, Size newSize)
         {
             PreviousSize = previousSize;
             NewSize = newSize;
@@ -47,10 +47,6 @@ namespace Windows.UI.Xaml
             {
                 element.ArrangeOverride(new Size(finalRect.Width, finalRect.Height));
             }
-        }
-
-        public void UpdateLayout()
-        {
         }
     }
 

@@ -1,0 +1,46 @@
+using System;
+using System.Collections.Concurrent;
+using System.Linq;
+using System.Threading.Tasks;
+using Caliburn.Micro;
+using Telrotec.ViewModels;
+using Telrotec.Views;
+using Telrotec.Views.Common;
+using Windows.Media.Playback;
+using Xunit;
+
+namespace Telrotec.Tests.App
+{
+    public class AppTests
+    {
+        [Fact]
+        public async Task StartShowsTheWelcomePageThenTheMainPageWithTheRecommendedTings()
+        {
+            var main = await PhoneApp.WaitForPage<MainView, MainViewModel>();
+
+            Assert.Equal(typeof(WelcomeView), PhoneApp.Frame.BackStack.Single().SourcePageType);
+            Assert.True(await TestAppData.WaitFor(() => main.TingRecommends.Count == 25, TimeSpan.FromSeconds(10)));
+            Assert.All(main.TingRecommends, t => Assert.StartsWith("http://static.telrotec.me/audio/", t.PlayInfo.MusicUrl));
+        }
+
+        [Fact]
+        public async Task BackgroundTaskPlaysTheHandedListAndAnswersWhichTingPlays()
+        {
+            var main = await PhoneApp.WaitForPage<MainView, MainViewModel>();
+            Assert.True(await TestAppData.WaitFor(() => main.TingRecommends.Count == 25, TimeSpan.FromSeconds(10)));
+            var tings = main.TingRecommends.Take(3).Select(t => t.PlayInfo).ToList();
+            var audioPlayer = IoC.Get<Helpers.AudioPlayer>();
+            var answers = new BlockingCollection<string>();
+            audioPlayer.TingChanged += (sender, tingId) => answers.Add(tingId);
+
+            await PhoneApp.OnUIThread(() => audioPlayer.Play(tings, tings[1].TingId));
+            Assert.True(answers.TryTake(out var playing, TimeSpan.FromSeconds(10)));
+            Assert.Equal(tings[1].TingId, playing);
+            Assert.True(await TestAppData.WaitFor(() => BackgroundMediaPlayer.Current.CurrentState == MediaPlayerState.Playing, TimeSpan.FromSeconds(10)));
+
+            audioPlayer.GetTindId();
+            Assert.True(answers.TryTake(out var answered, TimeSpan.FromSeconds(10)));
+            Assert.Equal(tings[1].TingId, answered);
+        }
+    }
+}
