@@ -11,6 +11,7 @@ using Xunit;
 
 namespace Telrotec.Tests.App
 {
+    [Collection("phone app")]
     public class AppTests
     {
         [Fact]

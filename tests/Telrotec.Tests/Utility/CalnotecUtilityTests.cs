@@ -10,6 +10,10 @@ using Xunit;
 
 namespace Telrotec.Tests.Utility
 {
+    /// <summary>
+    /// In the app's collection: the launched app counts its own launch in the rate reminder's file.
+    /// </summary>
+    [Collection("phone app")]
     public class CalnotecUtilityTests
     {
         private class Sample
@@ -62,6 +66,8 @@ namespace Telrotec.Tests.Utility
         public async Task RateReminderAsksOnEveryTenthLaunchAfterTheFirstTenAndStoresTheAnswer()
         {
             var store = new AppSettingContainer("rateReminder.info");
+            var launched = App.PhoneApp.Frame;
+            Assert.True(await TestAppData.WaitFor(() => store.Get<int>("LaunchCount") >= 1, TimeSpan.FromSeconds(20)));
 
             // Launch 10: no question yet.
             store.Clear();
