@@ -1,6 +1,5 @@
 // Stand-in of the Windows Runtime (not on these machines): the share sheet, the e-mail and SMS compose
-// screens. Each writes one line to the console in place of showing itself, and keeps what it was given
-// (Shared, Composed) so a test can read it.
+// screens. Each writes one line to the console in place of showing itself.
 using System;
 using System.Collections.Generic;
 using Windows.Foundation;
@@ -61,15 +60,7 @@ namespace Windows.ApplicationModel.DataTransfer
     {
         private static readonly DataTransferManager current = new DataTransferManager();
 
-        private static readonly List<DataPackage> shared = new List<DataPackage>();
-
         public event TypedEventHandler<DataTransferManager, DataRequestedEventArgs> DataRequested;
-
-        /// <summary>Every package shown on the share sheet so far, in order.</summary>
-        public static IReadOnlyList<DataPackage> Shared
-        {
-            get { return shared; }
-        }
 
         public static DataTransferManager GetForCurrentView()
         {
@@ -87,10 +78,6 @@ namespace Windows.ApplicationModel.DataTransfer
                     handler(current, args);
                 }
                 var data = args.Request.Data;
-                lock (shared)
-                {
-                    shared.Add(data);
-                }
                 Console.WriteLine("[share] {0} | {1} | {2}", data.Properties.Title, data.Properties.Description, data.Text);
             });
         }
@@ -128,20 +115,8 @@ namespace Windows.ApplicationModel.Email
 
     public static partial class EmailManager
     {
-        private static readonly List<EmailMessage> composed = new List<EmailMessage>();
-
-        /// <summary>Every message put on the compose screen so far, in order.</summary>
-        public static IReadOnlyList<EmailMessage> Composed
-        {
-            get { return composed; }
-        }
-
         public static IAsyncAction ShowComposeNewEmailAsync(EmailMessage message)
         {
-            lock (composed)
-            {
-                composed.Add(message);
-            }
             var to = new List<string>();
             foreach (var recipient in message.To)
             {
@@ -162,20 +137,8 @@ namespace Windows.ApplicationModel.Chat
 
     public static partial class ChatMessageManager
     {
-        private static readonly List<ChatMessage> composed = new List<ChatMessage>();
-
-        /// <summary>Every message put on the SMS compose screen so far, in order.</summary>
-        public static IReadOnlyList<ChatMessage> Composed
-        {
-            get { return composed; }
-        }
-
         public static IAsyncAction ShowComposeSmsMessageAsync(ChatMessage message)
         {
-            lock (composed)
-            {
-                composed.Add(message);
-            }
             Console.WriteLine("[sms] " + message.Body);
             return AsyncInfoFactory.Done();
         }

@@ -182,21 +182,19 @@ namespace Windows.UI.Xaml.Media.Imaging
 
         internal override void OnSettled(bool ok, string error)
         {
-            if (ok)
+            Raise(this, ok, error, ImageOpened, ImageFailed);
+        }
+
+        /// <summary>ImageOpened when the bytes were found, else ImageFailed with why.</summary>
+        internal static void Raise(object sender, bool ok, string error, RoutedEventHandler opened, ExceptionRoutedEventHandler failed)
+        {
+            if (ok && opened != null)
             {
-                var opened = ImageOpened;
-                if (opened != null)
-                {
-                    opened(this, new RoutedEventArgs { OriginalSource = this });
-                }
+                opened(sender, new RoutedEventArgs { OriginalSource = sender });
             }
-            else
+            else if (!ok && failed != null)
             {
-                var failed = ImageFailed;
-                if (failed != null)
-                {
-                    failed(this, new ExceptionRoutedEventArgs(error) { OriginalSource = this });
-                }
+                failed(sender, new ExceptionRoutedEventArgs(error) { OriginalSource = sender });
             }
         }
     }
@@ -274,22 +272,7 @@ namespace Windows.UI.Xaml.Controls
 
         private void OnSourceSettled(bool ok, string error)
         {
-            if (ok)
-            {
-                var opened = ImageOpened;
-                if (opened != null)
-                {
-                    opened(this, new RoutedEventArgs { OriginalSource = this });
-                }
-            }
-            else
-            {
-                var failed = ImageFailed;
-                if (failed != null)
-                {
-                    failed(this, new ExceptionRoutedEventArgs(error) { OriginalSource = this });
-                }
-            }
+            BitmapImage.Raise(this, ok, error, ImageOpened, ImageFailed);
         }
     }
 }
