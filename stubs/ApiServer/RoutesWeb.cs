@@ -127,14 +127,14 @@ static partial class Routes
         return ~c;
     }
 
-    /// <summary>One second of silence: PCM, 8 kHz, mono, 16 bit.</summary>
+    /// <summary>Three minutes of silence: PCM, 1 kHz, mono, 8 bit.</summary>
     static byte[] Wav()
     {
-        const int rate = 8000, size = rate * 2;
+        const int rate = 1000, size = rate * 180;
         var ms = new MemoryStream();
         var w = new BinaryWriter(ms);
         w.Write("RIFF"u8); w.Write(36 + size); w.Write("WAVEfmt "u8); w.Write(16); w.Write((short)1); w.Write((short)1);
-        w.Write(rate); w.Write(rate * 2); w.Write((short)2); w.Write((short)16); w.Write("data"u8); w.Write(size); w.Write(new byte[size]);
+        w.Write(rate); w.Write(rate); w.Write((short)1); w.Write((short)8); w.Write("data"u8); w.Write(size); w.Write(Enumerable.Repeat((byte)128, size).ToArray());
         return ms.ToArray();
     }
 }

@@ -38,7 +38,7 @@ namespace Telrotec.Helpers
         }
 
         /// <summary>
-        /// Once: takes up again the downloads the system still runs for this app.
+        /// Once: takes up again the downloads the system still runs for this app and this run does not follow yet.
         /// </summary>
         public async Task Init()
         {
@@ -48,7 +48,7 @@ namespace Telrotec.Helpers
             }
             isInitialized = true;
             var operations = await BackgroundDownloader.GetCurrentDownloadsAsync();
-            foreach (var info in tingDownloadService.GetDownloadInfosByHashCode())
+            foreach (var info in tingDownloadService.GetDownloadInfosByHashCode().Where(d => downloadings.All(f => f.Guid != d.Guid)))
             {
                 info.DownloadOperation = operations.FirstOrDefault(o => o.Guid == info.Guid);
                 if (info.DownloadOperation != null)

@@ -1,8 +1,8 @@
 // Stand-in of the Windows Runtime (not on these machines): background audio. The first touch of
 // BackgroundMediaPlayer.Current starts, in this process, the background audio task that the app manifest
 // (Package.appxmanifest beside the program) names; messages pass both ways in order. The MediaPlayer is a
-// state machine without sound: opening a source fetches it (HTTP) or finds it (ms-appdata:///local/),
-// then it plays until paused; there is no decoder, so no natural end.
+// state machine without sound: opening a source fetches it (HTTP) or finds it (ms-appdata:///local/) and
+// reads its length from a WAV header, then it plays until paused or, at that length, to its end.
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -50,6 +50,10 @@ namespace Windows.Media.Playback
 
         private int opening;
 
+        private TimeSpan duration;
+
+        private Timer end;
+
         internal MediaPlayer()
         {
         }
@@ -81,30 +85,40 @@ namespace Windows.Media.Playback
                 {
                     played.Start();
                 }
+                ScheduleEnd();
             }
         }
 
-        /// <summary>Unknown: nothing decodes the audio here.</summary>
+        /// <summary>The length a WAV source's header gives; zero for any other source.</summary>
         public TimeSpan NaturalDuration
         {
-            get { return TimeSpan.Zero; }
+            get { return duration; }
         }
 
         public void SetUriSource(Uri value)
         {
             Source = value;
+            duration = TimeSpan.Zero;
             Position = TimeSpan.Zero;
             var attempt = Interlocked.Increment(ref opening);
             SetState(MediaPlayerState.Opening);
             Task.Run(async () =>
             {
                 string error = null;
+                var header = new byte[44];
                 try
                 {
                     if (value.Scheme == "ms-appdata")
                     {
                         var path = Path.Combine(ApplicationData.Current.LocalFolder.Path, Uri.UnescapeDataString(value.AbsolutePath).TrimStart('/').Substring("local".Length).TrimStart('/'));
                         error = File.Exists(path) ? null : "file not found: " + path;
+                        if (error == null)
+                        {
+                            using (var stream = File.OpenRead(path))
+                            {
+                                await stream.ReadAtLeastAsync(header, header.Length, false);
+                            }
+                        }
                     }
                     else
                     {
@@ -112,6 +126,7 @@ namespace Windows.Media.Playback
                         using (var reply = await client.GetAsync(value, HttpCompletionOption.ResponseHeadersRead))
                         {
                             error = reply.IsSuccessStatusCode ? null : "HTTP " + (int)reply.StatusCode;
+                            await (await reply.Content.ReadAsStreamAsync()).ReadAtLeastAsync(header, header.Length, false);
                         }
                     }
                 }
@@ -129,6 +144,7 @@ namespace Windows.Media.Playback
                     Raise(MediaFailed, new MediaPlayerFailedEventArgs(error));
                     return;
                 }
+                duration = WavLength(header);
                 Raise(MediaOpened, null);
                 if (AutoPlay)
                 {
@@ -171,7 +187,34 @@ namespace Windows.Media.Playback
                 return;
             }
             CurrentState = state;
+            ScheduleEnd();
             Raise(CurrentStateChanged, null);
+        }
+
+        /// <summary>While it plays a source of known length, the end comes when the position reaches it.</summary>
+        private void ScheduleEnd()
+        {
+            var attempt = opening;
+            var left = duration - Position;
+            end?.Dispose();
+            end = CurrentState != MediaPlayerState.Playing || duration == TimeSpan.Zero ? null : new Timer(_ =>
+            {
+                if (attempt == opening && CurrentState == MediaPlayerState.Playing)
+                {
+                    played.Reset();
+                    playedBefore = duration;
+                    SetState(MediaPlayerState.Stopped);
+                    Raise(MediaEnded, null);
+                }
+            }, null, left > TimeSpan.Zero ? left : TimeSpan.Zero, Timeout.InfiniteTimeSpan);
+        }
+
+        /// <summary>Data size over bytes per second, from a canonical 44-byte WAV header.</summary>
+        private static TimeSpan WavLength(byte[] header)
+        {
+            var byteRate = BitConverter.ToInt32(header, 28);
+            var isWav = global::System.Text.Encoding.ASCII.GetString(header, 0, 4) == "RIFF" && global::System.Text.Encoding.ASCII.GetString(header, 8, 4) == "WAVE";
+            return isWav && byteRate > 0 ? TimeSpan.FromSeconds((double)BitConverter.ToInt32(header, 40) / byteRate) : TimeSpan.Zero;
         }
 
         private void Raise<T>(TypedEventHandler<MediaPlayer, T> handler, T args)
@@ -195,6 +238,8 @@ namespace Windows.Media.Playback
 
         private static BackgroundTaskInstance task;
 
+        private static bool ending;
+
         public static event EventHandler<MediaPlayerDataReceivedEventArgs> MessageReceivedFromForeground
         {
             add { toBackground.Received += value; }
@@ -207,20 +252,18 @@ namespace Windows.Media.Playback
             remove { toForeground.Received -= value; }
         }
 
-        /// <summary>The one player; the first touch starts the background audio task.</summary>
+        /// <summary>The one player; the first touch, and the first after a shutdown, starts the background audio task before it returns.</summary>
         public static MediaPlayer Current
         {
             get
             {
                 lock (gate)
                 {
-                    if (current == null)
+                    if (task == null)
                     {
-                        current = new MediaPlayer();
+                        current = current ?? new MediaPlayer();
                         task = new BackgroundTaskInstance();
-                        var backgroundTask = CreateTaskFromManifest();
-                        var started = task;
-                        Task.Run(() => backgroundTask.Run(started));
+                        CreateTaskFromManifest().Run(task);
                     }
                     return current;
                 }
@@ -237,23 +280,34 @@ namespace Windows.Media.Playback
             toForeground.Send(value);
         }
 
-        /// <summary>Ends the background task; the next touch of Current starts it again.</summary>
+        /// <summary>
+        /// Ends the background task and closes the player; while the task ends, its own calls see its
+        /// player and a second shutdown does nothing. The next touch of Current starts the task again.
+        /// </summary>
         public static void Shutdown()
         {
             BackgroundTaskInstance ended;
             lock (gate)
             {
                 ended = task;
-                task = null;
-                if (current != null)
+                if (ended == null || ending)
                 {
-                    current.Close();
-                    current = null;
+                    return;
                 }
+                ending = true;
+                current.Close();
             }
-            if (ended != null)
+            try
             {
                 ended.Cancel(BackgroundTaskCancellationReason.Abort);
+            }
+            finally
+            {
+                lock (gate)
+                {
+                    task = null;
+                    ending = false;
+                }
             }
         }
 

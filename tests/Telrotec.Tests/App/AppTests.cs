@@ -17,7 +17,7 @@ namespace Telrotec.Tests.App
         [Fact]
         public async Task StartShowsTheWelcomePageThenTheMainPageWithTheRecommendedTings()
         {
-            var main = await PhoneApp.WaitForPage<MainView, MainViewModel>();
+            var main = await PhoneApp.BackToMainPage();
 
             Assert.Equal(typeof(WelcomeView), PhoneApp.Frame.BackStack.Single().SourcePageType);
             Assert.True(await TestAppData.WaitFor(() => main.TingRecommends.Count == 25, TimeSpan.FromSeconds(10)));
@@ -27,14 +27,19 @@ namespace Telrotec.Tests.App
         [Fact]
         public async Task BackgroundTaskPlaysTheHandedListAndAnswersWhichTingPlays()
         {
-            var main = await PhoneApp.WaitForPage<MainView, MainViewModel>();
+            var main = await PhoneApp.BackToMainPage();
             Assert.True(await TestAppData.WaitFor(() => main.TingRecommends.Count == 25, TimeSpan.FromSeconds(10)));
-            var tings = main.TingRecommends.Take(3).Select(t => t.PlayInfo).ToList();
+            var tings = main.TingRecommends.Skip(10).Take(3).Select(t => t.PlayInfo).ToList();
             var audioPlayer = IoC.Get<Helpers.AudioPlayer>();
             var answers = new BlockingCollection<string>();
             audioPlayer.TingChanged += (sender, tingId) => answers.Add(tingId);
 
-            await PhoneApp.OnUIThread(() => audioPlayer.Play(tings, tings[1].TingId));
+            await PhoneApp.OnUIThread(() =>
+            {
+                // As the player page does when it shows: it listens to the background task again.
+                audioPlayer.Resume();
+                audioPlayer.Play(tings, tings[1].TingId);
+            });
             Assert.True(answers.TryTake(out var playing, TimeSpan.FromSeconds(10)));
             Assert.Equal(tings[1].TingId, playing);
             Assert.True(await TestAppData.WaitFor(() => BackgroundMediaPlayer.Current.CurrentState == MediaPlayerState.Playing, TimeSpan.FromSeconds(10)));

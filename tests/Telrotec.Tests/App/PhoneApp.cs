@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Threading.Tasks;
 using Windows.ApplicationModel.Core;
 using Windows.UI.Core;
@@ -34,6 +35,22 @@ namespace Telrotec.Tests.App
         {
             Assert(await TestAppData.WaitFor(() => Frame.Content is TView && ((Page)Frame.Content).DataContext is TViewModel, TimeSpan.FromSeconds(20)), typeof(TView).Name + " was not shown");
             return (TViewModel)((Page)Frame.Content).DataContext;
+        }
+
+        /// <summary>
+        /// Goes back, as the back key does, until the main page shows; hands back its view model.
+        /// </summary>
+        public static async Task<Telrotec.ViewModels.MainViewModel> BackToMainPage()
+        {
+            Assert(await TestAppData.WaitFor(() => Frame.Content is Telrotec.Views.MainView || Frame.BackStack.Any(e => e.SourcePageType == typeof(Telrotec.Views.MainView)), TimeSpan.FromSeconds(20)), "MainView was not shown");
+            await OnUIThread(() =>
+            {
+                while (!(Frame.Content is Telrotec.Views.MainView))
+                {
+                    Frame.GoBack();
+                }
+            });
+            return await WaitForPage<Telrotec.Views.MainView, Telrotec.ViewModels.MainViewModel>();
         }
 
         /// <summary>

@@ -1,0 +1,129 @@
+using System;
+using System.IO;
+using System.Linq;
+using System.Threading.Tasks;
+using Caliburn.Micro;
+using Telrotec.Domain.Interface;
+using Telrotec.Domain.Service;
+using Telrotec.Helpers;
+using Telrotec.Utility;
+using Telrotec.ViewModels;
+using Telrotec.ViewModels.Common;
+using Telrotec.Views;
+using Telrotec.Views.Common;
+using Windows.Foundation.Collections;
+using Windows.Media.Playback;
+using Windows.UI.Xaml;
+using Xunit;
+
+namespace Telrotec.Tests.App
+{
+    [Collection("phone app")]
+    public class ListeningTests
+    {
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+
+        [Fact]
+        public async Task DiscoverAndMeTabsReachTheTimerAndTheFilesPage()
+        {
+            await PhoneApp.BackToMainPage();
+            var events = (CommonEventManager)Application.Current.Resources["CommonEventManager"];
+            var resource = (GlobalResource)Application.Current.Resources["GlobalResource"];
+
+            await PhoneApp.OnUIThread(() => events.IconNav2View(resource.MainDiscoverItems.Single(i => i.Title == "Ting定时器")));
+            await PhoneApp.WaitForPage<TingTimerView, TingTimerViewModel>();
+
+            await PhoneApp.BackToMainPage();
+            await PhoneApp.OnUIThread(() => events.IconNav2View(resource.MainMeItem.Single(i => i.Title == "下载")));
+            await PhoneApp.WaitForPage<FileExplorerView, FileExplorerViewModel>();
+        }
+
+        [Fact]
+        public async Task RadioAndChannelListTheirProgrammes()
+        {
+            var main = await PhoneApp.BackToMainPage();
+            await PhoneApp.OnUIThread(() => main.TingSelectedIndex = 1);
+            await PhoneApp.OnUIThread(() => main.TingSelectedIndex = 2);
+            Assert.True(await TestAppData.WaitFor(() => main.TingRadios.Count > 0 && main.TingChannels.Count > 0, Wait));
+
+            await PhoneApp.OnUIThread(() => main.TingRadioTapped(main.TingRadios[0]));
+            var radio = await PhoneApp.WaitForPage<TingRadioDetailView, TingRadioDetailViewModel>();
+            Assert.True(await TestAppData.WaitFor(() => radio.Tings.Count > 0, Wait));
+
+            await PhoneApp.BackToMainPage();
+            await PhoneApp.OnUIThread(() => main.TingChannelTapped(main.TingChannels[0]));
+            var channel = await PhoneApp.WaitForPage<TingChannelDetailView, TingChannelDetailViewModel>();
+            Assert.True(await TestAppData.WaitFor(() => channel.Tings.Count > 0, Wait));
+            Assert.Equal(main.TingChannels[0].Name, channel.Title);
+        }
+
+        [Fact]
+        public async Task PlayingFromAListShowsTheArticleAndStoresAFavourite()
+        {
+            var main = await PhoneApp.BackToMainPage();
+            Assert.True(await TestAppData.WaitFor(() => main.TingRecommends.Count == 25, Wait));
+            var users = IoC.Get<UserInfoManager>();
+            users.User = (await IoC.Get<IDataService>().Login("demo@telrotec.me", "123456")).Content.Data;
+            var ting = main.TingRecommends[1].PlayInfo;
+
+            await PhoneApp.OnUIThread(() => main.TingRecommendTapped(main.TingRecommends[1]));
+            var player = await PhoneApp.WaitForPage<TingPlayerView, TingPlayerViewModel>();
+            Assert.True(await TestAppData.WaitFor(() => BackgroundMediaPlayer.Current.Source == new Uri(ting.MusicUrl) && player.Paragraphs.Count > 0, Wait));
+            Assert.NotNull(IoC.Get<ITingArticleService>().Get(ting.WebviewUrl));
+            var rest = player.AudioPlayer.RestTime;
+            Assert.True(await TestAppData.WaitFor(() => player.AudioPlayer.PassedTime != "00:00" && player.AudioPlayer.RestTime != rest && player.AudioPlayer.Position > 0, Wait));
+
+            var wasFav = player.IsFav;
+            await PhoneApp.OnUIThread(() => player.TingFavorite());
+            Assert.True(await TestAppData.WaitFor(() => player.IsFav != wasFav, Wait));
+            var stored = await IoC.Get<ICommonService>().GetIfLikeFav(users.User.Auth, ting.TingContentId);
+            Assert.Equal(player.IsFav ? 1 : 0, stored.Content.Data.Fav);
+
+            await PhoneApp.OnUIThread(() => player.Next());
+            Assert.True(await TestAppData.WaitFor(() => player.PlayInfo.TingId == main.TingRecommends[2].PlayInfo.TingId, Wait));
+        }
+
+        [Fact]
+        public async Task TimerShutsTheBackgroundPlayerDownWhenItsTimeIsUp()
+        {
+            await PhoneApp.BackToMainPage();
+            var events = (CommonEventManager)Application.Current.Resources["CommonEventManager"];
+            var resource = (GlobalResource)Application.Current.Resources["GlobalResource"];
+            await PhoneApp.OnUIThread(() => events.IconNav2View(resource.MainDiscoverItems.Single(i => i.Title == "Ting定时器")));
+            var timer = await PhoneApp.WaitForPage<TingTimerView, TingTimerViewModel>();
+            await PhoneApp.OnUIThread(() => timer.StartTimer());
+            var settings = IoC.Get<CommonSettingManager>();
+            Assert.Equal(15 * 60, settings.SetTimerSecond);
+            Assert.Equal(15, timer.LastTimerMinite);
+
+            BackgroundMediaPlayer.SendMessageToBackground(new ValueSet { { "SetTimer", 1 } });
+            Assert.True(await TestAppData.WaitFor(() => new CommonSettingManager().SetTimerSecond == 0, Wait));
+            Assert.Equal(MediaPlayerState.Closed, BackgroundMediaPlayer.Current.CurrentState);
+        }
+
+        [Fact]
+        public async Task ADownloadIsListedWithItsFileThenDeleted()
+        {
+            var main = await PhoneApp.BackToMainPage();
+            Assert.True(await TestAppData.WaitFor(() => main.TingRecommends.Count == 25, Wait));
+            await PhoneApp.OnUIThread(() => main.TingRecommendTapped(main.TingRecommends[5]));
+            var player = await PhoneApp.WaitForPage<TingPlayerView, TingPlayerViewModel>();
+            var ting = main.TingRecommends[5].PlayInfo;
+            await PhoneApp.OnUIThread(() => player.Download(ting, new Windows.UI.Xaml.Input.TappedRoutedEventArgs()));
+            Assert.True(await TestAppData.WaitFor(() => !IoC.Get<Downloader>().Downloadings.Any(), Wait));
+
+            var events = (CommonEventManager)Application.Current.Resources["CommonEventManager"];
+            var resource = (GlobalResource)Application.Current.Resources["GlobalResource"];
+            await PhoneApp.BackToMainPage();
+            await PhoneApp.OnUIThread(() => events.IconNav2View(resource.MainMeItem.Single(i => i.Title == "下载")));
+            var files = await PhoneApp.WaitForPage<FileExplorerView, FileExplorerViewModel>();
+            Assert.True(await TestAppData.WaitFor(() => files.DownloadedTings.Any(t => t.TingId == ting.TingId), Wait));
+            var downloaded = files.DownloadedTings.Single(t => t.TingId == ting.TingId);
+            Assert.True(File.Exists(downloaded.MusicUrl));
+
+            await PhoneApp.OnUIThread(() => files.DeleteDownloadedTing(downloaded));
+            Assert.True(await TestAppData.WaitFor(() => !File.Exists(downloaded.MusicUrl), Wait));
+            Assert.False(IoC.Get<ITingDownloadService>().DownloadExists(ting.TingId));
+        }
+    }
+}
