@@ -170,8 +170,7 @@ namespace Telrotec.ViewModels
             {
                 this.tingPlayerInfoManager.PlayInfos = Tings.ToList();
                 await tingPlayerInfoManager.Save();
-                this.audioPlayer.Play(Tings.ToList(), string.Empty);
-                this.audioPlayer.ChangeTingId(playInfo.TingId);
+                this.audioPlayer.Play(Tings.ToList(), playInfo.TingId);
             }
             else
             {
@@ -298,7 +297,7 @@ namespace Telrotec.ViewModels
             IsFav = false;
             IsLike = false;
 
-            if (this.UserInfoManager.IsLog && audioPlayer != null)
+            if (this.UserInfoManager.IsLog && playInfo != null)
             {
 
                 var result = await commonService.GetIfLikeFav(this.UserInfoManager.User.Auth, this.playInfo.TingContentId);

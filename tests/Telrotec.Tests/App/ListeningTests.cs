@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
@@ -14,6 +15,7 @@ using Telrotec.Views.Common;
 using Windows.Foundation.Collections;
 using Windows.Media.Playback;
 using Windows.UI.Xaml;
+using Windows.UI.Xaml.Navigation;
 using Xunit;
 
 namespace Telrotec.Tests.App
@@ -23,18 +25,26 @@ namespace Telrotec.Tests.App
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
+        /// <summary>
+        /// Taps the entry of a main page tab, as its list hands it to CommonEventManager.
+        /// </summary>
+        private static Task TapTabItem(Func<GlobalResource, List<IconHeaderItem>> tab, string title)
+        {
+            var events = (CommonEventManager)Application.Current.Resources["CommonEventManager"];
+            var items = tab((GlobalResource)Application.Current.Resources["GlobalResource"]);
+            return PhoneApp.OnUIThread(() => events.IconNav2View(items.Single(i => i.Title == title)));
+        }
+
         [Fact]
         public async Task DiscoverAndMeTabsReachTheTimerAndTheFilesPage()
         {
             await PhoneApp.BackToMainPage();
-            var events = (CommonEventManager)Application.Current.Resources["CommonEventManager"];
-            var resource = (GlobalResource)Application.Current.Resources["GlobalResource"];
 
-            await PhoneApp.OnUIThread(() => events.IconNav2View(resource.MainDiscoverItems.Single(i => i.Title == "Ting定时器")));
+            await TapTabItem(r => r.MainDiscoverItems, "Ting定时器");
             await PhoneApp.WaitForPage<TingTimerView, TingTimerViewModel>();
 
             await PhoneApp.BackToMainPage();
-            await PhoneApp.OnUIThread(() => events.IconNav2View(resource.MainMeItem.Single(i => i.Title == "下载")));
+            await TapTabItem(r => r.MainMeItem, "下载");
             await PhoneApp.WaitForPage<FileExplorerView, FileExplorerViewModel>();
         }
 
@@ -58,7 +68,7 @@ namespace Telrotec.Tests.App
         }
 
         [Fact]
-        public async Task PlayingFromAListShowsTheArticleAndStoresAFavourite()
+        public async Task PlayingFromAListShowsTheArticleAndStoresAFavouriteAndALike()
         {
             var main = await PhoneApp.BackToMainPage();
             Assert.True(await TestAppData.WaitFor(() => main.TingRecommends.Count == 25, Wait));
@@ -78,6 +88,9 @@ namespace Telrotec.Tests.App
             Assert.True(await TestAppData.WaitFor(() => player.IsFav != wasFav, Wait));
             var stored = await IoC.Get<ICommonService>().GetIfLikeFav(users.User.Auth, ting.TingContentId);
             Assert.Equal(player.IsFav ? 1 : 0, stored.Content.Data.Fav);
+            await PhoneApp.OnUIThread(() => player.TingSupport());
+            Assert.True(await TestAppData.WaitFor(() => player.IsLike, Wait));
+            Assert.Equal(1, (await IoC.Get<ICommonService>().GetIfLikeFav(users.User.Auth, ting.TingContentId)).Content.Data.Like);
 
             await PhoneApp.OnUIThread(() => player.Next());
             Assert.True(await TestAppData.WaitFor(() => player.PlayInfo.TingId == main.TingRecommends[2].PlayInfo.TingId, Wait));
@@ -87,9 +100,7 @@ namespace Telrotec.Tests.App
         public async Task TimerShutsTheBackgroundPlayerDownWhenItsTimeIsUp()
         {
             await PhoneApp.BackToMainPage();
-            var events = (CommonEventManager)Application.Current.Resources["CommonEventManager"];
-            var resource = (GlobalResource)Application.Current.Resources["GlobalResource"];
-            await PhoneApp.OnUIThread(() => events.IconNav2View(resource.MainDiscoverItems.Single(i => i.Title == "Ting定时器")));
+            await TapTabItem(r => r.MainDiscoverItems, "Ting定时器");
             var timer = await PhoneApp.WaitForPage<TingTimerView, TingTimerViewModel>();
             await PhoneApp.OnUIThread(() => timer.StartTimer());
             var settings = IoC.Get<CommonSettingManager>();
@@ -112,10 +123,8 @@ namespace Telrotec.Tests.App
             await PhoneApp.OnUIThread(() => player.Download(ting, new Windows.UI.Xaml.Input.TappedRoutedEventArgs()));
             Assert.True(await TestAppData.WaitFor(() => !IoC.Get<Downloader>().Downloadings.Any(), Wait));
 
-            var events = (CommonEventManager)Application.Current.Resources["CommonEventManager"];
-            var resource = (GlobalResource)Application.Current.Resources["GlobalResource"];
             await PhoneApp.BackToMainPage();
-            await PhoneApp.OnUIThread(() => events.IconNav2View(resource.MainMeItem.Single(i => i.Title == "下载")));
+            await TapTabItem(r => r.MainMeItem, "下载");
             var files = await PhoneApp.WaitForPage<FileExplorerView, FileExplorerViewModel>();
             Assert.True(await TestAppData.WaitFor(() => files.DownloadedTings.Any(t => t.TingId == ting.TingId), Wait));
             var downloaded = files.DownloadedTings.Single(t => t.TingId == ting.TingId);
@@ -124,6 +133,61 @@ namespace Telrotec.Tests.App
             await PhoneApp.OnUIThread(() => files.DeleteDownloadedTing(downloaded));
             Assert.True(await TestAppData.WaitFor(() => !File.Exists(downloaded.MusicUrl), Wait));
             Assert.False(IoC.Get<ITingDownloadService>().DownloadExists(ting.TingId));
+        }
+
+        [Fact]
+        public async Task PlayerEntryRestoresTheSavedListAndGoesBackWithoutOne()
+        {
+            var main = await PhoneApp.BackToMainPage();
+            Assert.True(await TestAppData.WaitFor(() => main.TingRecommends.Count == 25, Wait));
+            var events = (CommonEventManager)Application.Current.Resources["CommonEventManager"];
+            var shown = new List<Type>();
+            NavigatedEventHandler record = (sender, e) => shown.Add(e.SourcePageType);
+            PhoneApp.Frame.Navigated += record;
+            await new TingPlayerInfoManager().Save();
+
+            await PhoneApp.OnUIThread(() => events.Nav2View("player"));
+            Assert.True(await TestAppData.WaitFor(() => shown.SequenceEqual(new[] { typeof(TingPlayerView), typeof(MainView) }), Wait));
+            PhoneApp.Frame.Navigated -= record;
+
+            var saved = new TingPlayerInfoManager { PlayInfos = main.TingRecommends.Skip(20).Take(2).Select(t => t.PlayInfo).ToList() };
+            await saved.Save();
+            await PhoneApp.OnUIThread(() => events.Nav2View("player"));
+            var player = await PhoneApp.WaitForPage<TingPlayerView, TingPlayerViewModel>();
+            Assert.True(await TestAppData.WaitFor(() => player.Tings.Count == 2, Wait));
+            Assert.Equal(saved.PlayInfos.Select(t => t.TingId), player.Tings.Select(t => t.TingId));
+            Assert.Equal(saved.PlayInfos[0].TingId, player.PlayInfo.TingId);
+        }
+
+        [Fact]
+        public async Task DownloadAllAddsEachTingOnceAndADownloadedTingPlaysFromItsFileUntilAllAreCleared()
+        {
+            var main = await PhoneApp.BackToMainPage();
+            Assert.True(await TestAppData.WaitFor(() => main.TingRecommends.Count == 25, Wait));
+            var channel = main.TingRecommends.Skip(15).Take(3).Select(t => t.PlayInfo).ToList();
+            var downloader = IoC.Get<Downloader>();
+            await PhoneApp.OnUIThread(() => downloader.Download(channel[1]));
+            await PhoneApp.OnUIThread(() => main.TingRecommendTapped(main.TingRecommends[15]));
+            var player = await PhoneApp.WaitForPage<TingPlayerView, TingPlayerViewModel>();
+            await PhoneApp.OnUIThread(() => player.DownloadAll());
+            Assert.True(await TestAppData.WaitFor(() => !downloader.Downloadings.Any(), Wait));
+            var records = IoC.Get<ITingDownloadService>().GetDownload();
+            Assert.Equal(1, records.Count(r => r.TingId == channel[1].TingId));
+
+            await PhoneApp.BackToMainPage();
+            await TapTabItem(r => r.MainMeItem, "下载");
+            var files = await PhoneApp.WaitForPage<FileExplorerView, FileExplorerViewModel>();
+            Assert.True(await TestAppData.WaitFor(() => files.DownloadedTings.Count >= 3, Wait));
+            var local = files.DownloadedTings.First(t => t.TingId == channel[2].TingId);
+            await PhoneApp.OnUIThread(() => files.DownloadedItemTapped(local));
+            await PhoneApp.WaitForPage<TingPlayerView, TingPlayerViewModel>();
+            Assert.True(await TestAppData.WaitFor(() => BackgroundMediaPlayer.Current.Source == new Uri("ms-appdata:///local/Tings/" + Path.GetFileName(local.MusicUrl)) && BackgroundMediaPlayer.Current.CurrentState == MediaPlayerState.Playing, Wait));
+
+            await PhoneApp.OnUIThread(() => PhoneApp.Frame.GoBack());
+            await PhoneApp.OnUIThread(() => files.ClearDownloadTings());
+            Assert.True(await TestAppData.WaitFor(() => files.DownloadedTings.Count == 0, Wait));
+            Assert.Empty(Directory.GetFiles(IoC.Get<ITingDownloadService>().DownloadedFolder.Path));
+            Assert.Empty(IoC.Get<ITingDownloadService>().GetDownload());
         }
     }
 }
