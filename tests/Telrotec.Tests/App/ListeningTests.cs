@@ -49,7 +49,7 @@ namespace Telrotec.Tests.App
         }
 
         [Fact]
-        public async Task RadioAndChannelListTheirProgrammes()
+        public async Task RadioAndChannelListTheirProgrammesAndATapPlaysTheList()
         {
             var main = await PhoneApp.BackToMainPage();
             await PhoneApp.OnUIThread(() => main.TingSelectedIndex = 1);
@@ -59,6 +59,10 @@ namespace Telrotec.Tests.App
             await PhoneApp.OnUIThread(() => main.TingRadioTapped(main.TingRadios[0]));
             var radio = await PhoneApp.WaitForPage<TingRadioDetailView, TingRadioDetailViewModel>();
             Assert.True(await TestAppData.WaitFor(() => radio.Tings.Count > 0, Wait));
+            await PhoneApp.OnUIThread(() => radio.TingTapped(radio.Tings.Last()));
+            var player = await PhoneApp.WaitForPage<TingPlayerView, TingPlayerViewModel>();
+            Assert.Equal(radio.Tings.Select(t => t.PlayInfo.TingId), player.Tings.Select(t => t.TingId));
+            Assert.True(await TestAppData.WaitFor(() => BackgroundMediaPlayer.Current.Source == new Uri(radio.Tings.Last().PlayInfo.MusicUrl), Wait));
 
             await PhoneApp.BackToMainPage();
             await PhoneApp.OnUIThread(() => main.TingChannelTapped(main.TingChannels[0]));
@@ -108,7 +112,7 @@ namespace Telrotec.Tests.App
             Assert.Equal(15, timer.LastTimerMinite);
 
             BackgroundMediaPlayer.SendMessageToBackground(new ValueSet { { "SetTimer", 1 } });
-            Assert.True(await TestAppData.WaitFor(() => new CommonSettingManager().SetTimerSecond == 0, Wait));
+            Assert.True(await TestAppData.WaitFor(() => settings.SetTimerSecond == 0 && timer.LastTimerMinite == 0, Wait));
             Assert.Equal(MediaPlayerState.Closed, BackgroundMediaPlayer.Current.CurrentState);
         }
 
