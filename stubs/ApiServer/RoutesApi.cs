@@ -96,9 +96,9 @@ static partial class Routes
         A(T, "/comment/delreceive", (r, u) => Received(u).FirstOrDefault(c => c.Id == r["commentid"]) is { } c && S.Comments.Remove(c) ? Done("删除成功") : Err("评论不存在"));
         P(T, "/search/get", r =>
         {
+            // No keyword finds nothing: an empty page, as every list answers.
             var k = Text(r, "keyword");
-            if (k == null) return Err("请输入关键字");
-            bool Hit(string s) => s?.Contains(k, StringComparison.OrdinalIgnoreCase) == true;
+            bool Hit(string s) => k != null && s?.Contains(k, StringComparison.OrdinalIgnoreCase) == true;
             return r["type"] == "user" ? Page(r, S.Users.Where(u => Hit(u.Uname) || Hit(u.Desc)), u => UI(u))
                 : Page(r, Kind(r["type"] == "ting" ? "ting" : "article").Where(i => Hit(i.Title) || Hit(i.Text)), Frag);
         });

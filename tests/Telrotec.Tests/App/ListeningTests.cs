@@ -25,26 +25,16 @@ namespace Telrotec.Tests.App
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
-        /// <summary>
-        /// Taps the entry of a main page tab, as its list hands it to CommonEventManager.
-        /// </summary>
-        private static Task TapTabItem(Func<GlobalResource, List<IconHeaderItem>> tab, string title)
-        {
-            var events = (CommonEventManager)Application.Current.Resources["CommonEventManager"];
-            var items = tab((GlobalResource)Application.Current.Resources["GlobalResource"]);
-            return PhoneApp.OnUIThread(() => events.IconNav2View(items.Single(i => i.Title == title)));
-        }
-
         [Fact]
         public async Task DiscoverAndMeTabsReachTheTimerAndTheFilesPage()
         {
             await PhoneApp.BackToMainPage();
 
-            await TapTabItem(r => r.MainDiscoverItems, "Ting定时器");
+            await PhoneApp.TapTabItem(r => r.MainDiscoverItems, "Ting定时器");
             await PhoneApp.WaitForPage<TingTimerView, TingTimerViewModel>();
 
             await PhoneApp.BackToMainPage();
-            await TapTabItem(r => r.MainMeItem, "下载");
+            await PhoneApp.TapTabItem(r => r.MainMeItem, "下载");
             await PhoneApp.WaitForPage<FileExplorerView, FileExplorerViewModel>();
         }
 
@@ -104,7 +94,7 @@ namespace Telrotec.Tests.App
         public async Task TimerShutsTheBackgroundPlayerDownWhenItsTimeIsUp()
         {
             await PhoneApp.BackToMainPage();
-            await TapTabItem(r => r.MainDiscoverItems, "Ting定时器");
+            await PhoneApp.TapTabItem(r => r.MainDiscoverItems, "Ting定时器");
             var timer = await PhoneApp.WaitForPage<TingTimerView, TingTimerViewModel>();
             await PhoneApp.OnUIThread(() => timer.StartTimer());
             var settings = IoC.Get<CommonSettingManager>();
@@ -128,7 +118,7 @@ namespace Telrotec.Tests.App
             Assert.True(await TestAppData.WaitFor(() => !IoC.Get<Downloader>().Downloadings.Any(), Wait));
 
             await PhoneApp.BackToMainPage();
-            await TapTabItem(r => r.MainMeItem, "下载");
+            await PhoneApp.TapTabItem(r => r.MainMeItem, "下载");
             var files = await PhoneApp.WaitForPage<FileExplorerView, FileExplorerViewModel>();
             Assert.True(await TestAppData.WaitFor(() => files.DownloadedTings.Any(t => t.TingId == ting.TingId), Wait));
             var downloaded = files.DownloadedTings.Single(t => t.TingId == ting.TingId);
@@ -144,19 +134,18 @@ namespace Telrotec.Tests.App
         {
             var main = await PhoneApp.BackToMainPage();
             Assert.True(await TestAppData.WaitFor(() => main.TingRecommends.Count == 25, Wait));
-            var events = (CommonEventManager)Application.Current.Resources["CommonEventManager"];
             var shown = new List<Type>();
             NavigatedEventHandler record = (sender, e) => shown.Add(e.SourcePageType);
             PhoneApp.Frame.Navigated += record;
             await new TingPlayerInfoManager().Save();
 
-            await PhoneApp.OnUIThread(() => events.Nav2View("player"));
+            await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2View("player"));
             Assert.True(await TestAppData.WaitFor(() => shown.SequenceEqual(new[] { typeof(TingPlayerView), typeof(MainView) }), Wait));
             PhoneApp.Frame.Navigated -= record;
 
             var saved = new TingPlayerInfoManager { PlayInfos = main.TingRecommends.Skip(20).Take(2).Select(t => t.PlayInfo).ToList() };
             await saved.Save();
-            await PhoneApp.OnUIThread(() => events.Nav2View("player"));
+            await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2View("player"));
             var player = await PhoneApp.WaitForPage<TingPlayerView, TingPlayerViewModel>();
             Assert.True(await TestAppData.WaitFor(() => player.Tings.Count == 2, Wait));
             Assert.Equal(saved.PlayInfos.Select(t => t.TingId), player.Tings.Select(t => t.TingId));
@@ -179,7 +168,7 @@ namespace Telrotec.Tests.App
             Assert.Equal(1, records.Count(r => r.TingId == channel[1].TingId));
 
             await PhoneApp.BackToMainPage();
-            await TapTabItem(r => r.MainMeItem, "下载");
+            await PhoneApp.TapTabItem(r => r.MainMeItem, "下载");
             var files = await PhoneApp.WaitForPage<FileExplorerView, FileExplorerViewModel>();
             Assert.True(await TestAppData.WaitFor(() => files.DownloadedTings.Count >= 3, Wait));
             var local = files.DownloadedTings.First(t => t.TingId == channel[2].TingId);

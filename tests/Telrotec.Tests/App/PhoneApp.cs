@@ -1,6 +1,11 @@
 using System;
+using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Text;
 using System.Threading.Tasks;
+using Telrotec.Helpers;
+using Telrotec.Utility;
 using Windows.ApplicationModel.Core;
 using Windows.UI.Core;
 using Windows.UI.Xaml;
@@ -13,8 +18,11 @@ namespace Telrotec.Tests.App
     /// </summary>
     internal static class PhoneApp
     {
+        private static readonly PrintedLines printed = new PrintedLines(Console.Out);
+
         private static readonly Lazy<Application> app = new Lazy<Application>(() =>
         {
+            Console.SetOut(printed);
             ApiServer.ApiServerHost.Start();
             return AppHost.Launch(() => new Telrotec.App(), string.Empty);
         });
@@ -54,6 +62,20 @@ namespace Telrotec.Tests.App
         }
 
         /// <summary>
+        /// Taps the entry of a main page tab, as its list hands it to CommonEventManager.
+        /// </summary>
+        public static Task TapTabItem(Func<GlobalResource, List<IconHeaderItem>> tab, string title)
+        {
+            var items = tab((GlobalResource)Application.Current.Resources["GlobalResource"]);
+            return OnUIThread(() => Events.IconNav2View(items.Single(i => i.Title == title)));
+        }
+
+        public static CommonEventManager Events
+        {
+            get { return (CommonEventManager)Application.Current.Resources["CommonEventManager"]; }
+        }
+
+        /// <summary>
         /// Runs the action on the UI thread, as the view would, and waits for it.
         /// </summary>
         public static Task OnUIThread(Action action)
@@ -61,9 +83,65 @@ namespace Telrotec.Tests.App
             return CoreDispatcher.Main.RunAsync(CoreDispatcherPriority.Normal, () => action()).AsTask();
         }
 
+        /// <summary>
+        /// Runs the action on the UI thread, then waits until the app shows the text: a toast, a dialog or
+        /// another line the phone would show.
+        /// </summary>
+        public static async Task<bool> Shows(string text, Action action)
+        {
+            printed.Clear();
+            await OnUIThread(action);
+            return await TestAppData.WaitFor(() => printed.Contains(text), TimeSpan.FromSeconds(10));
+        }
+
         private static void Assert(bool condition, string message)
         {
             Xunit.Assert.True(condition, message);
+        }
+
+        /// <summary>
+        /// The console as it was, keeping a copy of what the app printed.
+        /// </summary>
+        private sealed class PrintedLines : TextWriter
+        {
+            private readonly TextWriter console;
+
+            private readonly StringBuilder text = new StringBuilder();
+
+            public PrintedLines(TextWriter console)
+            {
+                this.console = console;
+            }
+
+            public override Encoding Encoding
+            {
+                get { return console.Encoding; }
+            }
+
+            public override void Write(char value)
+            {
+                lock (text)
+                {
+                    text.Append(value);
+                }
+                console.Write(value);
+            }
+
+            public void Clear()
+            {
+                lock (text)
+                {
+                    text.Clear();
+                }
+            }
+
+            public bool Contains(string shown)
+            {
+                lock (text)
+                {
+                    return text.ToString().Contains(shown);
+                }
+            }
         }
     }
 }

@@ -1,6 +1,7 @@
 using Telrotec.Domain.Interface;
 using Telrotec.Domain.Models;
 using Telrotec.Utility;
+using Calnotec.UI.Extensions;
 using Calnotec.Utility.Extensions;
 
 namespace Telrotec.ViewModels.UserProfile
@@ -36,6 +37,21 @@ namespace Telrotec.ViewModels.UserProfile
                () => userService.GetUserFavTing(userInfoManager.User.Auth, UserId, 0, Tings.PageCount),
                null,
                (count) => userService.GetUserFavTing(userInfoManager.User.Auth, UserId, Tings.Count, Tings.PageCount));
+        }
+
+        /// <summary>
+        /// The player gets the loaded list as its queue and starts at the tapped ting.
+        /// </summary>
+        public void TingClick(Fragment fragment)
+        {
+            NavigationService.Navigate<TingPlayerViewModel>(vm =>
+            {
+                foreach (var item in Tings)
+                {
+                    vm.Tings.Add(item.PlayInfo);
+                }
+                vm.PlayInfo = fragment.PlayInfo;
+            });
         }
     }
 }
