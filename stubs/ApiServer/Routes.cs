@@ -67,7 +67,9 @@ static partial class Routes
     public static string Img(string name) => $"{Static}/img/{name}.png";
     static string Fmt(long t) => DateTimeOffset.FromUnixTimeSeconds(t).ToLocalTime().ToString("yyyy-MM-dd HH:mm");
     static string PageUrl(Item i) => $"{Static}/page/{i.Cid}.html";
-    static string Html(string text) => string.Concat((text ?? "").Split('\n').Select(p => $"<p>{WebUtility.HtmlEncode(p)}</p>"));
+    /// <summary>A paragraph a line; a line that is a web address becomes a link to it.</summary>
+    static string Html(string text) => string.Concat((text ?? "").Split('\n').Select(WebUtility.HtmlEncode)
+        .Select(p => p.StartsWith("http://") ? $"<p><a href=\"{p}\">{p}</a></p>" : $"<p>{p}</p>"));
 
     // ---- views: the JSON shapes of the app's models ----
 

@@ -45,8 +45,8 @@ namespace Telrotec.ViewModels.Reading
 				null,
 				count => readService.GetReadCategoryDetail(Type, this.ReadItems.Count, this.ReadItems.PageCount),
 				null,
-				CacheManager.GetReadCategory(type),
-				result => CacheManager.SetReadCategory(type, result));
+				CacheManager.GetReadCategory(Type.ToString()),
+				result => CacheManager.SetReadCategory(Type.ToString(), result));
 		}
 	}
 }
