@@ -1,5 +1,5 @@
-// Stand-in of the Windows Runtime (not on these machines): devices and the camera. This machine has no
-// camera, so no capture device is found and capturing fails, as on a phone without one.
+// Stand-in of the Windows Runtime (not on these machines): devices and the camera. The phone has one
+// camera, on its back panel; a photo it takes is a small blank JPEG (nothing is imaged here).
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
@@ -21,13 +21,15 @@ namespace Windows.Devices.Enumeration
 
     public sealed partial class DeviceInformation
     {
+        internal static readonly DeviceInformation BackCamera = new DeviceInformation { Id = "camera-back", EnclosureLocation = new EnclosureLocation { Panel = Panel.Back } };
+
         public string Id { get; internal set; }
 
         public EnclosureLocation EnclosureLocation { get; internal set; }
 
         public static IAsyncOperation<IReadOnlyList<DeviceInformation>> FindAllAsync(DeviceClass deviceClass)
         {
-            return AsyncInfoFactory.From<IReadOnlyList<DeviceInformation>>(new DeviceInformation[0]);
+            return AsyncInfoFactory.From<IReadOnlyList<DeviceInformation>>(new[] { BackCamera });
         }
     }
 }
@@ -64,19 +66,30 @@ namespace Windows.Media.Capture
 
     public sealed partial class MediaCapture : IDisposable
     {
+        /// <summary>A baseline JPEG of one grey pixel.</summary>
+        private const string BlankJpeg = "/9j/2wBDAAEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQEBAQH/wAALCAABAAEBAREA/8QAFAABAAAAAAAAAAAAAAAAAAAAAP/EABQQAQAAAAAAAAAAAAAAAAAAAAD/2gAIAQEAAD8AP//Z";
+
+        private bool initialized;
+
         public IAsyncAction InitializeAsync(MediaCaptureInitializationSettings mediaCaptureInitializationSettings)
         {
-            return NoCamera();
+            initialized = mediaCaptureInitializationSettings.VideoDeviceId == DeviceInformation.BackCamera.Id;
+            return initialized ? AsyncInfoFactory.Done() : NoCamera();
         }
 
         public IAsyncAction StartPreviewAsync()
         {
-            return NoCamera();
+            return initialized ? AsyncInfoFactory.Done() : NoCamera();
         }
 
         public IAsyncAction CapturePhotoToStorageFileAsync(ImageEncodingProperties type, IStorageFile file)
         {
-            return NoCamera();
+            if (!initialized)
+            {
+                return NoCamera();
+            }
+            global::System.IO.File.WriteAllBytes(file.Path, Convert.FromBase64String(BlankJpeg));
+            return AsyncInfoFactory.Done();
         }
 
         public void Dispose()

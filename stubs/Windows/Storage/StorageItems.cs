@@ -94,9 +94,10 @@ namespace Windows.Storage
             return AsyncInfoFactory.From(new StorageFolder(Unique(path, options, Directory.Exists)));
         }
 
+        /// <summary>The name may go down folders, written with the phone's separator (a leading one is dropped).</summary>
         public IAsyncOperation<StorageFile> CreateFileAsync(string desiredName, CreationCollisionOption options)
         {
-            var path = Unique(IOPath.Combine(Path, desiredName), options, File.Exists);
+            var path = Unique(IOPath.Combine(Path, desiredName.Replace('\\', '/').TrimStart('/')), options, File.Exists);
             if (!File.Exists(path) || options == CreationCollisionOption.ReplaceExisting)
             {
                 Directory.CreateDirectory(IOPath.GetDirectoryName(path));

@@ -56,7 +56,7 @@ namespace Telrotec.Tests.App
         /// <summary>
         /// A picture for the file picker stand-in to hand back.
         /// </summary>
-        private static string PickedPicture()
+        internal static string PickedPicture()
         {
             var path = Path.Combine(Path.GetTempPath(), "telrotec-picked.png");
             File.WriteAllBytes(path, Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAYAAAAfFcSJAAAADUlEQVR42mNk+M9QDwADhgGAWjR9awAAAABJRU5ErkJggg=="));
