@@ -10,6 +10,12 @@ namespace Telrotec.Domain.Models.Group
 
         [JsonProperty("postsNum")]
         public int PostsNum { get; set; }
+
+        [JsonProperty("title")]
+        public string Title { get; set; }
+
+        [JsonProperty("desc")]
+        public string Desc { get; set; }
     }
 
     public class GroupInfoResult
