@@ -1,4 +1,4 @@
-// Stand-in of the app's servers for running on this machine: pages, images, audio, uploads, and Weibo/Douban sign-in and publish.
+// Stand-in of the app's servers for running on this machine: pages, images (the store's too), audio, uploads, and Weibo/Douban sign-in and publish.
 using System.IO.Compression;
 using System.Net;
 using System.Text;
@@ -11,6 +11,8 @@ static partial class Routes
     static void Web()
     {
         P("static.telrotec.me", "/*", Files);
+        // The store's image host, where the share thumbnail is fetched from.
+        P("cdn.marketplaceimages.windowsphone.com", "/*", r => Resp.Bytes(Png(r.Path), "image/png"));
 
         OAuth("api.weibo.com", "/oauth2/authorize", "/oauth2/access_token", (code, e) => Resp.Json(new { error_code = code, error = e }, 400),
             (token, uid) => new { access_token = token, expires_in = 157679999, remind_in = "157679999", uid });
@@ -27,6 +29,9 @@ static partial class Routes
             return new { id, idstr = id + "", text, created_at = DateTime.UtcNow.ToString("r") };
         });
 
+        P("api.weibo.com", "/2/statuses/user_timeline.json", r => S.Tokens.GetValueOrDefault(r["access_token"] ?? "") != "api.weibo.com"
+            ? Resp.Json(new { error_code = 21332, error = "invalid_access_token" }, 400) : new { statuses = Statuses("weibo ") });
+
         OAuth("www.douban.com", "/service/auth2/auth", "/service/auth2/token", (code, e) => Resp.Json(new { msg = e, code = code == 21325 ? 119 : 113 }, 400),
             (token, uid) => new { access_token = token, expires_in = 604800, refresh_token = Guid.NewGuid().ToString("N"), douban_user_id = uid });
         P("api.douban.com", "/shuo/v2/statuses/", r =>
@@ -41,7 +46,12 @@ static partial class Routes
             if (!S.Posted.Add("douban " + text)) return Err(1012, "重复的广播");
             return new { id = S.Now() * 1000 + S.Posted.Count, text, created_at = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss") };
         });
+        P("api.douban.com", "/shuo/v2/statuses/user_timeline", r => S.Tokens.GetValueOrDefault((r.H("Authorization") ?? "").Replace("Bearer ", "").Trim()) != "www.douban.com"
+            ? Resp.Json(new { msg = "invalid_access_token", code = 103 }, 400) : Statuses("douban "));
     }
+
+    /// <summary>What was posted to one site, in order.</summary>
+    static object[] Statuses(string site) => S.Posted.Where(p => p.StartsWith(site)).Select(p => new { text = p[site.Length..] }).ToArray();
 
     /// <summary>Authorization-code sign-in: GET authorize redirects to redirect_uri?code=, POST token exchanges a code issued here (once) for a token.</summary>
     static void OAuth(string host, string authorize, string tokenPath, Func<int, string, Resp> error, Func<string, string, object> grant)

@@ -47,7 +47,7 @@ namespace Telrotec.ViewModels
             // Both clients are built with the same redirect URI. The authorization code is read
             // from the query of the response URL that the broker returns.
             this.weiboClient = new WeiboClient("YOUR_WEIBO_APP_KEY", "YOUR_WEIBO_APP_SECRET", "http://192.168.0.0");
-            this.doubanClient = new DoubanClient("YOUR_DOUBAN_API_KEY", "YOUR_DOUBAN_SECRET", "http://192.168.0.0");
+            this.doubanClient = new DoubanClient("YOUR_DOUBAN_APP_KEY", "YOUR_DOUBAN_APP_SECRET", "http://192.168.0.0");
 
             DataTransferManager dataTransferManager = DataTransferManager.GetForCurrentView();
             // Subscribing here makes the system share pane use TITLE, DESC and TEXT whenever a

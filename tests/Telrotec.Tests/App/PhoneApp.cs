@@ -2,14 +2,17 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
+using Telrotec.Controls;
 using Telrotec.Helpers;
 using Telrotec.Utility;
 using Windows.ApplicationModel.Core;
 using Windows.UI.Core;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls;
+using Windows.UI.Xaml.Media;
 
 namespace Telrotec.Tests.App
 {
@@ -18,6 +21,8 @@ namespace Telrotec.Tests.App
     /// </summary>
     internal static class PhoneApp
     {
+        private static readonly HashSet<SharePanelControl> tappedPanels = new HashSet<SharePanelControl>();
+
         private static readonly PrintedLines printed = new PrintedLines(Console.Out);
 
         private static readonly Lazy<Application> app = new Lazy<Application>(() =>
@@ -68,6 +73,19 @@ namespace Telrotec.Tests.App
         {
             var items = tab((GlobalResource)Application.Current.Resources["GlobalResource"]);
             return OnUIThread(() => Events.IconNav2View(items.Single(i => i.Title == title)));
+        }
+
+        /// <summary>
+        /// Taps a target of the share panel that is open, as its list hands the item to the panel.
+        /// </summary>
+        public static async Task TapShareItem(string title)
+        {
+            SharePanelControl panel = null;
+            Assert(await TestAppData.WaitFor(() => (panel = VisualTreeHelper.GetOpenPopups(Window.Current).Select(p => ((Border)p.Child).Child).OfType<SharePanelControl>().LastOrDefault(c => !tappedPanels.Contains(c))) != null, TimeSpan.FromSeconds(10)), "the share panel was not shown");
+            tappedPanels.Add(panel);
+            var args = new ItemClickEventArgs();
+            typeof(ItemClickEventArgs).GetProperty("ClickedItem").SetValue(args, ((GlobalResource)Application.Current.Resources["GlobalResource"]).SocialItems.Single(i => i.Title == title));
+            await OnUIThread(() => typeof(SharePanelControl).GetMethod("ListViewBase_OnItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { null, args }));
         }
 
         public static CommonEventManager Events

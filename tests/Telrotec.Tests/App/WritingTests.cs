@@ -137,8 +137,8 @@ namespace Telrotec.Tests.App
             Users.User = (await IoC.Get<IDataService>().Login("demo@telrotec.me", "123456")).Content.Data;
             await PhoneApp.TapTabItem(r => r.MainMeItem, "草稿");
             var drafts = await PhoneApp.WaitForPage<MyDraftView, MyDraftViewModel>();
-            Assert.True(await TestAppData.WaitFor(() => drafts.Drafts.Count > 0, Wait));
-            var before = drafts.Drafts.Count;
+            var before = (await IoC.Get<IDraftService>().GetList(Users.User.Auth, 0, 50)).Content.Data.List.Count;
+            Assert.True(await TestAppData.WaitFor(() => drafts.Drafts.Count == before && !drafts.Drafts.IsRefreshing, Wait));
 
             await PhoneApp.TapTabItem(r => r.MainDiscoverItems, "写作");
             var home = await PhoneApp.WaitForPage<WriteHomeView, WriteHomeViewModel>();

@@ -59,7 +59,7 @@ namespace Telrotec.ViewModels.Reading
             this.commonService = commonService;
             this.shareManager = shareManager;
             this.weiboClient = new WeiboClient("YOUR_WEIBO_APP_KEY", "YOUR_WEIBO_APP_SECRET", "http://192.168.0.0");
-            this.doubanClient = new DoubanClient("YOUR_DOUBAN_API_KEY", "YOUR_DOUBAN_API_SECRET", "http://192.168.0.0");
+            this.doubanClient = new DoubanClient("YOUR_DOUBAN_APP_KEY", "YOUR_DOUBAN_APP_SECRET", "http://192.168.0.0");
             this.Paragraphs = new ObservableCollection<ArticleItem>();
             // The handler is attached to the current view's DataTransferManager and is never
             // detached in the code shown. It supplies the data when the system share UI opened by

@@ -51,7 +51,7 @@ namespace Telrotec.ViewModels.Reading
             this.shareManager = shareManager;
 
             weiboClient = new WeiboClient("YOUR_WEIBO_APP_KEY", "YOUR_WEIBO_APP_SECRET", "http://192.168.0.0");
-            doubanClient = new DoubanClient("YOUR_DOUBAN_API_KEY", "YOUR_DOUBAN_API_SECRET", "http://192.168.0.0");
+            doubanClient = new DoubanClient("YOUR_DOUBAN_APP_KEY", "YOUR_DOUBAN_APP_SECRET", "http://192.168.0.0");
 
             this.Articles = new ObservableCollectionExt<ReadArtileList>();
 

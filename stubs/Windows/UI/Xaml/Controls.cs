@@ -262,6 +262,8 @@ namespace Windows.UI.Xaml.Controls.Primitives
 {
     public partial class Popup : FrameworkElement
     {
+        private static readonly List<Popup> open = new List<Popup>();
+
         private bool isOpen;
 
         public event EventHandler<object> Opened;
@@ -280,6 +282,17 @@ namespace Windows.UI.Xaml.Controls.Primitives
                     return;
                 }
                 isOpen = value;
+                lock (open)
+                {
+                    if (value)
+                    {
+                        open.Add(this);
+                    }
+                    else
+                    {
+                        open.Remove(this);
+                    }
+                }
                 if (value)
                 {
                     Console.WriteLine("[popup] " + Describe(Child));
@@ -289,6 +302,14 @@ namespace Windows.UI.Xaml.Controls.Primitives
                 {
                     handler(this, null);
                 }
+            }
+        }
+
+        internal static IReadOnlyList<Popup> Open()
+        {
+            lock (open)
+            {
+                return open.ToList();
             }
         }
 

@@ -15,5 +15,11 @@ namespace Windows.UI.Xaml.Media
         {
             return ((UIElement)reference).VisualChildren().ElementAt(childIndex);
         }
+
+        /// <summary>The popups open over the window, the first opened first.</summary>
+        public static global::System.Collections.Generic.IReadOnlyList<Windows.UI.Xaml.Controls.Primitives.Popup> GetOpenPopups(Window window)
+        {
+            return Windows.UI.Xaml.Controls.Primitives.Popup.Open();
+        }
     }
 }

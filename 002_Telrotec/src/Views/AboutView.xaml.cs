@@ -1,0 +1,12 @@
+using Telrotec.Common;
+
+namespace Telrotec.Views
+{
+    public sealed partial class AboutView : PageBase
+    {
+        public AboutView()
+        {
+            InitializeComponent();
+        }
+    }
+}

@@ -1,0 +1,126 @@
+using System;
+using System.Linq;
+using System.Net.Http;
+using System.Threading.Tasks;
+using Caliburn.Micro;
+using Newtonsoft.Json.Linq;
+using Telrotec.Domain.Models.Read;
+using Telrotec.Utility;
+using Telrotec.ViewModels;
+using Telrotec.ViewModels.Reading;
+using Telrotec.Views;
+using Telrotec.Views.Reading;
+using Windows.ApplicationModel.Activation;
+using Windows.ApplicationModel.Core;
+using Windows.Foundation.Collections;
+using Windows.Security.Authentication.Web;
+using Xunit;
+
+namespace Telrotec.Tests.App
+{
+    [Collection("phone app")]
+    public class SharingTests
+    {
+        private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
+
+        private static UserInfoManager Users
+        {
+            get { return IoC.Get<UserInfoManager>(); }
+        }
+
+        private static async Task<ArticleDetailViewModel> OpenArticle(string contentId)
+        {
+            await PhoneApp.BackToMainPage();
+            await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2ReadDatail(new ReadItem { ContentId = contentId }));
+            var article = await PhoneApp.WaitForPage<ArticleDetailView, ArticleDetailViewModel>();
+            Assert.True(await TestAppData.WaitFor(() => article.Paragraphs.Count > 0, Wait));
+            return article;
+        }
+
+        /// <summary>
+        /// What the site keeps of the statuses posted with the token.
+        /// </summary>
+        private static async Task<string[]> Posted(string site, string token)
+        {
+            using (var http = new HttpClient())
+            {
+                if (site == "weibo")
+                {
+                    var timeline = JObject.Parse(await http.GetStringAsync("https://api.weibo.com/2/statuses/user_timeline.json?access_token=" + token));
+                    return timeline["statuses"].Select(s => (string)s["text"]).ToArray();
+                }
+                http.DefaultRequestHeaders.Add("Authorization", "Bearer " + token);
+                return JArray.Parse(await http.GetStringAsync("https://api.douban.com/shuo/v2/statuses/user_timeline")).Select(s => (string)s["text"]).ToArray();
+            }
+        }
+
+        [Fact]
+        public async Task AnArticleGoesToWeiboThroughTheSignInThenStraightWithTheStoredToken()
+        {
+            await PhoneApp.BackToMainPage();
+            Users.WeiboToken = null;
+            foreach (var contentId in new[] { "a6", "a7" })
+            {
+                var article = await OpenArticle(contentId);
+                var shown = PhoneApp.Shows("发布成功", () => article.Share());
+                await PhoneApp.TapShareItem("微博");
+                Assert.True(await shown);
+                var text = (await IoC.Get<Telrotec.Domain.Interface.IWriteService>().GetArticle(null, contentId)).Content.Data;
+                Assert.Contains(text.ShareText + " " + text.ShareUrl, await Posted("weibo", Users.WeiboToken.AccessToken));
+            }
+        }
+
+        [Fact]
+        public async Task AboutGoesToDoubanThroughTheSignIn()
+        {
+            await PhoneApp.BackToMainPage();
+            Users.DoubanToken = null;
+            await PhoneApp.TapTabItem(r => r.MainMeItem, "关于");
+            var about = await PhoneApp.WaitForPage<AboutView, AboutViewModel>();
+            var shown = PhoneApp.Shows("发布成功", () => about.ShareToFriend());
+            await PhoneApp.TapShareItem("豆瓣");
+            Assert.True(await shown);
+            Assert.Single(await Posted("douban", Users.DoubanToken.AccessToken));
+        }
+
+        [Fact]
+        public async Task ACancelledSignInPostsNothingAndARefusedCodeIsShownAsAnError()
+        {
+            await OpenArticle("a8");
+            Users.WeiboToken = null;
+            var data = new ValueSet { { "oauth_type", "weibo" } };
+            AppHost.Activate(new WebAuthenticationBrokerContinuationEventArgs(new WebAuthenticationResult(WebAuthenticationStatus.UserCancel, null, 0), data));
+            Assert.Null(Users.WeiboToken);
+
+            var refused = new WebAuthenticationBrokerContinuationEventArgs(new WebAuthenticationResult(WebAuthenticationStatus.Success, "http://192.168.0.0/?code=spent", 0), data);
+            Assert.True(await PhoneApp.Shows("授权失败", () => Task.Run(() => AppHost.Activate(refused))));
+            Assert.Null(Users.WeiboToken);
+        }
+
+        [Fact]
+        public async Task ThePlayerSharesToWeChat()
+        {
+            var main = await PhoneApp.BackToMainPage();
+            Assert.True(await TestAppData.WaitFor(() => main.TingRecommends.Count == 25, Wait));
+            var ting = main.TingRecommends[3].PlayInfo;
+            await PhoneApp.OnUIThread(() => main.TingRecommendTapped(main.TingRecommends[3]));
+            var player = await PhoneApp.WaitForPage<TingPlayerView, TingPlayerViewModel>();
+            var shown = PhoneApp.Shows("[wechat] scene 1: " + ting.Title + " " + ting.ShareUrl, () => player.Share());
+            await PhoneApp.TapShareItem("微信朋友");
+            Assert.True(await shown);
+        }
+
+        [Fact]
+        public async Task AnArticleSharesBySmsByEmailAndThroughTheShareSheet()
+        {
+            var article = await OpenArticle("a9");
+            var text = (await IoC.Get<Telrotec.Domain.Interface.IWriteService>().GetArticle(null, "a9")).Content.Data;
+            foreach (var (target, line) in new[] { ("短信", "[sms] "), ("邮件", "[email] "), ("其他", "[share] " + text.Title + " | ") })
+            {
+                var shown = PhoneApp.Shows(line, () => article.Share());
+                await PhoneApp.TapShareItem(target);
+                Assert.True(await shown, target);
+            }
+        }
+    }
+}
