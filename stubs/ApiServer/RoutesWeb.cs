@@ -100,13 +100,13 @@ static partial class Routes
         return Resp.Bytes(Encoding.UTF8.GetBytes($"<!DOCTYPE html><html><head><meta charset=\"utf-8\"><title>{t}</title></head><body><h1>{t}</h1>{body}</body></html>"), "text/html; charset=utf-8");
     }
 
-    /// <summary>A 16x16 PNG of one colour chosen by the name.</summary>
+    /// <summary>A 16x16 PNG in a colour chosen by the name: its left half, and the inverse colour its right half.</summary>
     static byte[] Png(string name)
     {
         uint h = 2166136261;
         foreach (var ch in name) h = (h ^ ch) * 16777619;
         var raw = new byte[16 * 49];
-        for (var i = 0; i < raw.Length; i++) raw[i] = i % 49 == 0 ? (byte)0 : (byte)(h >> (i % 49 - 1) % 3 * 8);
+        for (var i = 0; i < raw.Length; i++) raw[i] = i % 49 == 0 ? (byte)0 : (byte)((h >> (i % 49 - 1) % 3 * 8) ^ ((i % 49 - 1) / 3 >= 8 ? 0xFF : 0));
         var z = new MemoryStream();
         using (var d = new ZLibStream(z, CompressionLevel.Optimal, true)) d.Write(raw);
         var png = new MemoryStream();

@@ -26,6 +26,9 @@ namespace Telrotec.Controls
         public ProcessSlider()
         {
             DefaultStyleKey = typeof(ProcessSlider);
+            Tapped += ProcessSlider_Tapped;
+            ManipulationStarted += ProcessSlider_ManipulationStarted;
+            ManipulationCompleted += ProcessSlider_ManipulationCompleted;
         }
 
         /// <summary>

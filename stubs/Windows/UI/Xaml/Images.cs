@@ -1,5 +1,5 @@
 // Stand-in of the Windows Runtime (not on these machines): image sources, the Image element and image
-// brushes. Nothing is decoded or drawn: a bitmap fetches its bytes (an http(s) URI with HttpClient, an
+// brushes. Nothing is drawn, and only a writeable bitmap decodes (PNG): a bitmap fetches its bytes (an http(s) URI with HttpClient, an
 // ms-appx/ms-appdata URI from its file) or reads them from a stream, takes its pixel size from the
 // image header (PNG, JPEG, GIF, BMP) and raises ImageOpened on the UI thread, or ImageFailed when the
 // bytes could not be had.
@@ -213,10 +213,29 @@ namespace Windows.UI.Xaml.Media.Imaging
         {
         }
 
-        /// <summary>Nothing is decoded here: the bitmap takes the image's size, with its pixels cleared.</summary>
+        /// <summary>The bitmap takes the image's size; a PNG's pixels are decoded into it, any other image's are cleared.</summary>
         internal override void OnDecoded(byte[] data)
         {
             Resize(PixelWidth, PixelHeight);
+            if (PixelWidth == 0 || data[0] != 0x89)
+            {
+                return;
+            }
+            var png = BigGustave.Png.Open(data);
+            var pixels = new byte[PixelWidth * PixelHeight * 4];
+            for (int y = 0, i = 0; y < PixelHeight; y++)
+            {
+                for (var x = 0; x < PixelWidth; x++, i += 4)
+                {
+                    // Premultiplied BGRA, as the phone's bitmaps keep their pixels.
+                    var p = png.GetPixel(x, y);
+                    pixels[i] = (byte)(p.B * p.A / 255);
+                    pixels[i + 1] = (byte)(p.G * p.A / 255);
+                    pixels[i + 2] = (byte)(p.R * p.A / 255);
+                    pixels[i + 3] = p.A;
+                }
+            }
+            pixels.CopyTo(((Windows.Storage.Streams.Buffer)PixelBuffer).Data, 0);
         }
 
         private void Resize(int width, int height)

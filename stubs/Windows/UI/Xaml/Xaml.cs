@@ -183,6 +183,10 @@ namespace Windows.UI.Xaml
 
         public event TappedEventHandler Tapped;
 
+        public event ManipulationStartedEventHandler ManipulationStarted;
+
+        public event ManipulationCompletedEventHandler ManipulationCompleted;
+
         public Visibility Visibility { get; set; }
 
         public double Opacity { get; set; }
@@ -196,6 +200,20 @@ namespace Windows.UI.Xaml
         internal virtual IEnumerable<UIElement> VisualChildren()
         {
             return new UIElement[0];
+        }
+
+        /// <summary>The host's part: a finger taps the element.</summary>
+        public void HostTap()
+        {
+            Tapped?.Invoke(this, new TappedRoutedEventArgs { OriginalSource = this });
+        }
+
+        /// <summary>The host's part: a finger drags on the element; move runs while it drags.</summary>
+        public void HostDrag(Action move)
+        {
+            ManipulationStarted?.Invoke(this, new ManipulationStartedRoutedEventArgs { OriginalSource = this });
+            move();
+            ManipulationCompleted?.Invoke(this, new ManipulationCompletedRoutedEventArgs { OriginalSource = this });
         }
     }
 
@@ -417,6 +435,10 @@ namespace Windows.UI.Xaml
 namespace Windows.UI.Xaml.Input
 {
     public delegate void TappedEventHandler(object sender, TappedRoutedEventArgs e);
+
+    public delegate void ManipulationStartedEventHandler(object sender, ManipulationStartedRoutedEventArgs e);
+
+    public delegate void ManipulationCompletedEventHandler(object sender, ManipulationCompletedRoutedEventArgs e);
 
     public sealed partial class TappedRoutedEventArgs : RoutedEventArgs
     {
