@@ -29,24 +29,13 @@ namespace Telrotec.Tests.App
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
-        private static UserInfoManager Users
-        {
-            get { return IoC.Get<UserInfoManager>(); }
-        }
-
-        private static async Task SignIn(string email)
-        {
-            await PhoneApp.BackToMainPage();
-            Users.User = (await IoC.Get<IDataService>().Login(email, "123456")).Content.Data;
-        }
-
         /// <summary>
         /// The profile of a user, as a tap on the user opens it.
         /// </summary>
         private static async Task<UserProfileViewModel> OpenProfile(int uid)
         {
             await PhoneApp.BackToMainPage();
-            var user = (await IoC.Get<IUserService>().GetUserProfile(Users.User?.Auth, uid)).Content.Data.UserInfo;
+            var user = (await IoC.Get<IUserService>().GetUserProfile(PhoneApp.Users.User?.Auth, uid)).Content.Data.UserInfo;
             await PhoneApp.OnUIThread(() => PhoneApp.Events.UserItemTap(user));
             var profile = await PhoneApp.WaitForPage<UserProfileView, UserProfileViewModel>();
             Assert.True(await TestAppData.WaitFor(() => profile.UserProfile.UserInfo?.Uid == uid, Wait));
@@ -68,18 +57,18 @@ namespace Telrotec.Tests.App
         public async Task LoginFromTheMeTabChecksThePasswordThenOpensTheOwnProfile()
         {
             await PhoneApp.BackToMainPage();
-            Users.Logout();
+            PhoneApp.Users.Logout();
             await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2View("my_avatar"));
             var login = await PhoneApp.WaitForPage<LoginView, LoginViewModel>();
             login.Email = "demo@telrotec.me";
             login.Password = "654321";
             Assert.True(await PhoneApp.Shows("邮箱或密码错误", () => login.Login()));
-            Assert.False(Users.IsLog);
+            Assert.False(PhoneApp.Users.IsLog);
 
             login.Password = "123456";
             await PhoneApp.OnUIThread(() => login.Login());
             await PhoneApp.WaitForPage<MainView, MainViewModel>();
-            Assert.Equal(1, Users.User.Uid);
+            Assert.Equal(1, PhoneApp.Users.User.Uid);
 
             await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2View("my_avatar"));
             var profile = await PhoneApp.WaitForPage<UserProfileView, UserProfileViewModel>();
@@ -104,33 +93,33 @@ namespace Telrotec.Tests.App
             registe.Email = "friend@telrotec.me";
             await PhoneApp.OnUIThread(() => registe.Registe());
             await PhoneApp.WaitForPage<MainView, MainViewModel>();
-            Assert.True(await TestAppData.WaitFor(() => Users.User?.Uname == "新朋友", Wait));
-            Assert.Contains("/upload/", Users.User.Icon);
+            Assert.True(await TestAppData.WaitFor(() => PhoneApp.Users.User?.Uname == "新朋友", Wait));
+            Assert.Contains("/upload/", PhoneApp.Users.User.Icon);
             Assert.Equal(1, (await IoC.Get<IDataService>().Login("friend@telrotec.me", "secret7")).Content.Result);
         }
 
         [Fact]
         public async Task FollowingAUserChangesTheirFans()
         {
-            await SignIn("demo@telrotec.me");
+            await PhoneApp.SignIn("demo@telrotec.me");
             var profile = await OpenProfile(4);
             Assert.Equal(0, profile.UserProfile.IfStar);
 
             await PhoneApp.OnUIThread(() => profile.FollowButtonClick());
             Assert.True(await TestAppData.WaitFor(() => profile.UserProfile.IfStar == 1, Wait));
-            var fans = await IoC.Get<IUserService>().GetUserFans(Users.User.Auth, 4, 0, 20);
+            var fans = await IoC.Get<IUserService>().GetUserFans(PhoneApp.Users.User.Auth, 4, 0, 20);
             Assert.Contains(fans.Content.Data.List, u => u.Uid == 1);
 
             await PhoneApp.OnUIThread(() => profile.FollowButtonClick());
             Assert.True(await TestAppData.WaitFor(() => profile.UserProfile.IfStar == 0, Wait));
-            fans = await IoC.Get<IUserService>().GetUserFans(Users.User.Auth, 4, 0, 20);
+            fans = await IoC.Get<IUserService>().GetUserFans(PhoneApp.Users.User.Auth, 4, 0, 20);
             Assert.DoesNotContain(fans.Content.Data.List, u => u.Uid == 1);
         }
 
         [Fact]
         public async Task EditingTheProfileAsksBeforeLeavingUnsavedThenIsSavedAndShownOnTheProfilePage()
         {
-            await SignIn("amu@telrotec.me");
+            await PhoneApp.SignIn("amu@telrotec.me");
             var profile = await OpenProfile(6);
             await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2View("edit_profile"));
             var edit = await PhoneApp.WaitForPage<ProfileEditView, ProfileEditViewModel>();
@@ -147,15 +136,15 @@ namespace Telrotec.Tests.App
             await PhoneApp.WaitForPage<UserProfileView, UserProfileViewModel>();
             Assert.True(await TestAppData.WaitFor(() => profile.UserProfile.UserInfo.Desc == "在路上。", Wait));
             Assert.Equal(edit.Icon, profile.UserProfile.UserInfo.Icon);
-            var stored = (await IoC.Get<IUserService>().GetUserProfile(Users.User.Auth, 6)).Content.Data.UserInfo;
+            var stored = (await IoC.Get<IUserService>().GetUserProfile(PhoneApp.Users.User.Auth, 6)).Content.Data.UserInfo;
             Assert.Equal(("在路上。", 2, edit.Icon), (stored.Desc, stored.Gender, stored.Icon));
-            Assert.Equal("在路上。", Users.User.Desc);
+            Assert.Equal("在路上。", PhoneApp.Users.User.Desc);
         }
 
         [Fact]
         public async Task AProfileListOpensAndATingTapPlaysIt()
         {
-            await SignIn("demo@telrotec.me");
+            await PhoneApp.SignIn("demo@telrotec.me");
             var profile = await OpenProfile(2);
             await PhoneApp.OnUIThread(() => profile.Nav2UserTing());
             var tings = await PhoneApp.WaitForPage<UserTingView, UserTingViewModel>();
@@ -186,7 +175,7 @@ namespace Telrotec.Tests.App
         [Fact]
         public async Task TheFeedListsWhatTheFollowedPostedAndATingOpensThePlayer()
         {
-            await SignIn("demo@telrotec.me");
+            await PhoneApp.SignIn("demo@telrotec.me");
             await PhoneApp.TapTabItem(r => r.MainMeItem, "动态");
             var moment = await PhoneApp.WaitForPage<MomentView, MomentViewModel>();
             Assert.True(await TestAppData.WaitFor(() => moment.Fragments.Count == 7, Wait));
@@ -206,7 +195,7 @@ namespace Telrotec.Tests.App
         [Fact]
         public async Task FavouritesListTheFavouriteArticlesAndTings()
         {
-            await SignIn("demo@telrotec.me");
+            await PhoneApp.SignIn("demo@telrotec.me");
             await PhoneApp.TapTabItem(r => r.MainMeItem, "收藏");
             var collection = await PhoneApp.WaitForPage<CollectionView, CollectionViewModel>();
             Assert.True(await TestAppData.WaitFor(() => collection.Articles.Any(a => a.ContentId == "54917b108ead0ec610000098"), Wait));
@@ -241,7 +230,7 @@ namespace Telrotec.Tests.App
         [Fact]
         public async Task TheMessageBoxCountsAndTheCommentsReceivedCanBeAnsweredAndDeleted()
         {
-            await SignIn("demo@telrotec.me");
+            await PhoneApp.SignIn("demo@telrotec.me");
             await PhoneApp.TapTabItem(r => r.MainMeItem, "消息");
             var box = await PhoneApp.WaitForPage<MyMessageView, MyMessageViewModel>();
             Assert.True(await TestAppData.WaitFor(() => box.Comment.TotalCount > 0 && box.Notice.TotalCount == 3, Wait));
@@ -257,14 +246,14 @@ namespace Telrotec.Tests.App
             await PhoneApp.OnUIThread(() => PhoneApp.Frame.GoBack());
             await PhoneApp.OnUIThread(() => comments.Delete(comment));
             Assert.True(await TestAppData.WaitFor(() => !comments.Items.Contains(comment), Wait));
-            var left = await IoC.Get<ICommonService>().GetMyComment(Users.User.Auth, 0, 50);
+            var left = await IoC.Get<ICommonService>().GetMyComment(PhoneApp.Users.User.Auth, 0, 50);
             Assert.DoesNotContain(left.Content.Data.List, c => c.ContentId == comment.ContentId);
         }
 
         [Fact]
         public async Task NotificationsAreListedAndAnOutsideOneOpensItsPage()
         {
-            await SignIn("demo@telrotec.me");
+            await PhoneApp.SignIn("demo@telrotec.me");
             await PhoneApp.TapTabItem(r => r.MainMeItem, "消息");
             var box = await PhoneApp.WaitForPage<MyMessageView, MyMessageViewModel>();
             await PhoneApp.OnUIThread(() => box.ItemTapped(box.Notice));
@@ -280,12 +269,12 @@ namespace Telrotec.Tests.App
         [Fact]
         public async Task LogoutAfterItsDialogSignsOutAndTheMeEntriesThenAskForLogin()
         {
-            await SignIn("demo@telrotec.me");
+            await PhoneApp.SignIn("demo@telrotec.me");
             await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2View("my_avatar"));
             var profile = await PhoneApp.WaitForPage<UserProfileView, UserProfileViewModel>();
             await PhoneApp.OnUIThread(() => profile.Logout());
             await PhoneApp.WaitForPage<MainView, MainViewModel>();
-            Assert.False(Users.IsLog);
+            Assert.False(PhoneApp.Users.IsLog);
 
             foreach (var entry in new[] { "动态", "消息", "草稿", "收藏" })
             {

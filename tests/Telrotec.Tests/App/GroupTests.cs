@@ -22,17 +22,6 @@ namespace Telrotec.Tests.App
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
-        private static UserInfoManager Users
-        {
-            get { return IoC.Get<UserInfoManager>(); }
-        }
-
-        private static async Task SignIn(string email)
-        {
-            await PhoneApp.BackToMainPage();
-            Users.User = (await IoC.Get<IDataService>().Login(email, "123456")).Content.Data;
-        }
-
         private static async Task<GroupDetailViewModel> OpenGroup(string groupId)
         {
             await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2GroupDetail(new GroupInfo { GroupId = groupId }));
@@ -89,7 +78,7 @@ namespace Telrotec.Tests.App
         [Fact]
         public async Task JoiningAGroupListsItAmongMyGroupsAndLeavingRemovesIt()
         {
-            await SignIn("editor@telrotec.me");
+            await PhoneApp.SignIn("editor@telrotec.me");
             var group = await OpenGroup("g1");
             Assert.False(group.IsMember);
             await PhoneApp.OnUIThread(() => group.FollowButtonClick());
@@ -102,7 +91,7 @@ namespace Telrotec.Tests.App
             await PhoneApp.OnUIThread(() => PhoneApp.Frame.GoBack());
             await PhoneApp.OnUIThread(() => group.FollowButtonClick());
             Assert.True(await TestAppData.WaitFor(() => !group.IsMember, Wait));
-            var joined = await IoC.Get<IGroupService>().MyJoin(Users.User.Auth, 0, 20);
+            var joined = await IoC.Get<IGroupService>().MyJoin(PhoneApp.Users.User.Auth, 0, 20);
             Assert.DoesNotContain(joined.Content.Data.List, g => g.GroupId == "g1");
         }
 
@@ -120,7 +109,7 @@ namespace Telrotec.Tests.App
         [Fact]
         public async Task ATopicShowsItsCommentsAndACommentPublishedIsListedThenDeleted()
         {
-            await SignIn("demo@telrotec.me");
+            await PhoneApp.SignIn("demo@telrotec.me");
             await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2TopicDetail(new TopicInfo { ContentId = "p2" }));
             var topic = await PhoneApp.WaitForPage<GroupTopicDetailView, GroupTopicDetailViewModel>();
             Assert.True(await TestAppData.WaitFor(() => topic.Paragraphs.Count > 0 && topic.TopicInfo?.Title == "深夜最想听的一首歌", Wait));
@@ -147,7 +136,7 @@ namespace Telrotec.Tests.App
             await PhoneApp.OnUIThread(() => PhoneApp.Frame.GoBack());
             await PhoneApp.OnUIThread(() => topic.DeleteComment(mine));
             Assert.True(await TestAppData.WaitFor(() => topic.Comments.Count == before, Wait));
-            var left = await IoC.Get<IGroupService>().GetTopicComment(Users.User.Auth, "p2", 0, 50);
+            var left = await IoC.Get<IGroupService>().GetTopicComment(PhoneApp.Users.User.Auth, "p2", 0, 50);
             Assert.DoesNotContain(left.Content.Data.List, c => c.ContentId == mine.ContentId);
         }
     }

@@ -64,10 +64,10 @@ namespace Telrotec.Tests.App
         [Fact]
         public async Task PlayingFromAListShowsTheArticleAndStoresAFavouriteAndALike()
         {
+            await PhoneApp.SignIn("demo@telrotec.me");
             var main = await PhoneApp.BackToMainPage();
             Assert.True(await TestAppData.WaitFor(() => main.TingRecommends.Count == 25, Wait));
-            var users = IoC.Get<UserInfoManager>();
-            users.User = (await IoC.Get<IDataService>().Login("demo@telrotec.me", "123456")).Content.Data;
+            var users = PhoneApp.Users;
             var ting = main.TingRecommends[1].PlayInfo;
 
             await PhoneApp.OnUIThread(() => main.TingRecommendTapped(main.TingRecommends[1]));

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using System.Threading.Tasks;
+using Caliburn.Micro;
 using Telrotec.Controls;
 using Telrotec.Helpers;
 using Telrotec.Utility;
@@ -86,6 +87,20 @@ namespace Telrotec.Tests.App
             var args = new ItemClickEventArgs();
             typeof(ItemClickEventArgs).GetProperty("ClickedItem").SetValue(args, ((GlobalResource)Application.Current.Resources["GlobalResource"]).SocialItems.Single(i => i.Title == title));
             await OnUIThread(() => typeof(SharePanelControl).GetMethod("ListViewBase_OnItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { null, args }));
+        }
+
+        public static UserInfoManager Users
+        {
+            get { return IoC.Get<UserInfoManager>(); }
+        }
+
+        /// <summary>
+        /// Back on the main page, with the user of the e-mail signed in (all share one password).
+        /// </summary>
+        public static async Task SignIn(string email)
+        {
+            await BackToMainPage();
+            Users.User = (await IoC.Get<Telrotec.Domain.Interface.IDataService>().Login(email, "123456")).Content.Data;
         }
 
         public static CommonEventManager Events

@@ -23,21 +23,10 @@ namespace Telrotec.Tests.App
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
-        private static UserInfoManager Users
-        {
-            get { return IoC.Get<UserInfoManager>(); }
-        }
-
-        private static async Task SignIn(string email)
-        {
-            await PhoneApp.BackToMainPage();
-            Users.User = (await IoC.Get<IDataService>().Login(email, "123456")).Content.Data;
-        }
-
         /// <summary>
         /// An article, opened as a tap on a read item opens it.
         /// </summary>
-        private static async Task<ArticleDetailViewModel> OpenArticle(string contentId)
+        internal static async Task<ArticleDetailViewModel> OpenArticle(string contentId)
         {
             await PhoneApp.BackToMainPage();
             await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2ReadDatail(new ReadItem { ContentId = contentId }));
@@ -49,7 +38,7 @@ namespace Telrotec.Tests.App
         [Fact]
         public async Task AnArticleFromTheReadTabShowsItsParagraphsAndLinksAndKeepsAFavourite()
         {
-            await SignIn("demo@telrotec.me");
+            await PhoneApp.SignIn("demo@telrotec.me");
             var main = await PhoneApp.BackToMainPage();
             await PhoneApp.OnUIThread(() => main.SelectedIndex = 1);
             Assert.True(await TestAppData.WaitFor(() => main.ReadRecommends.Any(r => r.ContentId == "a2"), Wait));
@@ -61,7 +50,7 @@ namespace Telrotec.Tests.App
             var wasFav = article.IsFav;
             await PhoneApp.OnUIThread(() => article.Favorite());
             Assert.True(await TestAppData.WaitFor(() => article.IsFav != wasFav, Wait));
-            var stored = await IoC.Get<ICommonService>().GetIfLikeFav(Users.User.Auth, "a2");
+            var stored = await IoC.Get<ICommonService>().GetIfLikeFav(PhoneApp.Users.User.Auth, "a2");
             Assert.Equal(article.IsFav ? 1 : 0, stored.Content.Data.Fav);
 
             var link = article.Paragraphs.Last();
@@ -149,13 +138,13 @@ namespace Telrotec.Tests.App
         public async Task ACommentNeedsSignInAndTextThenIsListedAfterPublishing()
         {
             await PhoneApp.BackToMainPage();
-            Users.Logout();
+            PhoneApp.Users.Logout();
             var article = await OpenArticle("a4");
             await PhoneApp.OnUIThread(() => article.Comment());
             var comments = await PhoneApp.WaitForPage<CommentView, CommentViewModel>();
             Assert.True(await PhoneApp.Shows("你还没有登陆哦", () => comments.AddComment()));
 
-            Users.User = (await IoC.Get<IDataService>().Login("demo@telrotec.me", "123456")).Content.Data;
+            PhoneApp.Users.User = (await IoC.Get<IDataService>().Login("demo@telrotec.me", "123456")).Content.Data;
             await PhoneApp.OnUIThread(() => comments.AddComment());
             var publish = await PhoneApp.WaitForPage<PublishCommentView, PublishCommentViewModel>();
             Assert.True(await PhoneApp.Shows("评论内容不能为空", () => publish.Publish()));
@@ -185,13 +174,13 @@ namespace Telrotec.Tests.App
         [Fact]
         public async Task TheAuthorDeletesTheirOwnArticle()
         {
-            await SignIn("demo@telrotec.me");
+            await PhoneApp.SignIn("demo@telrotec.me");
             var article = await OpenArticle("a12");
             Assert.True(await TestAppData.WaitFor(() => article.IsMySelf, Wait));
 
             await PhoneApp.OnUIThread(() => article.Delete());
             await PhoneApp.WaitForPage<Telrotec.Views.MainView, Telrotec.ViewModels.MainViewModel>();
-            var gone = await IoC.Get<IWriteService>().GetArticle(Users.User.Auth, "a12");
+            var gone = await IoC.Get<IWriteService>().GetArticle(PhoneApp.Users.User.Auth, "a12");
             Assert.NotEqual(1, gone.Content.Result);
         }
     }

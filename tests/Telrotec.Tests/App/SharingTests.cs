@@ -23,20 +23,6 @@ namespace Telrotec.Tests.App
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
-        private static UserInfoManager Users
-        {
-            get { return IoC.Get<UserInfoManager>(); }
-        }
-
-        private static async Task<ArticleDetailViewModel> OpenArticle(string contentId)
-        {
-            await PhoneApp.BackToMainPage();
-            await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2ReadDatail(new ReadItem { ContentId = contentId }));
-            var article = await PhoneApp.WaitForPage<ArticleDetailView, ArticleDetailViewModel>();
-            Assert.True(await TestAppData.WaitFor(() => article.Paragraphs.Count > 0, Wait));
-            return article;
-        }
-
         /// <summary>
         /// What the site keeps of the statuses posted with the token.
         /// </summary>
@@ -58,15 +44,15 @@ namespace Telrotec.Tests.App
         public async Task AnArticleGoesToWeiboThroughTheSignInThenStraightWithTheStoredToken()
         {
             await PhoneApp.BackToMainPage();
-            Users.WeiboToken = null;
+            PhoneApp.Users.WeiboToken = null;
             foreach (var contentId in new[] { "a6", "a7" })
             {
-                var article = await OpenArticle(contentId);
+                var article = await ReadingTests.OpenArticle(contentId);
                 var shown = PhoneApp.Shows("发布成功", () => article.Share());
                 await PhoneApp.TapShareItem("微博");
                 Assert.True(await shown);
                 var text = (await IoC.Get<Telrotec.Domain.Interface.IWriteService>().GetArticle(null, contentId)).Content.Data;
-                Assert.Contains(text.ShareText + " " + text.ShareUrl, await Posted("weibo", Users.WeiboToken.AccessToken));
+                Assert.Contains(text.ShareText + " " + text.ShareUrl, await Posted("weibo", PhoneApp.Users.WeiboToken.AccessToken));
             }
         }
 
@@ -74,27 +60,27 @@ namespace Telrotec.Tests.App
         public async Task AboutGoesToDoubanThroughTheSignIn()
         {
             await PhoneApp.BackToMainPage();
-            Users.DoubanToken = null;
+            PhoneApp.Users.DoubanToken = null;
             await PhoneApp.TapTabItem(r => r.MainMeItem, "关于");
             var about = await PhoneApp.WaitForPage<AboutView, AboutViewModel>();
             var shown = PhoneApp.Shows("发布成功", () => about.ShareToFriend());
             await PhoneApp.TapShareItem("豆瓣");
             Assert.True(await shown);
-            Assert.Single(await Posted("douban", Users.DoubanToken.AccessToken));
+            Assert.Single(await Posted("douban", PhoneApp.Users.DoubanToken.AccessToken));
         }
 
         [Fact]
         public async Task ACancelledSignInPostsNothingAndARefusedCodeIsShownAsAnError()
         {
-            await OpenArticle("a8");
-            Users.WeiboToken = null;
+            await ReadingTests.OpenArticle("a8");
+            PhoneApp.Users.WeiboToken = null;
             var data = new ValueSet { { "oauth_type", "weibo" } };
             AppHost.Activate(new WebAuthenticationBrokerContinuationEventArgs(new WebAuthenticationResult(WebAuthenticationStatus.UserCancel, null, 0), data));
-            Assert.Null(Users.WeiboToken);
+            Assert.Null(PhoneApp.Users.WeiboToken);
 
             var refused = new WebAuthenticationBrokerContinuationEventArgs(new WebAuthenticationResult(WebAuthenticationStatus.Success, "http://192.168.0.0/?code=spent", 0), data);
             Assert.True(await PhoneApp.Shows("授权失败", () => Task.Run(() => AppHost.Activate(refused))));
-            Assert.Null(Users.WeiboToken);
+            Assert.Null(PhoneApp.Users.WeiboToken);
         }
 
         [Fact]
@@ -113,7 +99,7 @@ namespace Telrotec.Tests.App
         [Fact]
         public async Task AnArticleSharesBySmsByEmailAndThroughTheShareSheet()
         {
-            var article = await OpenArticle("a9");
+            var article = await ReadingTests.OpenArticle("a9");
             var text = (await IoC.Get<Telrotec.Domain.Interface.IWriteService>().GetArticle(null, "a9")).Content.Data;
             foreach (var (target, line) in new[] { ("短信", "[sms] "), ("邮件", "[email] "), ("其他", "[share] " + text.Title + " | ") })
             {

@@ -25,15 +25,9 @@ namespace Telrotec.Tests.App
     {
         private static readonly TimeSpan Wait = TimeSpan.FromSeconds(10);
 
-        private static UserInfoManager Users
-        {
-            get { return IoC.Get<UserInfoManager>(); }
-        }
-
         private static async Task<FragmentListViewModel> OpenTimeline()
         {
-            await PhoneApp.BackToMainPage();
-            Users.User = (await IoC.Get<IDataService>().Login("demo@telrotec.me", "123456")).Content.Data;
+            await PhoneApp.SignIn("demo@telrotec.me");
             await PhoneApp.TapTabItem(r => r.MainDiscoverItems, "碎片");
             var timeline = await PhoneApp.WaitForPage<FragmentListView, FragmentListViewModel>();
             Assert.True(await TestAppData.WaitFor(() => timeline.Fragments.Count > 0 && !timeline.Fragments.IsRefreshing, Wait));
@@ -133,11 +127,10 @@ namespace Telrotec.Tests.App
         [Fact]
         public async Task ADraftSavedFromANewPieceIsListedThenDeleted()
         {
-            await PhoneApp.BackToMainPage();
-            Users.User = (await IoC.Get<IDataService>().Login("demo@telrotec.me", "123456")).Content.Data;
+            await PhoneApp.SignIn("demo@telrotec.me");
             await PhoneApp.TapTabItem(r => r.MainMeItem, "草稿");
             var drafts = await PhoneApp.WaitForPage<MyDraftView, MyDraftViewModel>();
-            var before = (await IoC.Get<IDraftService>().GetList(Users.User.Auth, 0, 50)).Content.Data.List.Count;
+            var before = (await IoC.Get<IDraftService>().GetList(PhoneApp.Users.User.Auth, 0, 50)).Content.Data.List.Count;
             Assert.True(await TestAppData.WaitFor(() => drafts.Drafts.Count == before && !drafts.Drafts.IsRefreshing, Wait));
 
             await PhoneApp.TapTabItem(r => r.MainDiscoverItems, "写作");
@@ -155,16 +148,15 @@ namespace Telrotec.Tests.App
             Assert.Equal(("写给夏天", "蝉鸣很长。", "feeling"), (saved.Title, saved.Content, saved.PostFrom));
             await PhoneApp.OnUIThread(() => drafts.DeleteDraft(saved));
             Assert.True(await TestAppData.WaitFor(() => drafts.Drafts.Count == before, Wait));
-            var listed = await IoC.Get<IDraftService>().GetList(Users.User.Auth, 0, 50);
+            var listed = await IoC.Get<IDraftService>().GetList(PhoneApp.Users.User.Auth, 0, 50);
             Assert.DoesNotContain(listed.Content.Data.List, d => d.DraftId == saved.DraftId);
         }
 
         [Fact]
         public async Task ADraftOpensForEditingAndIsPublished()
         {
-            await PhoneApp.BackToMainPage();
-            Users.User = (await IoC.Get<IDataService>().Login("su@telrotec.me", "123456")).Content.Data;
-            var draft = await IoC.Get<IDraftService>().Save(Users.User.Auth, "秋天", "落叶。", null, null, "w2", "feeling");
+            await PhoneApp.SignIn("su@telrotec.me");
+            var draft = await IoC.Get<IDraftService>().Save(PhoneApp.Users.User.Auth, "秋天", "落叶。", null, null, "w2", "feeling");
             await PhoneApp.TapTabItem(r => r.MainMeItem, "草稿");
             var drafts = await PhoneApp.WaitForPage<MyDraftView, MyDraftViewModel>();
             Assert.True(await TestAppData.WaitFor(() => drafts.Drafts.Any(d => d.DraftId == draft.Content.Data), Wait));
