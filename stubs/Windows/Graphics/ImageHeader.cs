@@ -1,5 +1,4 @@
-// Stand-in of the Windows Runtime (not on these machines): there is no image codec here, only the pixel
-// size an image file's header gives.
+// Stand-in of the Windows Runtime (not on these machines): the pixel size an image file's header gives.
 using System;
 
 namespace Windows.Graphics.Imaging

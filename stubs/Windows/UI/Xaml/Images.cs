@@ -1,8 +1,8 @@
 // Stand-in of the Windows Runtime (not on these machines): image sources, the Image element and image
-// brushes. Nothing is drawn, and only a writeable bitmap decodes (PNG): a bitmap fetches its bytes (an http(s) URI with HttpClient, an
+// brushes. Nothing is drawn: a bitmap fetches its bytes (an http(s) URI with HttpClient, an
 // ms-appx/ms-appdata URI from its file) or reads them from a stream, takes its pixel size from the
 // image header (PNG, JPEG, GIF, BMP) and raises ImageOpened on the UI thread, or ImageFailed when the
-// bytes could not be had.
+// bytes could not be had. Only a writeable bitmap decodes its pixels, and only a PNG's.
 using System;
 using System.IO;
 using System.Net.Http;
@@ -222,7 +222,7 @@ namespace Windows.UI.Xaml.Media.Imaging
                 return;
             }
             var png = BigGustave.Png.Open(data);
-            var pixels = new byte[PixelWidth * PixelHeight * 4];
+            var pixels = ((Windows.Storage.Streams.Buffer)PixelBuffer).Data;
             for (int y = 0, i = 0; y < PixelHeight; y++)
             {
                 for (var x = 0; x < PixelWidth; x++, i += 4)
@@ -235,7 +235,6 @@ namespace Windows.UI.Xaml.Media.Imaging
                     pixels[i + 3] = p.A;
                 }
             }
-            pixels.CopyTo(((Windows.Storage.Streams.Buffer)PixelBuffer).Data, 0);
         }
 
         private void Resize(int width, int height)
