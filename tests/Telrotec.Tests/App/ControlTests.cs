@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Net.Http;
-using System.Reflection;
 using System.Runtime.InteropServices.WindowsRuntime;
 using System.Threading.Tasks;
 using Calnotec.Common.Utils;
@@ -114,20 +113,12 @@ namespace Telrotec.Tests.App
             Assert.Equal(new[] { 60.0, 10.0 }, reported);
         }
 
-        /// <summary>
-        /// Runs a handler that the control's own XAML attaches to an inner element (markup is for the phone only).
-        /// </summary>
-        private static void Raise(object control, string handler, object sender, object args)
-        {
-            control.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new[] { sender, args });
-        }
-
         [Fact]
         public async Task AvatarTapOpensTheUsersProfile()
         {
             await PhoneApp.BackToMainPage();
             var tap = new TappedRoutedEventArgs();
-            await PhoneApp.OnUIThread(() => Raise(new AvatarControl { DataContext = new UserInfo { Uid = 3, Uname = "苏青" } }, "Image_OnTapped", null, tap));
+            await PhoneApp.OnUIThread(() => PhoneApp.Raise(new AvatarControl { DataContext = new UserInfo { Uid = 3, Uname = "苏青" } }, "Image_OnTapped", null, tap));
             var profile = await PhoneApp.WaitForPage<UserProfileView, UserProfileViewModel>();
             Assert.True(tap.Handled);
             Assert.True(await TestAppData.WaitFor(() => profile.UserProfile?.UserInfo?.Uname == "苏青", Wait));
@@ -141,7 +132,7 @@ namespace Telrotec.Tests.App
             {
                 var list = new RadioButtonList { ItemsSource = new List<string> { "10", "20", "30" } };
                 Assert.Equal(-1, list.SelectedIndex);
-                Raise(list, "ToggleButton_OnChecked", new RadioButton { DataContext = "30" }, new RoutedEventArgs());
+                PhoneApp.Raise(list, "ToggleButton_OnChecked", new RadioButton { DataContext = "30" }, new RoutedEventArgs());
                 Assert.Equal("30", list.SelectedItem);
                 Assert.Equal(2, list.SelectedIndex);
             });

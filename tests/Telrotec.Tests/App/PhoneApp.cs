@@ -86,7 +86,15 @@ namespace Telrotec.Tests.App
             tappedPanels.Add(panel);
             var args = new ItemClickEventArgs();
             typeof(ItemClickEventArgs).GetProperty("ClickedItem").SetValue(args, ((GlobalResource)Application.Current.Resources["GlobalResource"]).SocialItems.Single(i => i.Title == title));
-            await OnUIThread(() => typeof(SharePanelControl).GetMethod("ListViewBase_OnItemClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(panel, new object[] { null, args }));
+            await OnUIThread(() => Raise(panel, "ListViewBase_OnItemClick", null, args));
+        }
+
+        /// <summary>
+        /// Runs a handler that the control's own XAML attaches to an inner element (markup is for the phone only).
+        /// </summary>
+        public static void Raise(object control, string handler, object sender, object args)
+        {
+            control.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new[] { sender, args });
         }
 
         public static UserInfoManager Users
