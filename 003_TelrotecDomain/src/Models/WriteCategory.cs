@@ -28,6 +28,9 @@ namespace Telrotec.Domain.Models
         [JsonProperty("fromid")]
         public string FromId { get; set; }
 
+        [JsonProperty("content")]
+        public string Content { get; set; }
+
         [JsonProperty("subItem")]
         public WriteCategoryInfo SubItem { get; set; }
     }

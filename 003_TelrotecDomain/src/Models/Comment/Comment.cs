@@ -11,6 +11,9 @@ namespace Telrotec.Domain.Models.Comment
         [JsonProperty("userinfo")]
         public UserInfo UserInfo { get; set; }
 
+        [JsonProperty("content")]
+        public string Content { get; set; }
+
         [JsonProperty("postsInfo")]
         public PostsInfo PostsInfo { get; set; }
 
