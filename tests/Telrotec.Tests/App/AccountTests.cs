@@ -20,6 +20,7 @@ using Windows.Media.Playback;
 using Windows.Phone.UI.Input;
 using Windows.UI.Popups;
 using Windows.UI.Xaml;
+using Windows.UI.Xaml.Input;
 using Xunit;
 
 namespace Telrotec.Tests.App
@@ -190,6 +191,43 @@ namespace Telrotec.Tests.App
             await PhoneApp.OnUIThread(() => moment.Nav2ArticleDetail(ting));
             await PhoneApp.WaitForPage<TingPlayerView, TingPlayerViewModel>();
             Assert.True(await TestAppData.WaitFor(() => BackgroundMediaPlayer.Current.Source == new Uri(ting.PlayInfo.MusicUrl), Wait));
+        }
+
+        [Fact]
+        public async Task AnArticleLikedFromTheFeedIsCountedOnTheServer()
+        {
+            await PhoneApp.SignIn("demo@telrotec.me");
+            await PhoneApp.TapTabItem(r => r.MainMeItem, "动态");
+            var moment = await PhoneApp.WaitForPage<MomentView, MomentViewModel>();
+            Assert.True(await TestAppData.WaitFor(() => moment.Fragments.Any(f => f.TingContentId == null), Wait));
+            var article = moment.Fragments.First(f => f.TingContentId == null);
+            var likes = article.CounterList.Like;
+
+            var tap = new TappedRoutedEventArgs();
+            await PhoneApp.OnUIThread(() => PhoneApp.Events.ArticleSupport(article, tap));
+            Assert.True(tap.Handled);
+            Assert.True(await TestAppData.WaitFor(() => article.CounterList.Like == likes + 1, Wait));
+            Assert.Equal(1, (await IoC.Get<ICommonService>().GetIfLikeFav(PhoneApp.Users.User.Auth, article.ContentId)).Content.Data.Like);
+        }
+
+        [Fact]
+        public async Task FollowingFromTheHotUserListThenUnfollowingChangesTheirFans()
+        {
+            await PhoneApp.SignIn("demo@telrotec.me");
+            await PhoneApp.TapTabItem(r => r.MainDiscoverItems, "热门用户");
+            var hot = await PhoneApp.WaitForPage<HotUserView, HotUserViewModel>();
+            Assert.True(await TestAppData.WaitFor(() => hot.HotAuthor.Any(u => u.Uid != 1 && !u.IfStar), Wait));
+            var author = hot.HotAuthor.First(u => u.Uid != 1 && !u.IfStar);
+
+            await PhoneApp.OnUIThread(() => PhoneApp.Events.UserFollowed(author, new TappedRoutedEventArgs()));
+            Assert.True(await TestAppData.WaitFor(() => author.IfStar, Wait));
+            var fans = await IoC.Get<IUserService>().GetUserFans(PhoneApp.Users.User.Auth, author.Uid, 0, 50);
+            Assert.Contains(fans.Content.Data.List, u => u.Uid == 1);
+
+            await PhoneApp.OnUIThread(() => PhoneApp.Events.UserFollowed(author, new TappedRoutedEventArgs()));
+            Assert.True(await TestAppData.WaitFor(() => !author.IfStar, Wait));
+            fans = await IoC.Get<IUserService>().GetUserFans(PhoneApp.Users.User.Auth, author.Uid, 0, 50);
+            Assert.DoesNotContain(fans.Content.Data.List, u => u.Uid == 1);
         }
 
         [Fact]

@@ -122,7 +122,7 @@ namespace Telrotec.Tests.App
             await PhoneApp.WaitForPage<GroupTopicDetailView, GroupTopicDetailViewModel>();
             await PhoneApp.OnUIThread(() => topic.Load());
             Assert.True(await TestAppData.WaitFor(() => topic.Comments.Count == before + 1, Wait));
-            var mine = topic.Comments.Single(c => c.UserInfo.Uid == 1);
+            var mine = topic.Comments.Single(c => c.UserInfo.Uid == 1 && c.Content == "我也睡不着");
 
             await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2View("mygroup"));
             var groups = await PhoneApp.WaitForPage<MyGroupView, MyGroupViewModel>();

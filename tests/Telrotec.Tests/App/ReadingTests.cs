@@ -7,13 +7,16 @@ using Telrotec.Domain.Models;
 using Telrotec.Domain.Models.Read;
 using Telrotec.Domain.Service;
 using Telrotec.Utility;
+using Telrotec.ViewModels;
 using Telrotec.ViewModels.Common;
 using Telrotec.ViewModels.Life;
 using Telrotec.ViewModels.Reading;
+using Telrotec.Views;
 using Telrotec.Views.Common;
 using Telrotec.Views.Life;
 using Telrotec.Views.Reading;
 using Windows.System;
+using Windows.UI.Xaml.Input;
 using Xunit;
 
 namespace Telrotec.Tests.App
@@ -47,7 +50,8 @@ namespace Telrotec.Tests.App
             Assert.True(await TestAppData.WaitFor(() => article.Paragraphs.Count == 4, Wait));
             Assert.Equal("在路上。", article.Paragraphs[0].Content);
 
-            var wasFav = article.IsFav;
+            var wasFav = (await IoC.Get<ICommonService>().GetIfLikeFav(PhoneApp.Users.User.Auth, "a2")).Content.Data.Fav == 1;
+            Assert.True(await TestAppData.WaitFor(() => article.IsFav == wasFav, Wait));
             await PhoneApp.OnUIThread(() => article.Favorite());
             Assert.True(await TestAppData.WaitFor(() => article.IsFav != wasFav, Wait));
             var stored = await IoC.Get<ICommonService>().GetIfLikeFav(PhoneApp.Users.User.Auth, "a2");
@@ -155,6 +159,25 @@ namespace Telrotec.Tests.App
             await PhoneApp.WaitForPage<CommentView, CommentViewModel>();
             await PhoneApp.OnUIThread(() => comments.RequestItem("Refresh"));
             Assert.True(await TestAppData.WaitFor(() => comments.Items.Any(c => c.Content == "写得真好" && c.UserInfo.Uid == 1), Wait));
+        }
+
+        [Fact]
+        public async Task ATingFoundBySearchOpensItsComments()
+        {
+            await PhoneApp.BackToMainPage();
+            await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2View("search"));
+            var search = await PhoneApp.WaitForPage<SearchView, SearchViewModel>();
+            search.Text = "晚安";
+            await PhoneApp.OnUIThread(() => { search.SelectedIndex = 1; search.Search(); });
+            Assert.True(await TestAppData.WaitFor(() => search.Tings.Count > 0, Wait));
+
+            var ting = search.Tings.First();
+            await PhoneApp.OnUIThread(() => PhoneApp.Events.TingComment(ting, new TappedRoutedEventArgs()));
+            var comments = await PhoneApp.WaitForPage<CommentView, CommentViewModel>();
+            Assert.Equal(ting.TingContentId, comments.ContentId);
+            Assert.True(await TestAppData.WaitFor(() => comments.Items.Count > 0, Wait));
+            var first = await IoC.Get<ICommonService>().GetComment(null, ting.TingContentId, 0, 1);
+            Assert.Equal(first.Content.Data.List[0].ContentId, comments.Items[0].ContentId);
         }
 
         [Fact]

@@ -120,6 +120,7 @@ namespace Telrotec.Tests.App
             var feeling = home.Items[1];
             await PhoneApp.OnUIThread(() => home.WriteCategoryTitleTapped(feeling));
             Assert.Equal(feeling.SubItem, home.Items[2]);
+            Assert.Equal("这期知觉，说说失望。", home.Items[2].Content);
             await PhoneApp.OnUIThread(() => home.WriteCategoryTitleTapped(feeling));
             Assert.Equal(4, home.Items.Count);
         }
