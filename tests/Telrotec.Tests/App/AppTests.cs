@@ -5,8 +5,8 @@ using System.Threading.Tasks;
 using Caliburn.Micro;
 using Telrotec.ViewModels;
 using Telrotec.Views;
-using Telrotec.Views.Common;
 using Windows.Media.Playback;
+using Windows.Phone.UI.Input;
 using Xunit;
 
 namespace Telrotec.Tests.App
@@ -19,7 +19,7 @@ namespace Telrotec.Tests.App
         {
             var main = await PhoneApp.BackToMainPage();
 
-            Assert.Equal(typeof(WelcomeView), PhoneApp.Frame.BackStack.Single().SourcePageType);
+            Assert.Empty(PhoneApp.Frame.BackStack);
             Assert.True(await TestAppData.WaitFor(() => main.TingRecommends.Count == 25, TimeSpan.FromSeconds(10)));
             Assert.All(main.TingRecommends, t => Assert.StartsWith("http://static.telrotec.me/audio/", t.PlayInfo.MusicUrl));
         }
@@ -47,6 +47,28 @@ namespace Telrotec.Tests.App
             audioPlayer.GetTindId();
             Assert.True(answers.TryTake(out var answered, TimeSpan.FromSeconds(10)));
             Assert.Equal(tings[1].TingId, answered);
+        }
+
+        [Fact]
+        public async Task ASecondBackPressOnTheMainPageExitsAndStopsThePlayerWhenSetTo()
+        {
+            var main = await PhoneApp.BackToMainPage();
+            Assert.True(await TestAppData.WaitFor(() => main.TingRecommends.Count == 25, TimeSpan.FromSeconds(10)));
+            var tings = main.TingRecommends.Take(2).Select(t => t.PlayInfo).ToList();
+            var settings = IoC.Get<Helpers.GlobalSettingManager>();
+            settings.IsPlayerCloseOnExist = true;
+            try
+            {
+                await PhoneApp.OnUIThread(() => IoC.Get<Helpers.AudioPlayer>().Play(tings, tings[0].TingId));
+                Assert.True(await TestAppData.WaitFor(() => BackgroundMediaPlayer.Current.CurrentState == MediaPlayerState.Playing, TimeSpan.FromSeconds(10)));
+                Assert.True(await PhoneApp.Shows("再按一次退出", () => HardwareButtons.PressBack()));
+                Assert.True(await PhoneApp.Shows("[app] exit", () => HardwareButtons.PressBack()));
+            }
+            finally
+            {
+                settings.IsPlayerCloseOnExist = false;
+            }
+            Assert.Equal(MediaPlayerState.Closed, BackgroundMediaPlayer.Current.CurrentState);
         }
     }
 }

@@ -7,7 +7,7 @@ using Windows.UI.Xaml;
 namespace Telrotec.Views.Common
 {
     /// <summary>
-    /// The splash page: shown for a moment each time it loads, then the main page.
+    /// The splash page: shown for a moment each time it loads, then it hands over to the main page and leaves the back stack.
     /// </summary>
     public sealed partial class WelcomeView : PageBase
     {
@@ -21,6 +21,7 @@ namespace Telrotec.Views.Common
         {
             await Task.Delay(TimeSpan.FromSeconds(2));
             ((WelcomeViewModel)DataContext).Nav2MainPage();
+            Frame.BackStack.RemoveAt(Frame.BackStack.Count - 1);
         }
     }
 }
