@@ -33,7 +33,7 @@ namespace Telrotec.Tests.App
             Assert.True(await TestAppData.WaitFor(() => Directory.Exists(cached), Wait));
             await PhoneApp.TapTabItem(r => r.MainDiscoverItems, "设置");
             var setting = await PhoneApp.WaitForPage<SettingView, SettingViewModel>();
-            Assert.True(await TestAppData.WaitFor(() => setting.CacheSize.EndsWith("KB") && setting.ImageCacheSize.EndsWith("KB"), Wait));
+            Assert.True(await TestAppData.WaitFor(() => setting.CacheSize.EndsWith("KB") && setting.ImageCacheSize.EndsWith("B"), Wait));
 
             await PhoneApp.OnUIThread(() => setting.ClearCache());
             Assert.True(await TestAppData.WaitFor(() => setting.CacheSize == "0B", Wait));

@@ -81,7 +81,7 @@ namespace Telrotec.ViewModels.Common
             ulong cacheSizeNumber = await StorageHelper.GetFolderSize(cacheFolder);
             CacheSize = StorageHelper.GetSizeString(cacheSizeNumber);
 
-            ulong imageCacheSizeNumber = await StorageHelper.GetFolderSize(ApplicationData.Current.LocalCacheFolder);
+            ulong imageCacheSizeNumber = await StorageHelper.GetFolderSize(await StorageHelper.LocalCacheFolder.CreateFolderAsync("cache_image", CreationCollisionOption.OpenIfExists));
             ImageCacheSize = StorageHelper.GetSizeString(imageCacheSizeNumber);
         }
 
