@@ -3,6 +3,7 @@ using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Caliburn.Micro;
+using Telrotec.Controls;
 using Telrotec.Domain.Interface;
 using Telrotec.Helpers;
 using Telrotec.Utility;
@@ -155,6 +156,27 @@ namespace Telrotec.Tests.App
             await PhoneApp.OnUIThread(() => tings.TingClick(tings.Tings.Last()));
             await PhoneApp.WaitForPage<TingPlayerView, TingPlayerViewModel>();
             Assert.True(await TestAppData.WaitFor(() => BackgroundMediaPlayer.Current.Source == new Uri(tings.Tings.Last().PlayInfo.MusicUrl), Wait));
+        }
+
+        [Fact]
+        public async Task AProfileOpenedFromAProfilesFansOrByAnAvatarShowsThatUser()
+        {
+            await PhoneApp.SignIn("demo@telrotec.me");
+            var profile = await OpenProfile(3);
+            foreach (var (uid, tap) in new[] { (2, false), (4, true) })
+            {
+                await PhoneApp.OnUIThread(() => profile.Nav2UserFans());
+                var fans = await PhoneApp.WaitForPage<UserFansView, UserFansViewModel>();
+                Assert.True(await TestAppData.WaitFor(() => fans.Items.Any(u => u.Uid == uid), Wait));
+                var fan = fans.Items.First(u => u.Uid == uid);
+                await PhoneApp.OnUIThread(() =>
+                {
+                    if (tap) PhoneApp.Raise(new AvatarControl { DataContext = fan }, "Image_OnTapped", null, new TappedRoutedEventArgs());
+                    else PhoneApp.Events.UserItemTap(fan);
+                });
+                profile = await PhoneApp.WaitForPage<UserProfileView, UserProfileViewModel>();
+                Assert.True(await TestAppData.WaitFor(() => profile.UserProfile.UserInfo?.Uid == uid, Wait));
+            }
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using Telrotec.Common;
+using Windows.UI.Xaml.Navigation;
 
 namespace Telrotec.Views.UserProfile
 {
@@ -7,6 +8,8 @@ namespace Telrotec.Views.UserProfile
         public UserFansView()
         {
             InitializeComponent();
+            // Made anew for each navigation, so it shows the user it is handed, not the first one.
+            NavigationCacheMode = NavigationCacheMode.Disabled;
         }
     }
 }
