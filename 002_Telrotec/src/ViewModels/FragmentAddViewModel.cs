@@ -28,7 +28,7 @@ namespace Telrotec.ViewModels
     /// through IFileOpenPickerContinuable because the picker on this platform resumes the app
     /// instead of returning.
     /// </summary>
-    public class FragmentAddViewModel : ViewModelBase, IFileOpenPickerContinuable
+    public class FragmentAddViewModel : ViewModelBase, IFileOpenPickerContinuable, IHandle<StorageFile>
     {
         private readonly ICommonService commonService;
         private readonly IEventAggregator eventAggregator;
@@ -270,6 +270,14 @@ namespace Telrotec.ViewModels
             // An empty Files list means the user cancelled the picker, so the current picture is
             // kept.
             var file = args.Files.FirstOrDefault();
+            await HandleAsync(file, System.Threading.CancellationToken.None);
+        }
+
+        /// <summary>
+        /// A photo the camera page took arrives here, and is shown and posted as a picked picture is.
+        /// </summary>
+        public async System.Threading.Tasks.Task HandleAsync(StorageFile file, System.Threading.CancellationToken cancellationToken)
+        {
             if (file != null)
             {
                 this.iconStream = await file.OpenAsync(FileAccessMode.Read);
@@ -288,6 +296,7 @@ namespace Telrotec.ViewModels
 
         public async void CameraCapture()
         {
+            eventAggregator.Subscribe(this);
             NavigationService.UriFor<CameraCaptureViewModel>().Navigate();
         }
     }

@@ -40,6 +40,15 @@ namespace Telrotec.Tests.App
             return await PhoneApp.WaitForPage<FragmentAddView, FragmentAddViewModel>();
         }
 
+        /// <summary>
+        /// The newest fragment on ApiServer, as its timeline lists it.
+        /// </summary>
+        private static async Task<JToken> LatestFragment(HttpClient http)
+        {
+            var list = JObject.Parse(await (await http.PostAsync("https://api.telrotec.example/timeline/list", new FormUrlEncodedContent(new[] { new System.Collections.Generic.KeyValuePair<string, string>("limit", "1") }))).Content.ReadAsStringAsync());
+            return list["data"]["list"][0];
+        }
+
         [Fact]
         public async Task TheTimelineIsPagedByTheLastTimeWithoutOverlapOrLoss()
         {
@@ -69,8 +78,7 @@ namespace Telrotec.Tests.App
             Assert.True(await TestAppData.WaitFor(() => timeline.Fragments.FirstOrDefault()?.Content == "今天的云很好看", Wait));
             using (var http = new HttpClient())
             {
-                var list = JObject.Parse(await (await http.PostAsync("https://api.telrotec.example/timeline/list", new FormUrlEncodedContent(new[] { new System.Collections.Generic.KeyValuePair<string, string>("limit", "1") }))).Content.ReadAsStringAsync());
-                var posted = list["data"]["list"][0];
+                var posted = await LatestFragment(http);
                 Assert.Equal(("今天的云很好看", "c2"), ((string)posted["content"], (string)posted["timeline_color"]));
                 Assert.Equal(File.ReadAllBytes(picture), await http.GetByteArrayAsync((string)posted["firstimage"]));
             }
@@ -94,7 +102,7 @@ namespace Telrotec.Tests.App
         }
 
         [Fact]
-        public async Task APhotoTakenIsStoredInThePictures()
+        public async Task APhotoTakenIsStoredInThePicturesAndPostedWithTheFragment()
         {
             await OpenTimeline();
             var add = await OpenFragmentAdd();
@@ -102,10 +110,20 @@ namespace Telrotec.Tests.App
             var camera = await PhoneApp.WaitForPage<CameraCaptureView, CameraCaptureViewModel>();
             await PhoneApp.OnUIThread(() => camera.TakePicture());
 
+            Assert.Same(add, await PhoneApp.WaitForPage<FragmentAddView, FragmentAddViewModel>());
+            Assert.True(await TestAppData.WaitFor(() => add.FirstImage != null, Wait));
             var pictures = Path.Combine(ApplicationData.Current.LocalFolder.Path, "Pictures");
-            Assert.True(await TestAppData.WaitFor(() => Directory.Exists(pictures) && Directory.GetFiles(pictures, "newPic*.jpg").Any(f => new System.IO.FileInfo(f).Length > 0), Wait));
-            var photo = File.ReadAllBytes(Directory.GetFiles(pictures, "newPic*.jpg").First());
+            var photo = File.ReadAllBytes(Directory.GetFiles(pictures, "newPic*.jpg").OrderBy(File.GetLastWriteTimeUtc).Last());
             Assert.Equal(new byte[] { 0xFF, 0xD8 }, photo.Take(2));
+            add.Content = "拍下的窗外";
+            await PhoneApp.OnUIThread(() => add.Publish());
+            await PhoneApp.WaitForPage<FragmentListView, FragmentListViewModel>();
+            using (var http = new HttpClient())
+            {
+                var posted = await LatestFragment(http);
+                Assert.Equal("拍下的窗外", (string)posted["content"]);
+                Assert.Equal(photo, await http.GetByteArrayAsync((string)posted["firstimage"]));
+            }
         }
 
         [Fact]

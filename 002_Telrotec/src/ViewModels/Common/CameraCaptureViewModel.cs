@@ -42,6 +42,9 @@ namespace Telrotec.ViewModels.Common
             var file = await storageFolder.CreateFileAsync("\\Pictures\\newPic.jpg", CreationCollisionOption.GenerateUniqueName);
             var pictureEncoding = ImageEncodingProperties.CreateJpeg();
             await NewCapture.CapturePhotoToStorageFileAsync(pictureEncoding, file);
+            // Back on the page that opened the camera, which takes the photo as a picked picture.
+            NavigationService.GoBack();
+            await IoC.Get<IEventAggregator>().PublishOnUIThreadAsync(file);
         }
     }
 }
