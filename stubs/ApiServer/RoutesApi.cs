@@ -174,7 +174,7 @@ static partial class Routes
         {
             string title = Text(r, "title"), text = Text(r, "content");
             if (title == null || text == null) return Err("标题和内容不能为空");
-            var a = S.Find(r["contentid"]);
+            var a = S.Find(Text(r, "contentid") ?? S.Drafts.Find(d => d.Draftid == r["draftid"] && d.Uid == u.Uid)?.Contentid);
             if (a != null && (a.Kind != "article" || a.Uid != u.Uid)) return Err("没有权限");
             if (a == null) S.Items.Add(a = new Item { Kind = "article", Cid = S.NewId("a"), Uid = u.Uid, T = S.Now() });
             (a.Title, a.Text, a.Postsfrom, a.Fromid) = (title, text, r["postsfrom"], r["fromid"]);

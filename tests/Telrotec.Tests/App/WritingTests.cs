@@ -190,5 +190,23 @@ namespace Telrotec.Tests.App
             var latest = await IoC.Get<IWriteService>().GetNew(0, 1);
             Assert.Equal(("秋天", "落叶，一层一层。", 3), (latest.Content.Data.List[0].Title, latest.Content.Data.List[0].Content, latest.Content.Data.List[0].UserInfo.Uid));
         }
+
+        [Fact]
+        public async Task TheAuthorsEditOfTheirArticleChangesItInPlace()
+        {
+            await PhoneApp.SignIn("su@telrotec.me");
+            var articles = (await IoC.Get<IWriteService>().GetNew(0, 1)).Content.Data.Total;
+            var article = await ReadingTests.OpenArticle("a11");
+            Assert.True(await TestAppData.WaitFor(() => article.IsMySelf, Wait));
+            await PhoneApp.OnUIThread(() => article.Edit());
+            var edit = await PhoneApp.WaitForPage<WriteEditView, WriteEditViewModel>();
+            edit.Content = "初夏，风很轻。";
+            await PhoneApp.OnUIThread(() => edit.Publish());
+            await PhoneApp.WaitForPage<Telrotec.Views.Reading.ArticleDetailView, Telrotec.ViewModels.Reading.ArticleDetailViewModel>();
+
+            var edited = (await IoC.Get<IWriteService>().GetArticle(null, "a11")).Content.Data;
+            Assert.Equal(("初夏", "初夏，风很轻。"), (edited.Title, edited.Content));
+            Assert.Equal(articles, (await IoC.Get<IWriteService>().GetNew(0, 1)).Content.Data.Total);
+        }
     }
 }

@@ -52,8 +52,16 @@ namespace Telrotec.ViewModels.Write
             });
         }
 
+        /// <summary>
+        /// Publishes through a draft, which names the article an edit changes (AddArticle sends no
+        /// contentid); a piece without a draft is saved first.
+        /// </summary>
         public async void Publish()
         {
+            if (string.IsNullOrEmpty(DraftId))
+            {
+                await Request(draftService.Save(UserInfoManager.User.Auth, Title, Content, ContentId, DraftId, FromId, PostFrom), result => DraftId = result.Data);
+            }
             await Request(writeService.AddArticle(UserInfoManager.User.Auth, Content, DraftId, FromId, PostFrom, Title), result =>
             {
                 ToastManager.Show(result.Result == 1 ? "发表成功" : result.Message);
