@@ -54,7 +54,7 @@ namespace Telrotec.ViewModels.Write
 
         /// <summary>
         /// Publishes through a draft, which names the article an edit changes (AddArticle sends no
-        /// contentid); a piece without a draft is saved first.
+        /// contentid); a piece without a draft is saved first. The drafts list is told to refresh.
         /// </summary>
         public async void Publish()
         {
@@ -67,6 +67,7 @@ namespace Telrotec.ViewModels.Write
                 ToastManager.Show(result.Result == 1 ? "发表成功" : result.Message);
                 if (result.Result == 1)
                 {
+                    eventAggregator.PublishOnUIThreadAsync(DraftId);
                     NavigationService.GoBack();
                 }
             });
