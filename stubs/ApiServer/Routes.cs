@@ -40,14 +40,14 @@ static partial class Routes
 
     /// <summary>A route acting for the signed-in user: without a valid auth it answers "请先登录".</summary>
     static void A(string hosts, string path, Func<Req, User, object> f) => P(hosts, path, r => Auth(r, u => f(r, u)));
-    static object Auth(Req r, Func<User, object> f) => Me(r) is { } u ? f(u) : Fail("请先登录");
+    static object Auth(Req r, Func<User, object> f) => Me(r) is { } u ? f(u) : Err("请先登录");
     static User Me(Req r) => r["auth"] is { Length: > 0 } a && S.Sessions.TryGetValue(a, out var id) ? S.User(id) : null;
 
     static object Ok(object data, string msg = "ok") => new { result = 1, msg, data };
     static object Done(string msg) => Ok(new { msg, errcode = "0" }, msg);
     static object Fail(string msg) => new { result = 0, msg };
-    // The app shows Data.Msg of a failed call, so errors carry it there too.
-    static object Err(string msg) => new { result = 0, msg, data = new { msg, errcode = "1" } };
+    // The app shows Data.Msg of a failed call, so errors carry it there too, with an empty list for a list call.
+    static object Err(string msg) => new { result = 0, msg, data = new { msg, errcode = "1", list = new object[0] } };
 
     /// <summary>One page of a list by start/limit: {list, total} plus extra keys (which may override total).</summary>
     static object Page<X>(Req r, IEnumerable<X> all, Func<X, object> view, int limit = 20, object extra = null)
