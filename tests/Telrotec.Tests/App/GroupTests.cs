@@ -46,7 +46,7 @@ namespace Telrotec.Tests.App
         }
 
         [Fact]
-        public async Task TopicListsDropUntitledTopicsAndAUserTapOpensTheProfile()
+        public async Task TopicListsDropUntitledTopicsPageOnWithoutRepeatsAndAUserTapOpensTheProfile()
         {
             await PhoneApp.BackToMainPage();
             await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2View("more_topic"));
@@ -58,6 +58,13 @@ namespace Telrotec.Tests.App
             {
                 Assert.Equal(19, list.Count);
                 Assert.All(list, t => Assert.False(string.IsNullOrEmpty(t.Title)));
+            }
+            await PhoneApp.OnUIThread(() => { topics.RequestHotTopic("Load"); topics.RequestNewTopic("Load"); });
+            foreach (var list in new[] { topics.HotTopic, topics.NewTopic })
+            {
+                Assert.True(await TestAppData.WaitFor(() => list.Count > 19 && !list.IsLoading, Wait));
+                Assert.Equal(22, list.Select(t => t.ContentId).Distinct().Count());
+                Assert.Equal(22, list.Count);
             }
 
             var author = topics.NewTopic[0].UserInfo;

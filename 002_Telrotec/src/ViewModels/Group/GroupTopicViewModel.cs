@@ -18,6 +18,8 @@ namespace Telrotec.ViewModels.Group
 
         public ObservableCollectionExt<TopicInfo> NewTopic { get; set; }
 
+        private int hotStart, newStart;
+
         public GroupTopicViewModel(IGroupService groupService)
         {
             this.groupService = groupService;
@@ -59,16 +61,16 @@ namespace Telrotec.ViewModels.Group
 
         public void RequestHotTopic(string type)
         {
-            // The first delegate loads from offset 0; the second is handed the current count as
-            // the offset, so a list holding 20 items asks for items 20 to 39.
-            RequestItems<TopicInfo>(HotTopic, type, () => this.groupService.GetHotTopic(0, HotTopic.PageCount), null,
-                                    (int count) => this.groupService.GetHotTopic(count, HotTopic.PageCount));
+            // The first delegate loads from offset 0; each next page starts where the server's
+            // last page ended, as GroupService drops untitled topics and the count kept can lag.
+            RequestItems<TopicInfo>(HotTopic, type, () => this.groupService.GetHotTopic(0, HotTopic.PageCount), r => hotStart = HotTopic.PageCount,
+                                    (int count) => this.groupService.GetHotTopic(hotStart, HotTopic.PageCount), r => hotStart += HotTopic.PageCount);
         }
 
         public void RequestNewTopic(string type)
         {
-            RequestItems<TopicInfo>(NewTopic, type, () => this.groupService.GetNewTopic(0, NewTopic.PageCount), null,
-                                    (int count) => this.groupService.GetNewTopic(count, NewTopic.PageCount));
+            RequestItems<TopicInfo>(NewTopic, type, () => this.groupService.GetNewTopic(0, NewTopic.PageCount), r => newStart = NewTopic.PageCount,
+                                    (int count) => this.groupService.GetNewTopic(newStart, NewTopic.PageCount), r => newStart += NewTopic.PageCount);
         }
 
         /// <summary>
