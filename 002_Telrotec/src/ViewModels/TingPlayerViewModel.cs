@@ -171,6 +171,9 @@ namespace Telrotec.ViewModels
                 this.tingPlayerInfoManager.PlayInfos = Tings.ToList();
                 await tingPlayerInfoManager.Save();
                 this.audioPlayer.Play(Tings.ToList(), playInfo.TingId);
+                // The background task sends TingChanged only for a new ting, so the flags of the
+                // one already playing are loaded here.
+                LoadIfLikeFavInfo();
             }
             else
             {
