@@ -97,7 +97,7 @@ static partial class Routes
 
     static object Play(Item t)
     {
-        string url = PageUrl(t), pic = t.Img ?? Img("ting" + t.Id), text = $"{t.Title} —— {S.User(t.Uid)?.Uname} {url}";
+        string url = PageUrl(t), pic = t.Img ?? Img("ting" + t.Id), text = $"{t.Title} —— {S.User(t.Uid)?.Uname}";
         return new
         {
             title = t.Title, imgUrl = pic, musicUrl = $"{Static}/audio/{t.Id}.wav", tingid = t.Id, ting_contentid = t.Cid,
@@ -122,7 +122,7 @@ static partial class Routes
         return new
         {
             contentid = i.Cid, type = TypeOf(i), ctype = i.Kind == "topic" ? 24 : 0,
-            title = i.Title, content = i.Text, html = article ? Html(i.Text) : null, sharetext = $"{i.Title ?? i.Text} {PageUrl(i)}", shareurl = PageUrl(i),
+            title = i.Title, content = i.Text, html = article ? Html(i.Text) : null, sharetext = i.Title ?? i.Text, shareurl = PageUrl(i),
             webview_url = PageUrl(i), userinfo = UI(S.User(i.Uid)), userinfos = new[] { UI(S.User(i.Uid)) }, counterList = Counters(i), addtime = i.T, addtime_f = Fmt(i.T),
             fromInfo = new { name = from }, firstimage = i.Img, timeline_color = i.Color,
             ting_contentid = ting ? i.Cid : null, tingid = i.Id, playInfo = ting ? Play(i) : null
@@ -140,7 +140,7 @@ static partial class Routes
     static object AlbumView(Album a) => new
     {
         albumid = a.Albumid, title = a.Title, coverimg = Img("album" + a.Albumid), desc = a.Desc, userinfo = UI(S.User(a.Uid)),
-        finish = a.Finish, isnew = false, sharetext = $"{a.Title} {Static}/album/{a.Albumid}.html", shareurl = $"{Static}/album/{a.Albumid}.html"
+        finish = a.Finish, isnew = false, sharetext = a.Title, shareurl = $"{Static}/album/{a.Albumid}.html"
     };
 
     static object Fc(Comment c) => new
