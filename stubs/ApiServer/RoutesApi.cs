@@ -61,7 +61,7 @@ static partial class Routes
         P(U, "/user/fav", r =>
         {
             var who = Int(r["uid"]) > 0 ? S.User(Int(r["uid"])) : Me(r);
-            if (who == null) return Int(r["uid"]) > 0 ? Err("用户不存在") : Err("请先登录");
+            if (who == null) return Err(Int(r["uid"]) > 0 ? "用户不存在" : "请先登录");
             var favs = S.Keys("fav", who.Uid).Select(S.Find).Where(i => i != null).ToList();
             var tings = favs.Where(i => i.Kind == "ting").ToList();
             var posts = favs.Except(tings).ToList();
