@@ -18,8 +18,6 @@ namespace Telrotec.ViewModels.Group
 
         public ObservableCollectionExt<TopicInfo> NewTopic { get; set; }
 
-        private int hotStart, newStart;
-
         public GroupTopicViewModel(IGroupService groupService)
         {
             this.groupService = groupService;
@@ -62,15 +60,16 @@ namespace Telrotec.ViewModels.Group
         public void RequestHotTopic(string type)
         {
             // The first delegate loads from offset 0; each next page starts where the server's
-            // last page ended, as GroupService drops untitled topics and the count kept can lag.
-            RequestItems<TopicInfo>(HotTopic, type, () => this.groupService.GetHotTopic(0, HotTopic.PageCount), r => hotStart = HotTopic.PageCount,
-                                    (int count) => this.groupService.GetHotTopic(hotStart, HotTopic.PageCount), r => hotStart += HotTopic.PageCount);
+            // last page ended (the list's Page counts the pages fetched), as GroupService drops
+            // untitled topics and the count kept can lag.
+            RequestItems<TopicInfo>(HotTopic, type, () => this.groupService.GetHotTopic(0, HotTopic.PageCount), r => HotTopic.Page = 1,
+                                    (int count) => this.groupService.GetHotTopic(HotTopic.Page * HotTopic.PageCount, HotTopic.PageCount), r => HotTopic.Page++);
         }
 
         public void RequestNewTopic(string type)
         {
-            RequestItems<TopicInfo>(NewTopic, type, () => this.groupService.GetNewTopic(0, NewTopic.PageCount), r => newStart = NewTopic.PageCount,
-                                    (int count) => this.groupService.GetNewTopic(newStart, NewTopic.PageCount), r => newStart += NewTopic.PageCount);
+            RequestItems<TopicInfo>(NewTopic, type, () => this.groupService.GetNewTopic(0, NewTopic.PageCount), r => NewTopic.Page = 1,
+                                    (int count) => this.groupService.GetNewTopic(NewTopic.Page * NewTopic.PageCount, NewTopic.PageCount), r => NewTopic.Page++);
         }
 
         /// <summary>
