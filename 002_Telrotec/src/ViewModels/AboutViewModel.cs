@@ -51,8 +51,20 @@ namespace Telrotec.ViewModels
 
             DataTransferManager dataTransferManager = DataTransferManager.GetForCurrentView();
             // Subscribing here makes the system share pane use TITLE, DESC and TEXT whenever a
-            // share is requested from this view. The handler is never unsubscribed.
+            // share is requested from this view. The handler is detached when the page is left by
+            // going back.
             dataTransferManager.DataRequested += dataTransferManager_DataRequested;
+        }
+
+        protected override void NavigationOnNavigatedFrom(object sender, Windows.UI.Xaml.Navigation.NavigationEventArgs e)
+        {
+            base.NavigationOnNavigatedFrom(sender, e);
+            // Detached only when this page is left by going back; a page stacked under another
+            // keeps its handler for when it shows again.
+            if (e.NavigationMode == Windows.UI.Xaml.Navigation.NavigationMode.Back)
+            {
+                DataTransferManager.GetForCurrentView().DataRequested -= dataTransferManager_DataRequested;
+            }
         }
 
 

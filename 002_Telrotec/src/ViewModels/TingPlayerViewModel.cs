@@ -609,6 +609,10 @@ namespace Telrotec.ViewModels
             // The player is suspended on leaving the page and resumed on returning to it or when
             // the app resumes.
             this.audioPlayer.Suspend();
+            if (e.NavigationMode == NavigationMode.Back)
+            {
+                DataTransferManager.GetForCurrentView().DataRequested -= dataTransferManager_DataRequested;
+            }
         }
 
         public void OnResume()

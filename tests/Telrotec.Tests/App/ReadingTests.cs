@@ -79,7 +79,7 @@ namespace Telrotec.Tests.App
         }
 
         [Fact]
-        public async Task AnAlbumListsItsArticlesAndItsComments()
+        public async Task AnAlbumListsItsArticlesAndItsCommentsAndSharesItselfAfterAnArticleWasLeft()
         {
             var main = await PhoneApp.BackToMainPage();
             await PhoneApp.OnUIThread(() => main.ReadSelectedIndex = 1);
@@ -92,6 +92,9 @@ namespace Telrotec.Tests.App
             var article = await PhoneApp.WaitForPage<ArticleDetailView, ArticleDetailViewModel>();
             Assert.Equal("a2", article.ContentId);
             await PhoneApp.OnUIThread(() => PhoneApp.Frame.GoBack());
+            var shown = PhoneApp.Shows("[share] 慢生活 | ", () => album.Share());
+            await PhoneApp.TapShareItem("其他");
+            Assert.True(await shown);
 
             await PhoneApp.OnUIThread(() => album.Comment());
             var comments = await PhoneApp.WaitForPage<ReadAlbumCommentView, ReadAlbumCommentViewModel>();

@@ -55,10 +55,20 @@ namespace Telrotec.ViewModels.Reading
 
             this.Articles = new ObservableCollectionExt<ReadArtileList>();
 
-            // The share pane handler is attached per view and never detached here, so each
-            // instance of this model stays subscribed for the life of the view.
+            // The share pane handler stays attached until the page is left by going back.
             DataTransferManager dataTransferManager = DataTransferManager.GetForCurrentView();
             dataTransferManager.DataRequested += dataTransferManager_DataRequested;
+        }
+
+        protected override void NavigationOnNavigatedFrom(object sender, Windows.UI.Xaml.Navigation.NavigationEventArgs e)
+        {
+            base.NavigationOnNavigatedFrom(sender, e);
+            // Detached only when this page is left by going back; a page stacked under another
+            // keeps its handler for when it shows again.
+            if (e.NavigationMode == Windows.UI.Xaml.Navigation.NavigationMode.Back)
+            {
+                DataTransferManager.GetForCurrentView().DataRequested -= dataTransferManager_DataRequested;
+            }
         }
 
         /// <summary>
