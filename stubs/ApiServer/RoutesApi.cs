@@ -57,7 +57,7 @@ static partial class Routes
             .OrderByDescending(u => S.Count("follow", u.Uid + "")).ThenBy(u => u.Uid), u => UI(u, Me(r))));
         A(U, "/attention/follow", (r, u) => Follow(r, u, true));
         A(U, "/attention/unfollow", (r, u) => Follow(r, u, false));
-        A(U, "/user/feed", (r, u) => Page(r, S.Items.Where(i => i.Kind != "topic" && (i.Uid == u.Uid || S.Has("follow", u.Uid, i.Uid + ""))).OrderByDescending(i => i.T), Frag, 7));
+        A(U, "/user/feed", (r, u) => Page(r, S.Items.Where(i => i.Uid == u.Uid || S.Has("follow", u.Uid, i.Uid + "")).OrderByDescending(i => i.T), Frag, 7));
         P(U, "/user/fav", r =>
         {
             var who = Int(r["uid"]) > 0 ? S.User(Int(r["uid"])) : Me(r);

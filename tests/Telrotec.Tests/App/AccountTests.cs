@@ -5,15 +5,18 @@ using System.Threading.Tasks;
 using Caliburn.Micro;
 using Telrotec.Controls;
 using Telrotec.Domain.Interface;
+using Telrotec.Domain.Models;
 using Telrotec.Helpers;
 using Telrotec.Utility;
 using Telrotec.ViewModels;
 using Telrotec.ViewModels.Common;
+using Telrotec.ViewModels.Group;
 using Telrotec.ViewModels.Me;
 using Telrotec.ViewModels.Message;
 using Telrotec.ViewModels.UserProfile;
 using Telrotec.Views;
 using Telrotec.Views.Common;
+using Telrotec.Views.Group;
 using Telrotec.Views.Message;
 using Telrotec.Views.Me;
 using Telrotec.Views.UserProfile;
@@ -195,6 +198,19 @@ namespace Telrotec.Tests.App
             Assert.True(await TestAppData.WaitFor(() => profile.UserProfile.UserInfo?.Uid == anchor.Uid, Wait));
         }
 
+        /// <summary>
+        /// Pages the feed on, seven items a page, until it holds an item that matches.
+        /// </summary>
+        private static async Task<Fragment> LoadFeedUntil(MomentViewModel moment, Func<Fragment, bool> match)
+        {
+            for (var page = 1; page < 10 && !moment.Fragments.Any(match); page++)
+            {
+                await PhoneApp.OnUIThread(() => moment.RequestFragment("Load"));
+                Assert.True(await TestAppData.WaitFor(() => moment.Fragments.Count > page * 7, Wait));
+            }
+            return moment.Fragments.First(match);
+        }
+
         [Fact]
         public async Task TheFeedListsWhatTheFollowedPostedAndATingOpensThePlayer()
         {
@@ -204,12 +220,13 @@ namespace Telrotec.Tests.App
             Assert.True(await TestAppData.WaitFor(() => moment.Fragments.Count == 7, Wait));
             Assert.All(moment.Fragments, f => Assert.Contains(f.UserInfo.Uid, new[] { 1, 2, 3 }));
 
-            for (var page = 1; page < 10 && !moment.Fragments.Any(f => !string.IsNullOrEmpty(f.TingContentId)); page++)
-            {
-                await PhoneApp.OnUIThread(() => moment.RequestFragment("Load"));
-                Assert.True(await TestAppData.WaitFor(() => moment.Fragments.Count > page * 7, Wait));
-            }
-            var ting = moment.Fragments.First(f => !string.IsNullOrEmpty(f.TingContentId));
+            var topic = moment.Fragments.First(f => f.CType == 24);
+            await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2TopicDetail2(topic));
+            var detail = await PhoneApp.WaitForPage<GroupTopicDetailView, GroupTopicDetailViewModel>();
+            Assert.True(await TestAppData.WaitFor(() => detail.TopicInfo?.Title == topic.Title, Wait));
+            await PhoneApp.OnUIThread(() => PhoneApp.Frame.GoBack());
+
+            var ting = await LoadFeedUntil(moment, f => !string.IsNullOrEmpty(f.TingContentId));
             await PhoneApp.OnUIThread(() => moment.Nav2ArticleDetail(ting));
             await PhoneApp.WaitForPage<TingPlayerView, TingPlayerViewModel>();
             Assert.True(await TestAppData.WaitFor(() => BackgroundMediaPlayer.Current.Source == new Uri(ting.PlayInfo.MusicUrl), Wait));
@@ -221,8 +238,8 @@ namespace Telrotec.Tests.App
             await PhoneApp.SignIn("demo@telrotec.me");
             await PhoneApp.TapTabItem(r => r.MainMeItem, "动态");
             var moment = await PhoneApp.WaitForPage<MomentView, MomentViewModel>();
-            Assert.True(await TestAppData.WaitFor(() => moment.Fragments.Any(f => f.TingContentId == null), Wait));
-            var article = moment.Fragments.First(f => f.TingContentId == null);
+            Assert.True(await TestAppData.WaitFor(() => moment.Fragments.Count == 7, Wait));
+            var article = await LoadFeedUntil(moment, f => f.Type == 2);
             var likes = article.CounterList.Like;
 
             var tap = new TappedRoutedEventArgs();
