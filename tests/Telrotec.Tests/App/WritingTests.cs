@@ -158,6 +158,10 @@ namespace Telrotec.Tests.App
             await PhoneApp.OnUIThread(() => home.Nav2WriteNew(home.Items[1]));
             var piece = await PhoneApp.WaitForPage<WriteNewView, WriteNewViewModel>();
             piece.Title = "写给夏天";
+            piece.Content = "";
+            Assert.True(await PhoneApp.Shows("标题和内容不能为空", () => piece.Publish()));
+            Assert.True(string.IsNullOrEmpty(piece.DraftId));
+            Assert.Equal(before, (await IoC.Get<IDraftService>().GetList(PhoneApp.Users.User.Auth, 0, 50)).Content.Data.List.Count);
             piece.Content = "蝉鸣很长。";
             await PhoneApp.OnUIThread(() => piece.Save());
             Assert.True(await TestAppData.WaitFor(() => !string.IsNullOrEmpty(piece.DraftId), Wait));

@@ -54,11 +54,12 @@ namespace Telrotec.ViewModels.Write
 
         /// <summary>
         /// Publishes through a draft, which names the article an edit changes (AddArticle sends no
-        /// contentid); a piece without a draft is saved first. The drafts list is told to refresh.
+        /// contentid); an edit of a published article without a draft is saved first, while a new
+        /// piece is published without one. The drafts list is told to refresh.
         /// </summary>
         public async void Publish()
         {
-            if (string.IsNullOrEmpty(DraftId))
+            if (string.IsNullOrEmpty(DraftId) && !string.IsNullOrEmpty(ContentId))
             {
                 await Request(draftService.Save(UserInfoManager.User.Auth, Title, Content, ContentId, DraftId, FromId, PostFrom), result => DraftId = result.Data);
             }
