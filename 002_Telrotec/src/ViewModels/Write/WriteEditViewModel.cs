@@ -68,7 +68,7 @@ namespace Telrotec.ViewModels.Write
                 ToastManager.Show(result.Result == 1 ? "发表成功" : result.Message);
                 if (result.Result == 1)
                 {
-                    eventAggregator.PublishOnUIThreadAsync(DraftId);
+                    eventAggregator.PublishOnUIThreadAsync(DraftId ?? string.Empty);
                     NavigationService.GoBack();
                 }
             });
