@@ -19,9 +19,9 @@ namespace Telrotec.Domain.Service
         {
             this.sqLitePlatform = sqLitePlatform;
 
-            // Each call opens its own connection to the same file; the lock only serialises work
-            // on this one connection object, which is never disposed here.
-            var db = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            // Each call opens its own connection to the same file and disposes it when done; the
+            // lock only serialises work on this one connection object.
+            using var db = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (db.Lock())
             {
                 // CreateTable leaves an existing table and its rows in place.
@@ -31,7 +31,7 @@ namespace Telrotec.Domain.Service
 
         public TingArticle Get(string url)
         {
-            var db = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var db = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (db.Lock())
             {
                 // Find returns null when no stored record has this Url, so callers must handle a
@@ -42,7 +42,7 @@ namespace Telrotec.Domain.Service
 
         public int Insert(TingArticle tingArticle)
         {
-            var db = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var db = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (db.Lock())
             {
                 // A record whose primary key already exists is overwritten rather than rejected.
@@ -52,7 +52,7 @@ namespace Telrotec.Domain.Service
 
         public int Clear()
         {
-            var db = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var db = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (db.Lock())
             {
                 return db.DeleteAll<TingArticle>();

@@ -36,7 +36,7 @@ namespace Telrotec.Domain.Service
             this.sqLitePlatform = sqLitePlatform;
             // The table must exist before any queued call runs a query, so it is created here,
             // synchronously, before the TaskManager is built.
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 conn.CreateTable<TingDownload>();
@@ -102,7 +102,7 @@ namespace Telrotec.Domain.Service
             {
                 // A new connection is opened on every call; the lock covers only the statement
                 // inside the using block.
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     return conn.Insert(downloadInfo);
@@ -114,7 +114,7 @@ namespace Telrotec.Domain.Service
         {
             return task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     // Find returns the first row whose TingId matches, or null, which decides
@@ -142,7 +142,7 @@ namespace Telrotec.Domain.Service
         {
             return task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     return conn.Execute("update ting_download set state=? where ting_id=?", state, tingId);
@@ -154,7 +154,7 @@ namespace Telrotec.Domain.Service
         {
             return this.task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     return conn.Execute("update ting_download set State=? where Id=?", status, id);
@@ -169,7 +169,7 @@ namespace Telrotec.Domain.Service
                 // The hash is computed from filePath before the lock is taken, so no database lock
                 // is held during that work. The same path is also stored as request_url.
                 var md5 = MD5Helper.ComputeHash(filePath);
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     return conn.Execute("update ting_download set state=?, hash_code=?, request_url=? where ting_id=?", state, md5, filePath, tingId);
@@ -185,7 +185,7 @@ namespace Telrotec.Domain.Service
         {
             return this.task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     // Returns the number of rows deleted; 0 means no row had that guid.
@@ -198,7 +198,7 @@ namespace Telrotec.Domain.Service
         {
             return this.task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     return conn.Execute("delete from ting_download where ting_id=?", tingId);
@@ -214,7 +214,7 @@ namespace Telrotec.Domain.Service
         {
             return task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     // The check runs against the table's rows, so it is true when at least one row
@@ -232,7 +232,7 @@ namespace Telrotec.Domain.Service
         {
             return this.task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     return conn.DeleteAll<TingDownload>();
@@ -246,7 +246,7 @@ namespace Telrotec.Domain.Service
         {
             return  task.AddTask(() =>
             {                
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     // Rows whose State equals 5 are left out; every other state is returned.
@@ -271,7 +271,7 @@ namespace Telrotec.Domain.Service
         {
             return task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     // One "?" is built per id, so the values stay bound parameters. For example,
@@ -295,7 +295,7 @@ namespace Telrotec.Domain.Service
         {
             return task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     var placeholders = string.Join(",", hashCodes.Select(x => "?"));
@@ -324,7 +324,7 @@ namespace Telrotec.Domain.Service
         {
             return task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     var placeholders = string.Join(",", tingIds.Select(x => "?"));
@@ -354,7 +354,7 @@ namespace Telrotec.Domain.Service
         {
             return task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     // One "?" is built per hash, in the same order as the values passed below.
@@ -379,7 +379,7 @@ namespace Telrotec.Domain.Service
         {
             return task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     var placeholders = string.Join(",", tingIds.Select(x => "?"));
@@ -401,7 +401,7 @@ namespace Telrotec.Domain.Service
         {
             return task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     // If several rows share a hash, only the first row returned is used; when no
@@ -428,7 +428,7 @@ namespace Telrotec.Domain.Service
         {
             return task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     // This reads every row with no state filter, unlike
@@ -446,7 +446,7 @@ namespace Telrotec.Domain.Service
         {
             return task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     return conn.Table<TingDownloadInfo>().Count();
@@ -466,10 +466,10 @@ namespace Telrotec.Domain.Service
         {
             return this.task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
-                    return conn.Execute("update ting_download set State=?, Uri=? where Id=?", BackgroundTransferStatus.Completed, url, id);
+                    return conn.Execute("update ting_download set State=?, request_url=? where Id=?", BackgroundTransferStatus.Completed, url, id);
                 }
             });
         }
@@ -483,7 +483,7 @@ namespace Telrotec.Domain.Service
         {
             return this.task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     // This deletes by primary key; it returns 0 when no row has this id.
@@ -502,10 +502,10 @@ namespace Telrotec.Domain.Service
         {
             return this.task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
-                    return conn.Execute("delete from ting_download where TingId=?", tingId);
+                    return conn.Execute("delete from ting_download where ting_id=?", tingId);
                 }
             });
         }
@@ -518,7 +518,7 @@ namespace Telrotec.Domain.Service
         {
             return this.task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     // This deletes only rows in the Completed state. Rows in any other state are
@@ -533,7 +533,7 @@ namespace Telrotec.Domain.Service
         {
             return this.task.AddTask(() =>
             {
-                var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+                using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
                     // This deletes every row that is not Completed, including paused, errored or

@@ -31,7 +31,7 @@ namespace Telrotec.Domain.Service
             this.sqLitePlatform = sqLitePlatform;
             // Creating the table here makes sure it exists before any other method queries it.
             // CreateTable leaves an existing table in place.
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 conn.CreateTable<TingDownload>();
@@ -73,7 +73,7 @@ namespace Telrotec.Domain.Service
 
         public int InsertDownload(TingDownload downloadInfo)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 // Insert does not check for an existing TingId, so calling it twice adds two rows.
@@ -84,7 +84,7 @@ namespace Telrotec.Domain.Service
 
         public int InsertOrUpdateDownload(TingDownload downloadInfo)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 // Find returns the first row whose TingId matches. If there are duplicate TingIds,
@@ -105,7 +105,7 @@ namespace Telrotec.Domain.Service
         }
         public int UpdateDownloadState(string tingId, BackgroundTransferStatus state)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 // Returns the number of rows changed, which is 0 when no row has this ting id.
@@ -117,7 +117,7 @@ namespace Telrotec.Domain.Service
         }
         public int UpdateState(int id, BackgroundTransferStatus status)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 return conn.Execute("update ting_download set State=? where Id=?", new object[] {
@@ -131,7 +131,7 @@ namespace Telrotec.Domain.Service
             // The stored path also goes into request_url, so a later lookup by this hash gets back
             // the same path as MusicUrl.
             var hashCode = MD5Helper.ComputeHash(filePath);//file path Md5 hash code
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 return conn.Execute("update ting_download set state=?, hash_code=?, request_url=? where ting_id=?", new object[] {
@@ -144,7 +144,7 @@ namespace Telrotec.Domain.Service
         }
         public int DeleteDownload(Guid guid)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 return conn.Execute("delete from ting_download where guid=?", new object[] {
@@ -154,7 +154,7 @@ namespace Telrotec.Domain.Service
         }
         public int DeleteDownload(string tingId)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 return conn.Execute("delete from ting_download where ting_id=?", new object[] {
@@ -164,7 +164,7 @@ namespace Telrotec.Domain.Service
         }
         public bool DownloadExists(string tingId)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 // Any stops at the first matching row, so duplicate rows still give true.
@@ -173,7 +173,7 @@ namespace Telrotec.Domain.Service
         }
         public int DeleteDownloadeds()
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 // Removes every row in the table, whatever its state. The files in the download
@@ -184,7 +184,7 @@ namespace Telrotec.Domain.Service
 
         public List<TingDownloadInfo> GetDownloadInfosByHashCode()
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 // Despite the name, no hash code filter is applied: this returns every row whose
@@ -205,7 +205,7 @@ namespace Telrotec.Domain.Service
         }
         public List<TingDownloadInfo> GetDownloadInfosByTingIds(List<string> tingIds)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             // The placeholders are built outside the lock. Only the query itself runs under it.
             var sqlIn = String.Join(",", tingIds.Select(t => "?"));
             using (conn.Lock())
@@ -217,7 +217,7 @@ namespace Telrotec.Domain.Service
         }
         public List<PlayInfo> GetTingInfosByHashCode(List<string> hashCodes)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 var sqlIn = String.Join(",", hashCodes.Select(h => "?"));
@@ -235,7 +235,7 @@ namespace Telrotec.Domain.Service
         }
         public List<PlayInfo> GetTingInfosByTingId(List<string> tingIds)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 var sqlIn = String.Join(",", tingIds.Select(t => "?"));
@@ -251,7 +251,7 @@ namespace Telrotec.Domain.Service
         }
         public int UpdateDownloadedInfo(List<string> hashCodes)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 var sqlIn = String.Join(",", hashCodes.Select(h => "?"));
@@ -265,7 +265,7 @@ namespace Telrotec.Domain.Service
         }
         public int UpdateDownloadedInfoByTingId(List<string> tingIds)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 var sqlIn = String.Join(",", tingIds.Select(t => "?"));
@@ -279,7 +279,7 @@ namespace Telrotec.Domain.Service
         }
         public PlayInfo GetTingInfoByHashCode(string hash_codes)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 // Only the first row is used when several rows share a hash code. If no row
@@ -299,7 +299,7 @@ namespace Telrotec.Domain.Service
         }
         public List<TingDownloadInfo> GetDownload()
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 var query = conn.Table<TingDownloadInfo>();
@@ -308,7 +308,7 @@ namespace Telrotec.Domain.Service
         }
         public int GetDownloadCount()
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 return conn.Table<TingDownloadInfo>().Count();
@@ -320,10 +320,10 @@ namespace Telrotec.Domain.Service
         /// </summary>
         public int CompleteDownloaded(int id, string url)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
-                return conn.Execute("update ting_download set State=?, Uri=? where Id=?", new object[] { 
+                return conn.Execute("update ting_download set State=?, request_url=? where Id=?", new object[] { 
                     5,
                     url,
                     id
@@ -332,7 +332,7 @@ namespace Telrotec.Domain.Service
         }
         public int RemoveDownloadById(int id)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 return conn.Delete<TingDownloadInfo>(id);
@@ -340,16 +340,16 @@ namespace Telrotec.Domain.Service
         }
         public int RemoveDownloadByTingId(string tingId)
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
-                return conn.Execute("delete from ting_download where TingId=?", new object[] { tingId });
+                return conn.Execute("delete from ting_download where ting_id=?", new object[] { tingId });
             }
         }
 
         public int DeleteCompleteDownloadTingItem()
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 // Deletes only rows in state 5, the value written when a download completes.
@@ -358,7 +358,7 @@ namespace Telrotec.Domain.Service
         }
         public int DeleteDownloadingTingItem()
         {
-            var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
+            using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 // Deletes every row not in state 5, which means any download that has not been

@@ -1,8 +1,10 @@
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
 using SQLite.Net.Platform.WinRT;
+using Telrotec.Domain.Interface;
 using Telrotec.Domain.Models;
 using Telrotec.Domain.Service;
 using Windows.Networking.BackgroundTransfer;
@@ -26,6 +28,14 @@ namespace Telrotec.Tests.Domain
         public DomainTests()
         {
             ApiServer.ApiServerHost.Start();
+        }
+
+        /// <summary>
+        /// Whether every handle this process opened on the database file is closed again, once calls in flight end.
+        /// </summary>
+        private static Task<bool> DatabaseClosed(string file)
+        {
+            return TestAppData.WaitFor(() => new DirectoryInfo("/proc/self/fd").GetFileSystemInfos().All(f => f.LinkTarget == null || !f.LinkTarget.EndsWith(file)), System.TimeSpan.FromSeconds(2));
         }
 
         [Fact]
@@ -96,11 +106,11 @@ namespace Telrotec.Tests.Domain
         }
 
         [Fact]
-        public void DownloadRecordIsStoredFoundAndRemoved()
+        public async Task DownloadRecordIsStoredFoundAndRemoved()
         {
             var service = new TingDownloadService(new SQLitePlatformWinRT());
             var playInfo = new PlayInfo { TingId = "9001", Title = "下载测试", MusicUrl = "http://static.telrotec.me/audio/9001.wav" };
-            service.InsertDownload(new TingDownload
+            var record = new TingDownload
             {
                 TingId = "9001",
                 Title = playInfo.Title,
@@ -108,7 +118,13 @@ namespace Telrotec.Tests.Domain
                 Guid = System.Guid.NewGuid(),
                 State = (int)BackgroundTransferStatus.Running,
                 TingJson = JsonConvert.SerializeObject(playInfo)
-            });
+            };
+            foreach (var other in new ITingDownloadService[] { service, new TingDownloadService0(new SQLitePlatformWinRT()) })
+            {
+                other.InsertDownload(record);
+                Assert.Equal(1, other.RemoveDownloadByTingId("9001"));
+            }
+            service.InsertDownload(record);
 
             Assert.True(service.DownloadExists("9001"));
             Assert.Contains(service.GetDownloadInfosByHashCode(), d => d.TingId == "9001" && d.Title == "下载测试");
@@ -120,10 +136,11 @@ namespace Telrotec.Tests.Domain
 
             Assert.Equal(1, service.DeleteDownload("9001"));
             Assert.False(service.DownloadExists("9001"));
+            Assert.True(await DatabaseClosed("TingDownload.db"));
         }
 
         [Fact]
-        public void ArticleIsCachedAndReadBack()
+        public async Task ArticleIsCachedAndReadBack()
         {
             var service = new TingArticleService(new SQLitePlatformWinRT());
 
@@ -131,6 +148,7 @@ namespace Telrotec.Tests.Domain
 
             Assert.Equal("<p>正文</p>", service.Get("http://static.telrotec.me/page/t103.html").Html);
             Assert.Null(service.Get("http://static.telrotec.me/page/none.html"));
+            Assert.True(await DatabaseClosed("TingArticle.db"));
         }
     }
 }
