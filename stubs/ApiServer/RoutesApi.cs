@@ -153,8 +153,7 @@ static partial class Routes
             return Ok(Frag(n), "发布成功");
         });
         A(TE, "/timeline/del", DeleteNote);
-        P(TE, "/profile/timeline", r => Int(r["uid"]) > 0 ? S.User(Int(r["uid"])) == null ? Err("用户不存在") : Page(r, Kind("note").Where(i => i.Uid == Int(r["uid"])), Frag)
-            : Auth(r, u => DeleteNote(r, u))); // without uid the app posts a delete here (FragmentService.DeleteFragment)
+        P(TE, "/profile/timeline", r => S.User(Int(r["uid"])) == null ? Err("用户不存在") : Page(r, Kind("note").Where(i => i.Uid == Int(r["uid"])), Frag));
         A(TE, "/user/draft", (r, u) => Page(r, S.Drafts.Where(d => d.Uid == u.Uid).OrderByDescending(d => d.T), Draft));
         A(TE, "/draft/del", (r, u) => S.Drafts.RemoveAll(d => d.Draftid == r["draftid"] && d.Uid == u.Uid) > 0 ? Done("删除成功") : Err("草稿不存在"));
         A(TE, "/draft/ios_submit", (r, u) =>

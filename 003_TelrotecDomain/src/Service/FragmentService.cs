@@ -115,7 +115,7 @@ namespace Telrotec.Domain.Service
             data.Add("auth", auth);
             data.Add("contentid", contentid);
             data.Add("client", "1");
-            return await this.Post<ApiResult<OperationResult>>("https://api.telrotec.example/profile/timeline", data);
+            return await this.Post<ApiResult<OperationResult>>("https://api.telrotec.example/timeline/del", data);
         }
     }
 }

@@ -81,6 +81,10 @@ namespace Telrotec.Tests.App
                 var posted = await LatestFragment(http);
                 Assert.Equal(("今天的云很好看", "c2"), ((string)posted["content"], (string)posted["timeline_color"]));
                 Assert.Equal(File.ReadAllBytes(picture), await http.GetByteArrayAsync((string)posted["firstimage"]));
+
+                var deleted = await IoC.Get<IFragmentService>().DeleteFragment(PhoneApp.Users.User.Auth, (string)posted["contentid"]);
+                Assert.Equal(1, deleted.Content.Result);
+                Assert.NotEqual((string)posted["contentid"], (string)(await LatestFragment(http))["contentid"]);
             }
         }
 
