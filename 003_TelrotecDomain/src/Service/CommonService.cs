@@ -25,7 +25,7 @@ namespace Telrotec.Domain.Service
             param.Add("auth", auth);
             param.Add("contentid", contentId);
             param.Add("client", "1");
-            return await Post<ApiResult<LikeResult>>("http://api.telrotec.me/attitude/like", param);
+            return await Post<ApiResult<LikeResult>>("https://api.telrotec.me/attitude/like", param);
         }
 
         public async Task<RequestResult<ApiResult<LikeResult>>> AddFav(string auth, string contentId)
@@ -34,7 +34,7 @@ namespace Telrotec.Domain.Service
             param.Add("auth", auth);
             param.Add("contentid", contentId);
             param.Add("client", "1");
-            return await Post<ApiResult<LikeResult>>("http://api.telrotec.me/fav/add", param);
+            return await Post<ApiResult<LikeResult>>("https://api.telrotec.me/fav/add", param);
         }
 
         public async Task<RequestResult<ApiResult<LikeResult>>> DelFav(string auth, string contentId)
@@ -43,7 +43,7 @@ namespace Telrotec.Domain.Service
             param.Add("auth", auth);
             param.Add("contentid", contentId);
             param.Add("client", "1");
-            return await Post<ApiResult<LikeResult>>("http://api.telrotec.me/fav/del", param);
+            return await Post<ApiResult<LikeResult>>("https://api.telrotec.me/fav/del", param);
         }
 
         public async Task<RequestResult<ApiResult<LikeFavInfo>>> GetIfLikeFav(string auth, string contentId)
@@ -52,7 +52,7 @@ namespace Telrotec.Domain.Service
             param.Add("auth", auth);
             param.Add("contentid", contentId);
             param.Add("client", "1");
-            return await Post<ApiResult<LikeFavInfo>>("http://api.telrotec.me/attitude/iflikefav", param);
+            return await Post<ApiResult<LikeFavInfo>>("https://api.telrotec.me/attitude/iflikefav", param);
         }
 
         public async Task<RequestResult<ApiResult<MessageListResult>>> GetMyMessageList(string auth)
@@ -60,7 +60,7 @@ namespace Telrotec.Domain.Service
             Dictionary<string, string> param = new Dictionary<string, string>();
             param.Add("auth", auth);
             param.Add("client", "1");
-            return await Post<ApiResult<MessageListResult>>("http://api.telrotec.me/messagebox/list", param);
+            return await Post<ApiResult<MessageListResult>>("https://api.telrotec.me/messagebox/list", param);
         }
 
         public async Task<RequestResult<ApiResult<OperationResult>>> EditUserInfo(string auth, string userName, string signature, int gender, int userId, string icon)
@@ -73,7 +73,7 @@ namespace Telrotec.Domain.Service
             param.Add("uid", userId.ToString());
             param.Add("uname", userName);
             param.Add("client", "1");
-            return await Post<ApiResult<OperationResult>>("http://api.telrotec.me/user/edit_userinfo", param); ;
+            return await Post<ApiResult<OperationResult>>("https://api.telrotec.me/user/edit_userinfo", param); ;
         }
 
         public async Task<RequestResult<ApiResult<ListResult<Models.Comment.Comment>>>> GetMyComment(string auth, int start, int limit)
@@ -83,7 +83,7 @@ namespace Telrotec.Domain.Service
             param.Add("start", start.ToString());
             param.Add("limit", limit.ToString());
             param.Add("client", "1");
-            return await Post<ApiResult<ListResult<Models.Comment.Comment>>>("http://api.telrotec.me/messagebox/comment", param);
+            return await Post<ApiResult<ListResult<Models.Comment.Comment>>>("https://api.telrotec.me/messagebox/comment", param);
         }
 
         public async Task<RequestResult<ApiResult<OperationResult>>> DeleteReceiveComment(string auth, string commentId)
@@ -92,7 +92,7 @@ namespace Telrotec.Domain.Service
             param.Add("auth", auth);
             param.Add("commentid", commentId);
             param.Add("client", "1");
-            return await Post<ApiResult<OperationResult>>("http://api.telrotec.me/comment/delreceive", param);
+            return await Post<ApiResult<OperationResult>>("https://api.telrotec.me/comment/delreceive", param);
         }
 
         public async Task<RequestResult<ApiResult<UploadIconResult>>> UploadIcon(string auth, IRandomAccessStream stream)
@@ -100,7 +100,7 @@ namespace Telrotec.Domain.Service
             var content = new MultipartFormDataContent();
             content.Add(new StringContent(auth), "auth");
             content.Add(CreateFileContent(stream));
-            return await Post<ApiResult<UploadIconResult>>("http://api.telrotec.me/user/uploadicon", content);
+            return await Post<ApiResult<UploadIconResult>>("https://api.telrotec.me/user/uploadicon", content);
         }
 
         public async Task<RequestResult<ApiResult<UploadIconResult>>> UploadImage(string auth, IRandomAccessStream stream)
@@ -108,7 +108,7 @@ namespace Telrotec.Domain.Service
             var content = new MultipartFormDataContent();
             content.Add(new StringContent(auth), "auth");
             content.Add(CreateFileContent(stream));
-            return await Post<ApiResult<UploadIconResult>>("http://api.telrotec.me/user/uploadimg", content);
+            return await Post<ApiResult<UploadIconResult>>("https://api.telrotec.me/user/uploadimg", content);
         }
 
 
@@ -121,7 +121,7 @@ namespace Telrotec.Domain.Service
             param.Add("limit", limit.ToString());
             param.Add("contentid", contentId);
             param.Add("client", "1");
-            return await Post<ApiResult<ListResult<FragmentComment>>>("http://api.telrotec.me/comment/getnew", param);
+            return await Post<ApiResult<ListResult<FragmentComment>>>("https://api.telrotec.me/comment/getnew", param);
         }
 
         public async Task<RequestResult<ApiResult<OperationResult>>> PublishComment(string auth, string content, string contentId, string recid, int reuid)
@@ -133,7 +133,7 @@ namespace Telrotec.Domain.Service
             param.Add("recid", recid);
             param.Add("reuid", reuid.ToString());
             param.Add("client", "1");
-            return await Post<ApiResult<OperationResult>>("http://api.telrotec.me/comment/add", param);
+            return await Post<ApiResult<OperationResult>>("https://api.telrotec.me/comment/add", param);
         }
 
         public async Task<RequestResult<ApiResult<ListResult<UserInfo>>>> SearchUser(string keyword, int start, int limit)

@@ -17,7 +17,7 @@ namespace Telrotec.Domain.Service
         public async Task<RequestResult<ApiResult<UserInfo>>> Registe(string uname, int gender, string email, string passwd)
         {
             var para = new Dictionary<string, string>() { { "uname", uname }, { "gender", gender.ToString() }, { "email", email }, { "passwd", passwd } };
-            return await Post<ApiResult<UserInfo>>("http://api.telrotec.me/user/reg", para);
+            return await Post<ApiResult<UserInfo>>("https://api.telrotec.me/user/reg", para);
         }
 
         public async Task<RequestResult<ApiResult<UserInfo>>> Registe(string uname, int gender, string email, string passwd, IRandomAccessStream picture)
@@ -28,19 +28,19 @@ namespace Telrotec.Domain.Service
             content.Add(new StringContent(email), "email");
             content.Add(new StringContent(passwd), "passwd");
             content.Add(CreateFileContent(picture));
-            return await Post<ApiResult<UserInfo>>("http://api.telrotec.me/user/reg", content);
+            return await Post<ApiResult<UserInfo>>("https://api.telrotec.me/user/reg", content);
         }
 
         public async Task<RequestResult<ApiResult<UserInfo>>> Login(string email, string passwd)
         {
             var para = new Dictionary<string, string>() { { "email", email }, { "passwd", passwd } };
-            return await Post<ApiResult<UserInfo>>("http://api.telrotec.me/user/login", para);
+            return await Post<ApiResult<UserInfo>>("https://api.telrotec.me/user/login", para);
         }
 
         public async Task<RequestResult<ApiResult<UserProfile>>> GetMyData(string auth)
         {
             var para = new Dictionary<string, string>() { { "client", CLIENT }, { "auth", auth } };
-            return await Post<ApiResult<UserProfile>>("http://api.telrotec.me/user/mydata", para);
+            return await Post<ApiResult<UserProfile>>("https://api.telrotec.me/user/mydata", para);
         }
 
         public async Task<RequestResult<ApiResult<ListResult<TingInfo1>>>> GetTingRecommend(int start, int limit)
@@ -65,7 +65,7 @@ namespace Telrotec.Domain.Service
             };
             if (auth != null)
                 dic.Add("auth", auth);
-            return await Post<ApiResult<ListResult<RadioInfo>>>("http://api.telrotec.me/ting/radio", dic);
+            return await Post<ApiResult<ListResult<RadioInfo>>>("https://api.telrotec.me/ting/radio", dic);
         }
 
         public async Task<RequestResult<ApiResult<ListResult<TingInfo1>>>> GetTingRadioDetail(string auth, string radioid, int start, int limit)
@@ -79,7 +79,7 @@ namespace Telrotec.Domain.Service
             };
             if (auth != null)
                 dic.Add("auth", auth);
-            return await Post<ApiResult<ListResult<TingInfo1>>>("http://api.telrotec.me/ting/radio_detail", dic);
+            return await Post<ApiResult<ListResult<TingInfo1>>>("https://api.telrotec.me/ting/radio_detail", dic);
         }
 
         public async Task<RequestResult<ApiResult<ListResult<ChannelInfo>>>> GetTingChannels()

@@ -169,7 +169,7 @@ namespace Telrotec.Domain.Service
             param.Add("client", "1");
 
             return
-               await Post<ApiResult<TopicDetailResult>>("http://api.telrotec.me/group/posts_info", param);
+               await Post<ApiResult<TopicDetailResult>>("https://api.telrotec.me/group/posts_info", param);
         }
 
         /// <summary>
@@ -190,7 +190,7 @@ namespace Telrotec.Domain.Service
             param.Add("sort", "desc");
             param.Add("client", "1");
 
-            return await Post<ApiResult<ListResult<Comment>>>("http://api.telrotec.me/group/posts_comment", param);
+            return await Post<ApiResult<ListResult<Comment>>>("https://api.telrotec.me/group/posts_comment", param);
         }
 
         /// <summary>
@@ -221,7 +221,7 @@ namespace Telrotec.Domain.Service
             param.Add("groupid", groupId);
             param.Add("client", "1");
 
-            return await Post<ApiResult<GroupInfoResult>>("http://api.telrotec.me/group/group_info", param);
+            return await Post<ApiResult<GroupInfoResult>>("https://api.telrotec.me/group/group_info", param);
         }
 
         /// <summary>
@@ -237,7 +237,7 @@ namespace Telrotec.Domain.Service
             param.Add("start", start.ToString());
             param.Add("client", "1");
 
-            return await Post<ApiResult<GroupInfoResult>>("http://api.telrotec.me/group/posts_list", param);
+            return await Post<ApiResult<GroupInfoResult>>("https://api.telrotec.me/group/posts_list", param);
         }
 
         /// <summary>
@@ -251,7 +251,7 @@ namespace Telrotec.Domain.Service
             param.Add("groupid", groupId);
             param.Add("client", "1");
 
-            return await Post<ApiResult<GroupInfoResult>>("http://api.telrotec.me/group/group_detail", param);
+            return await Post<ApiResult<GroupInfoResult>>("https://api.telrotec.me/group/group_detail", param);
         }
 
         /// <summary>
@@ -265,7 +265,7 @@ namespace Telrotec.Domain.Service
             param.Add("groupid", groupId);
             param.Add("client", "1");
 
-            return await Post<ApiResult<OperationResult>>("http://api.telrotec.me/group/member_add", param);
+            return await Post<ApiResult<OperationResult>>("https://api.telrotec.me/group/member_add", param);
         }
 
         /// <summary>
@@ -279,7 +279,7 @@ namespace Telrotec.Domain.Service
             param.Add("groupid", groupId);
             param.Add("client", "1");
 
-            return await Post<ApiResult<OperationResult>>("http://api.telrotec.me/group/member_del", param);
+            return await Post<ApiResult<OperationResult>>("https://api.telrotec.me/group/member_del", param);
         }
 
         /// <summary>
@@ -296,7 +296,7 @@ namespace Telrotec.Domain.Service
             param.Add("start", start.ToString());
             param.Add("client", "1");
 
-            return await Post<ApiResult<ListResult<GroupInfo>>>("http://api.telrotec.me/group/my_join", param);
+            return await Post<ApiResult<ListResult<GroupInfo>>>("https://api.telrotec.me/group/my_join", param);
         }
 
         /// <summary>
@@ -314,7 +314,7 @@ namespace Telrotec.Domain.Service
             param.Add("start", start.ToString());
             param.Add("client", "1");
 
-            return await Post<ApiResult<ListResult<Comment>>>("http://api.telrotec.me/group/my_comment", param);
+            return await Post<ApiResult<ListResult<Comment>>>("https://api.telrotec.me/group/my_comment", param);
         }
 
         /// <summary>
@@ -332,7 +332,7 @@ namespace Telrotec.Domain.Service
             param.Add("start", start.ToString());
             param.Add("client", "1");
 
-            return await Post<ApiResult<ListResult<TopicInfo>>>("http://api.telrotec.me/group/my_posts", param);
+            return await Post<ApiResult<ListResult<TopicInfo>>>("https://api.telrotec.me/group/my_posts", param);
         }
 
         /// <summary>
@@ -352,7 +352,7 @@ namespace Telrotec.Domain.Service
             param.Add("commentid", commentId);
             param.Add("client", "1");
 
-            return await Post<ApiResult<OperationResult>>("http://api.telrotec.me/group/comment_del", param);
+            return await Post<ApiResult<OperationResult>>("https://api.telrotec.me/group/comment_del", param);
         }
     }
 }

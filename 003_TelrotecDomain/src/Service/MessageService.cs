@@ -15,7 +15,7 @@ namespace Telrotec.Domain.Service
             data.Add("start", start.ToString());
             data.Add("limit", limit.ToString());
             data.Add("client", "1");
-            return await Post<ApiResult<ListResult<NotifyMessage>>>("http://api.telrotec.me/messagebox/notify", data);
+            return await Post<ApiResult<ListResult<NotifyMessage>>>("https://api.telrotec.me/messagebox/notify", data);
         }
     }
 }

@@ -80,7 +80,7 @@ namespace Telrotec.Domain.Service
             form.Add("albumid", albumId);
             form.Add("auth", auth);
             form.Add("client", "1");
-            var result = await Post<ApiResult<ReadAlbumResult>>("http://api.readapp.example/read/album_detail", form);
+            var result = await Post<ApiResult<ReadAlbumResult>>("https://api.readapp.example/read/album_detail", form);
             return result;
         }
 
@@ -99,7 +99,7 @@ namespace Telrotec.Domain.Service
             form.Add("limit", limit.ToString());
             form.Add("albumid", albumId);
             form.Add("client", "1");
-            var result = await Post<ApiResult<ListResult<FragmentComment>>>("http://api.readapp.example/comment/get_albumcmt", form);
+            var result = await Post<ApiResult<ListResult<FragmentComment>>>("https://api.readapp.example/comment/get_albumcmt", form);
             return result;
         }
 

@@ -21,7 +21,7 @@ namespace Telrotec.Domain.Service
                 { "client", "1" },
                 { "type", "1" }
             };
-            var url = "http://api.radioapp.example/pub/hotuser";
+            var url = "https://api.radioapp.example/pub/hotuser";
             var rt = await Post<ApiResult<ListResult<UserInfo>>>(url, form);
             return rt;
         }
@@ -38,7 +38,7 @@ namespace Telrotec.Domain.Service
                 { "client", "1" },
                 { "type", "17" }
             };
-            var url = "http://api.radioapp.example/pub/hotuser";
+            var url = "https://api.radioapp.example/pub/hotuser";
             var rt = await Post<ApiResult<ListResult<UserInfo>>>(url, form);
             return rt;
         }
@@ -54,7 +54,7 @@ namespace Telrotec.Domain.Service
                 { "auth", auth },
                 { "client", "1" }
             };
-            var url = "http://api.radioapp.example/profile/info";
+            var url = "https://api.radioapp.example/profile/info";
             var rt = await Post<ApiResult<UserProfileResult>>(url, form);
             return rt;
         }
@@ -109,7 +109,7 @@ namespace Telrotec.Domain.Service
                 { "type", "1" },
                 { "client", "1" }
             };
-            var url = "http://api.radioapp.example/user/fav";
+            var url = "https://api.radioapp.example/user/fav";
             var rt = await Post<ApiResult<ListResult<Fragment>>>(url, form);
             return rt;
         }
@@ -127,7 +127,7 @@ namespace Telrotec.Domain.Service
                 { "type", "17" },
                 { "client", "1" }
             };
-            var url = "http://api.radioapp.example/user/fav";
+            var url = "https://api.radioapp.example/user/fav";
             var rt = await Post<ApiResult<ListResult<Fragment>>>(url, form);
             return rt;
         }
@@ -145,7 +145,7 @@ namespace Telrotec.Domain.Service
                 { "limit", limit.ToString() },
                 { "client", "1" }
             };
-            var url = "http://api.radioapp.example/profile/follow?id={0}";
+            var url = "https://api.radioapp.example/profile/follow?id={0}";
             var rt = await Post<ApiResult<ListResult<UserInfo>>>(url, form);
             return rt;
         }
@@ -163,7 +163,7 @@ namespace Telrotec.Domain.Service
                 { "limit", limit.ToString() },
                 { "client", "1" }
             };
-            var url = "http://api.radioapp.example/profile/fans?id={0}";
+            var url = "https://api.radioapp.example/profile/fans?id={0}";
             var rt = await Post<ApiResult<ListResult<UserInfo>>>(url, form);
             return rt;
         }
@@ -178,7 +178,7 @@ namespace Telrotec.Domain.Service
                 { "client", "1" },
                 { "auth", auth }
             };
-            var url = "http://api.radioapp.example/user/mydata";
+            var url = "https://api.radioapp.example/user/mydata";
             var rt = await Post<ApiResult<UserProfile>>(url, form);
             return rt;
         }
@@ -194,7 +194,7 @@ namespace Telrotec.Domain.Service
                 { "staruids", uid.ToString() },
                 { "client", "1" }
             };
-            var url = "http://api.radioapp.example/attention/follow";
+            var url = "https://api.radioapp.example/attention/follow";
             var rt = await Post<ApiResult<OperationResult>>(url, form);
             return rt;
         }
@@ -210,7 +210,7 @@ namespace Telrotec.Domain.Service
                 { "staruids", uid.ToString() },
                 { "client", "1" }
             };
-            var url = "http://api.radioapp.example/attention/unfollow";
+            var url = "https://api.radioapp.example/attention/unfollow";
             var rt = await Post<ApiResult<OperationResult>>(url, form);
             return rt;
         }
@@ -227,7 +227,7 @@ namespace Telrotec.Domain.Service
                 { "limit", limit.ToString() },
                 { "client", "1" }
             };
-            var url = "http://api.radioapp.example/user/feed";
+            var url = "https://api.radioapp.example/user/feed";
             var rt = await Post<ApiResult<ListResult<Fragment>>>(url, form);
             return rt;
         }
