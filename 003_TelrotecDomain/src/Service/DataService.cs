@@ -114,7 +114,7 @@ namespace Telrotec.Domain.Service
         {
             var handler = new HttpClientHandler();
             handler.AutomaticDecompression = DecompressionMethods.GZip;
-            var client = new HttpClient(handler);
+            using var client = new HttpClient(handler);
             try {
                 var output = await client.GetStringAsync(new Uri(url, UriKind.Absolute));
                 return new RequestResult<string>() { Content = output };

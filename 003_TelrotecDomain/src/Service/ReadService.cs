@@ -98,6 +98,7 @@ namespace Telrotec.Domain.Service
             form.Add("start",start.ToString());
             form.Add("limit", limit.ToString());
             form.Add("albumid", albumId);
+            form.Add("auth", auth);
             form.Add("client", "1");
             var result = await Post<ApiResult<ListResult<FragmentComment>>>("https://api.readapp.example/comment/get_albumcmt", form);
             return result;

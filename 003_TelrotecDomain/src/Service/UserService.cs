@@ -145,7 +145,7 @@ namespace Telrotec.Domain.Service
                 { "limit", limit.ToString() },
                 { "client", "1" }
             };
-            var url = "https://api.radioapp.example/profile/follow?id={0}";
+            var url = string.Format("https://api.radioapp.example/profile/follow?id={0}", uid);
             var rt = await Post<ApiResult<ListResult<UserInfo>>>(url, form);
             return rt;
         }
@@ -163,7 +163,7 @@ namespace Telrotec.Domain.Service
                 { "limit", limit.ToString() },
                 { "client", "1" }
             };
-            var url = "https://api.radioapp.example/profile/fans?id={0}";
+            var url = string.Format("https://api.radioapp.example/profile/fans?id={0}", uid);
             var rt = await Post<ApiResult<ListResult<UserInfo>>>(url, form);
             return rt;
         }
