@@ -122,6 +122,7 @@ namespace Telrotec.Tests.Domain
             foreach (var other in new ITingDownloadService[] { service, new TingDownloadService0(new SQLitePlatformWinRT()) })
             {
                 other.InsertDownload(record);
+                Assert.Equal(1, other.CompleteDownloaded(record.Id, "/local/Tings/9001.wav"));
                 Assert.Equal(1, other.RemoveDownloadByTingId("9001"));
             }
             service.InsertDownload(record);
