@@ -19,7 +19,7 @@ namespace Telrotec.Common
     /// </summary>
     public class PageBase : Windows.UI.Xaml.Controls.Page
     {
-        private readonly NavigationHelper navigationHelper;
+        private NavigationHelper navigationHelper;
         protected bool IsLoaded { get; set; }
 
         public static readonly DependencyProperty IsShowProgressIndicatorProperty =
@@ -58,8 +58,15 @@ namespace Telrotec.Common
 
             UmengSDK.UmengAnalytics.TrackPageStart(GetType().Name);
 
-            // Because the page is cached, the view model is located, given its parameters and
-            // activated only once, on the first navigation.
+            // Because the page is cached, returning to it keeps the view model already bound. A
+            // new navigation to the cached instance brings its own parameters, so the page gets a
+            // fresh view model, and a fresh navigation helper that the one bound before no longer
+            // hears.
+            if (e.NavigationMode == NavigationMode.New && DataContext != null)
+            {
+                navigationHelper = new NavigationHelper(this);
+                DataContext = null;
+            }
             if (DataContext == null)
             {
                 var viewModel = ViewModelLocator.LocateForView(this);

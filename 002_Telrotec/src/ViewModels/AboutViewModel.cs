@@ -48,23 +48,23 @@ namespace Telrotec.ViewModels
             // from the query of the response URL that the broker returns.
             this.weiboClient = new WeiboClient("YOUR_WEIBO_APP_KEY", "YOUR_WEIBO_APP_SECRET", "http://192.168.0.0");
             this.doubanClient = new DoubanClient("YOUR_DOUBAN_APP_KEY", "YOUR_DOUBAN_APP_SECRET", "http://192.168.0.0");
+        }
 
+        protected override void NavigationOnNavigatedTo(object sender, Windows.UI.Xaml.Navigation.NavigationEventArgs e)
+        {
+            base.NavigationOnNavigatedTo(sender, e);
             DataTransferManager dataTransferManager = DataTransferManager.GetForCurrentView();
-            // Subscribing here makes the system share pane use TITLE, DESC and TEXT whenever a
-            // share is requested from this view. The handler is detached when the page is left by
-            // going back.
+            // Subscribing while the page shows makes the system share pane use TITLE, DESC and
+            // TEXT whenever a share is requested from this view.
             dataTransferManager.DataRequested += dataTransferManager_DataRequested;
         }
 
         protected override void NavigationOnNavigatedFrom(object sender, Windows.UI.Xaml.Navigation.NavigationEventArgs e)
         {
             base.NavigationOnNavigatedFrom(sender, e);
-            // Detached only when this page is left by going back; a page stacked under another
-            // keeps its handler for when it shows again.
-            if (e.NavigationMode == Windows.UI.Xaml.Navigation.NavigationMode.Back)
-            {
-                DataTransferManager.GetForCurrentView().DataRequested -= dataTransferManager_DataRequested;
-            }
+            // Detached whenever the page is left, so a page stacked under another does not answer
+            // for the page that shows; it attaches again when it shows again.
+            DataTransferManager.GetForCurrentView().DataRequested -= dataTransferManager_DataRequested;
         }
 
 

@@ -73,8 +73,6 @@ namespace Telrotec.ViewModels
             {
                 this.audioPlayer.TingChanged += audioPlayer_TingChanged;
             }
-
-            DataTransferManager.GetForCurrentView().DataRequested += dataTransferManager_DataRequested;
             
             
         }
@@ -209,7 +207,7 @@ namespace Telrotec.ViewModels
             }
 
             this.audioPlayer.Resume();
-         
+            DataTransferManager.GetForCurrentView().DataRequested += dataTransferManager_DataRequested;
         }
 
 
@@ -609,10 +607,8 @@ namespace Telrotec.ViewModels
             // The player is suspended on leaving the page and resumed on returning to it or when
             // the app resumes.
             this.audioPlayer.Suspend();
-            if (e.NavigationMode == NavigationMode.Back)
-            {
-                DataTransferManager.GetForCurrentView().DataRequested -= dataTransferManager_DataRequested;
-            }
+            // The share handler, attached while the page shows, is detached whenever it is left.
+            DataTransferManager.GetForCurrentView().DataRequested -= dataTransferManager_DataRequested;
         }
 
         public void OnResume()

@@ -1,6 +1,7 @@
 using System;
 using System.Linq;
 using System.Net.Http;
+using System.Reflection;
 using System.Threading.Tasks;
 using Caliburn.Micro;
 using Newtonsoft.Json.Linq;
@@ -8,8 +9,11 @@ using Telrotec.Domain.Models.Read;
 using Telrotec.Utility;
 using Telrotec.ViewModels;
 using Telrotec.ViewModels.Reading;
+using Telrotec.ViewModels.UserProfile;
 using Telrotec.Views;
 using Telrotec.Views.Reading;
+using Telrotec.Views.UserProfile;
+using Windows.ApplicationModel.DataTransfer;
 using Windows.ApplicationModel.Activation;
 using Windows.ApplicationModel.Core;
 using Windows.Foundation.Collections;
@@ -97,16 +101,29 @@ namespace Telrotec.Tests.App
         }
 
         [Fact]
-        public async Task AnArticleSharesBySmsByEmailAndThroughTheShareSheet()
+        public async Task AnArticleOpenedFromItsAuthorsListSharesBySmsByEmailAndThroughTheShareSheet()
         {
-            var article = await ReadingTests.OpenArticle("a9");
-            var text = (await IoC.Get<Telrotec.Domain.Interface.IWriteService>().GetArticle(null, "a9")).Content.Data;
+            var first = await ReadingTests.OpenArticle("a9");
+            await PhoneApp.OnUIThread(() => first.UserProfile());
+            var author = await PhoneApp.WaitForPage<UserProfileView, UserProfileViewModel>();
+            Assert.True(await TestAppData.WaitFor(() => author.UserProfile.UserInfo?.Uid == 3, Wait));
+            await PhoneApp.OnUIThread(() => author.Nav2UserArticle());
+            var articles = await PhoneApp.WaitForPage<UserArticleView, UserArticleViewModel>();
+            Assert.True(await TestAppData.WaitFor(() => articles.Items.Any(a => a.ContentId == "a5"), Wait));
+            await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2ArticleDetail(articles.Items.First(a => a.ContentId == "a5")));
+            var article = await PhoneApp.WaitForPage<ArticleDetailView, ArticleDetailViewModel>();
+            Assert.Equal("a5", article.ContentId);
+            Assert.True(await TestAppData.WaitFor(() => article.Paragraphs.Count > 0, Wait));
+
+            var text = (await IoC.Get<Telrotec.Domain.Interface.IWriteService>().GetArticle(null, "a5")).Content.Data;
             foreach (var (target, line) in new[] { ("短信", "[sms] "), ("邮件", "[email] "), ("其他", "[share] " + text.Title + " | ") })
             {
                 var shown = PhoneApp.Shows(line, () => article.Share());
                 await PhoneApp.TapShareItem(target);
                 Assert.True(await shown, target);
             }
+            var handlers = (Delegate)typeof(DataTransferManager).GetField("DataRequested", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DataTransferManager.GetForCurrentView());
+            Assert.Single(handlers.GetInvocationList());
         }
     }
 }

@@ -61,23 +61,25 @@ namespace Telrotec.ViewModels.Reading
             this.weiboClient = new WeiboClient("YOUR_WEIBO_APP_KEY", "YOUR_WEIBO_APP_SECRET", "http://192.168.0.0");
             this.doubanClient = new DoubanClient("YOUR_DOUBAN_APP_KEY", "YOUR_DOUBAN_APP_SECRET", "http://192.168.0.0");
             this.Paragraphs = new ObservableCollection<ArticleItem>();
-            // The handler is attached to the current view's DataTransferManager until the page is
-            // left by going back. It supplies the data when the system share UI opened by the
-            // "其他" case asks for it.
+
+        }
+
+        protected override void NavigationOnNavigatedTo(object sender, Windows.UI.Xaml.Navigation.NavigationEventArgs e)
+        {
+            base.NavigationOnNavigatedTo(sender, e);
+            // The handler is attached to the current view's DataTransferManager while the page
+            // shows. It supplies the data when the system share UI opened by the "其他" case asks
+            // for it.
             var dataTransferManager = DataTransferManager.GetForCurrentView();
             dataTransferManager.DataRequested += dataTransferManager_DataRequested;
-
         }
 
         protected override void NavigationOnNavigatedFrom(object sender, Windows.UI.Xaml.Navigation.NavigationEventArgs e)
         {
             base.NavigationOnNavigatedFrom(sender, e);
-            // Detached only when this page is left by going back; a page stacked under another
-            // keeps its handler for when it shows again.
-            if (e.NavigationMode == Windows.UI.Xaml.Navigation.NavigationMode.Back)
-            {
-                DataTransferManager.GetForCurrentView().DataRequested -= dataTransferManager_DataRequested;
-            }
+            // Detached whenever the page is left, so a page stacked under another does not answer
+            // for the page that shows; it attaches again when it shows again.
+            DataTransferManager.GetForCurrentView().DataRequested -= dataTransferManager_DataRequested;
         }
 
         protected async override void OnViewLoaded(object view)

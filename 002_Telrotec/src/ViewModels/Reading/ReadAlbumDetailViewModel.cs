@@ -54,8 +54,12 @@ namespace Telrotec.ViewModels.Reading
             doubanClient = new DoubanClient("YOUR_DOUBAN_APP_KEY", "YOUR_DOUBAN_APP_SECRET", "http://192.168.0.0");
 
             this.Articles = new ObservableCollectionExt<ReadArtileList>();
+        }
 
-            // The share pane handler stays attached until the page is left by going back.
+        protected override void NavigationOnNavigatedTo(object sender, Windows.UI.Xaml.Navigation.NavigationEventArgs e)
+        {
+            base.NavigationOnNavigatedTo(sender, e);
+            // The share pane handler is attached while the page shows.
             DataTransferManager dataTransferManager = DataTransferManager.GetForCurrentView();
             dataTransferManager.DataRequested += dataTransferManager_DataRequested;
         }
@@ -63,12 +67,9 @@ namespace Telrotec.ViewModels.Reading
         protected override void NavigationOnNavigatedFrom(object sender, Windows.UI.Xaml.Navigation.NavigationEventArgs e)
         {
             base.NavigationOnNavigatedFrom(sender, e);
-            // Detached only when this page is left by going back; a page stacked under another
-            // keeps its handler for when it shows again.
-            if (e.NavigationMode == Windows.UI.Xaml.Navigation.NavigationMode.Back)
-            {
-                DataTransferManager.GetForCurrentView().DataRequested -= dataTransferManager_DataRequested;
-            }
+            // Detached whenever the page is left, so a page stacked under another does not answer
+            // for the page that shows; it attaches again when it shows again.
+            DataTransferManager.GetForCurrentView().DataRequested -= dataTransferManager_DataRequested;
         }
 
         /// <summary>
