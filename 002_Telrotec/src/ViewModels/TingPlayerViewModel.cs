@@ -233,6 +233,7 @@ namespace Telrotec.ViewModels
             }
 
             Paragraphs.IsLoading = true;
+            webUrl = url;
             Paragraphs.Clear();
 
             var article = tingArticleService.Get(url);
@@ -262,7 +263,6 @@ namespace Telrotec.ViewModels
                 {
                     ToastManager.Show(result.ErrorMessage);
                 }
-                webUrl = url;
             }
 
             if (article != null)

@@ -88,6 +88,13 @@ namespace Telrotec.Tests.App
 
             await PhoneApp.OnUIThread(() => player.Next());
             Assert.True(await TestAppData.WaitFor(() => player.PlayInfo.TingId == main.TingRecommends[2].PlayInfo.TingId, Wait));
+
+            // Back to a piece while the article of the one chosen after it is still on its way.
+            IoC.Get<ITingArticleService>().Clear();
+            await PhoneApp.OnUIThread(() => player.PlayInfo = ting);
+            Assert.True(await TestAppData.WaitFor(() => !player.Paragraphs.IsLoading && player.Paragraphs.Count > 0, Wait));
+            await PhoneApp.OnUIThread(() => { player.PlayInfo = main.TingRecommends[2].PlayInfo; player.PlayInfo = ting; });
+            Assert.True(await TestAppData.WaitFor(() => !player.Paragraphs.IsLoading && player.Paragraphs.Count > 0, Wait));
         }
 
         [Fact]
