@@ -8,7 +8,7 @@ static partial class Routes
 {
     public const string Static = "http://static.telrotec.me";
     const string T = "api.telrotec.me", TE = "api.telrotec.example", R = "api.readapp.example", U = "api.radioapp.example", W = "api.writing-app.example";
-    public static readonly string[] TlsHosts = [T, TE, R, U, W, "api.weibo.com", "api.douban.com", "www.douban.com"];
+    public static readonly string[] TlsHosts = [T, TE, R, U, W, "static.telrotec.me", "api.weibo.com", "api.douban.com", "www.douban.com"];
     static readonly Dictionary<string, Func<Req, object>> table = new();
     static Store S;
 

@@ -105,7 +105,7 @@ namespace Telrotec.Controls
             }
             if (string.IsNullOrEmpty(ImageSource))
                 return;
-            if (ImageSource.ToLower().StartsWith("http://"))
+            if (ImageSource.ToLower().StartsWith("http://") || ImageSource.ToLower().StartsWith("https://"))
             {
                 // In the designer the picture is shown unblurred and straight from the URL, so no
                 // cache or network code runs at design time.

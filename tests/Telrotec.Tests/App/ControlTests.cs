@@ -66,7 +66,7 @@ namespace Telrotec.Tests.App
         public async Task BlurredImageShowsItsImageBlurred()
         {
             await PhoneApp.BackToMainPage();
-            var url = "http://static.telrotec.me/img/control-background.png";
+            var url = "https://static.telrotec.me/img/control-background.png";
             BlurredImage blurred = null;
             await PhoneApp.OnUIThread(() => blurred = new BlurredImage { ImageSource = url });
             Assert.True(await TestAppData.WaitFor(() => blurred.Image.Source is WriteableBitmap, Wait));
