@@ -56,7 +56,7 @@ namespace Telrotec.ViewModels
             var tingDownloadInfos = tingDownloadService.GetDownloadInfosByHashCode();
             foreach (var tingDownloadInfo in tingDownloadInfos)
             {
-                if (tingDownloadInfo.RequestUrl.ToLower().StartsWith("http://"))
+                if (tingDownloadInfo.RequestUrl.ToLower().StartsWith("http://") || tingDownloadInfo.RequestUrl.ToLower().StartsWith("https://"))
                 {
                     DownloadingTings.Add(tingDownloadInfo);
                 }
@@ -96,9 +96,9 @@ namespace Telrotec.ViewModels
             {
                 if (isStart) //如果不是续传则首次下载
                 {
-                    // The file takes the title plus the extension of the URL path; a title with
-                    // characters not allowed in file names makes creation throw.
-                    var fileName = $"{download.Title}{Path.GetExtension(download.RequestUrl)}";
+                    // The file takes the ting id plus the extension of the URL path, the name by
+                    // which the downloaded folder is read back when the view loads.
+                    var fileName = $"{download.TingId}{Path.GetExtension(download.RequestUrl)}";
                     var file = await tingDownloadService.DownloadingFolder.CreateFileAsync(fileName, CreationCollisionOption.ReplaceExisting);
 
                     var downloader = new BackgroundDownloader();
@@ -148,9 +148,12 @@ namespace Telrotec.ViewModels
             }
             catch (Exception)
             {
-                // Any other failure only saves the current status; the record stays and is retried
-                // the next time the view loads.
-                tingDownloadService.UpdateDownloadState(download.TingId, download.DownloadOperation.Progress.Status);
+                // Any other failure only saves the current status of a transfer that was created;
+                // the record stays and is retried the next time the view loads.
+                if (download.DownloadOperation != null)
+                {
+                    tingDownloadService.UpdateDownloadState(download.TingId, download.DownloadOperation.Progress.Status);
+                }
             }
         }
 
