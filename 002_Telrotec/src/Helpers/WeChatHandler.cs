@@ -151,7 +151,7 @@ namespace Telrotec.Helpers
                     return buffer.ToArray();
                 }
             }
-            catch (IOException)
+            catch (Exception)
             {
 
             }
@@ -180,10 +180,10 @@ namespace Telrotec.Helpers
 
                     if(encoder.EncoderInformation.CodecId == BitmapEncoder.GifEncoderId)
                     {
-                        // For a GIF only the move to the next frame is awaited and no flush
-                        // follows, so what the stream holds at this point is what the preview
-                        // carries.
+                        // For a GIF the move to the next frame is awaited before the flush that
+                        // writes the preview into the stream.
                         await encoder.GoToNextFrameAsync().AsTask().ConfigureAwait(false);
+                        await encoder.FlushAsync().AsTask().ConfigureAwait(false);
                     }
                     else
                     {
