@@ -82,6 +82,11 @@ namespace Windows.Media.Capture
             return initialized ? AsyncInfoFactory.Done() : NoCamera();
         }
 
+        public IAsyncAction StopPreviewAsync()
+        {
+            return AsyncInfoFactory.Done();
+        }
+
         public IAsyncAction CapturePhotoToStorageFileAsync(ImageEncodingProperties type, IStorageFile file)
         {
             if (!initialized)

@@ -18,16 +18,16 @@ namespace Telrotec.ViewModels.Common
         protected override async void OnViewLoaded(object view)
         {
             base.OnViewLoaded(view);
-            // All devices are enumerated and filtered by panel, so non-camera devices without an
-            // enclosure location are skipped.
-            var webcamList = await DeviceInformation.FindAllAsync(DeviceClass.All);
+            // The video capture devices are enumerated and filtered by panel; a camera without an
+            // enclosure location is skipped.
+            var webcamList = await DeviceInformation.FindAllAsync(DeviceClass.VideoCapture);
             var frontCam = webcamList.Where(webcam => webcam.EnclosureLocation != null && webcam.EnclosureLocation.Panel == Windows.Devices.Enumeration.Panel.Front).FirstOrDefault();
             var backCam = webcamList.Where(webcam => webcam.EnclosureLocation != null && webcam.EnclosureLocation.Panel == Windows.Devices.Enumeration.Panel.Back).FirstOrDefault();
-            // Only the back camera is used; if none reports a back panel, backCam is null and
-            // reading its Id throws.
+            // The back camera is used; if none reports a back panel, the empty id leaves the
+            // choice to the system's default camera.
             await NewCapture.InitializeAsync(new MediaCaptureInitializationSettings()
             {
-                VideoDeviceId = backCam.Id,
+                VideoDeviceId = backCam == null ? "" : backCam.Id,
                 AudioDeviceId = "",
                 StreamingCaptureMode = StreamingCaptureMode.Video,
                 PhotoCaptureSource = PhotoCaptureSource.VideoPreview,
@@ -36,15 +36,27 @@ namespace Telrotec.ViewModels.Common
         }
         public async void TakePicture()
         {
-            var storageFolder = ApplicationData.Current.LocalFolder;
+            var storageFolder = await ApplicationData.Current.LocalFolder.CreateFolderAsync("Pictures", CreationCollisionOption.OpenIfExists);
             // GenerateUniqueName gives each capture a new file name instead of overwriting the
             // previous picture.
-            var file = await storageFolder.CreateFileAsync("\\Pictures\\newPic.jpg", CreationCollisionOption.GenerateUniqueName);
+            var file = await storageFolder.CreateFileAsync("newPic.jpg", CreationCollisionOption.GenerateUniqueName);
             var pictureEncoding = ImageEncodingProperties.CreateJpeg();
             await NewCapture.CapturePhotoToStorageFileAsync(pictureEncoding, file);
             // Back on the page that opened the camera, which takes the photo as a picked picture.
             NavigationService.GoBack();
             await IoC.Get<IEventAggregator>().PublishOnUIThreadAsync(file);
+        }
+
+        protected override async void NavigationOnNavigatedFrom(object sender, Windows.UI.Xaml.Navigation.NavigationEventArgs e)
+        {
+            base.NavigationOnNavigatedFrom(sender, e);
+            // Left by going back, the page is done with the camera: the preview stops and the
+            // capture is released.
+            if (e.NavigationMode == Windows.UI.Xaml.Navigation.NavigationMode.Back)
+            {
+                await NewCapture.StopPreviewAsync();
+                NewCapture.Dispose();
+            }
         }
     }
 }
