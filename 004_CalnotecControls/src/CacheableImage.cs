@@ -79,9 +79,9 @@ namespace Calnotec.Controls
         private static void ImageSourceChangedCallback(DependencyObject dependencyObject, DependencyPropertyChangedEventArgs dependencyPropertyChangedEventArgs)
         {
             var target = dependencyObject as CacheableImage;
-            // The image's Tag records the most recent requested source; a download that finishes
-            // after ImageSource has changed again is discarded by the Tag check, so a slow earlier
-            // request cannot overwrite a newer image.
+            // The image's Tag records the most recent requested source; a load that finishes after
+            // ImageSource has changed again, with its picture or its failure, is discarded by the
+            // Tag check, so a slow earlier request cannot overwrite a newer image.
             target.Image.Tag = target.ImageSource;
             target.ChangeImage(RETRY_TIMES);
         }
@@ -114,9 +114,10 @@ namespace Calnotec.Controls
                             else
                             {
                                 // 若是加载 http://  图片则优先从缓存中读取
-                                var stream = await GetStream(ImageSource);
+                                var source = ImageSource;
+                                var stream = await GetStream(source);
 
-                                if(stream == null)
+                                if(stream == null && ((string)Image.Tag) == source)
                                 {
                                     if (FaildImage!=null)
                                     {
@@ -124,12 +125,13 @@ namespace Calnotec.Controls
                                      
                                     }
                                 }
-                                else if (((string)Image.Tag) == ImageSource)
+                                else if (stream != null && ((string)Image.Tag) == source)
                                 {
                                     var bitmapImage = new BitmapImage();
                                     bitmapImage.SetSource(stream);
                                     Image.Source = bitmapImage;
                                 }
+                                stream?.Dispose();
 
                             }
                         }
@@ -145,7 +147,6 @@ namespace Calnotec.Controls
                 {
                     // 出错 若重试次数未用完 继续重试。
                     time--;
-                    ChangeImage(time);
                 }
             }
         }
@@ -185,7 +186,7 @@ namespace Calnotec.Controls
             {
                 try
                 {
-                    var client = new System.Net.Http.HttpClient();
+                    using var client = new System.Net.Http.HttpClient();
                     var byteArray = await client.GetByteArrayAsync(url);
                     // The bytes are written to the cache file first and then copied into an
                     // in-memory stream, so the caller gets a readable stream positioned at the

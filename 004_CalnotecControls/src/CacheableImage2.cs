@@ -114,8 +114,9 @@ namespace Calnotec.Controls
                                 new BitmapImage(new Uri(ImageSource, UriKind.Absolute));
                             return;
                         }
-                        var randomAccessByte = await GetStream(ImageSource);
-                        if (randomAccessByte == null)
+                        var source = ImageSource;
+                        var randomAccessByte = await GetStream(source);
+                        if (randomAccessByte == null && (string) Image.Tag == source)
                         {
                             if (FaildImage != null)
                             {
@@ -123,13 +124,14 @@ namespace Calnotec.Controls
                             }
                             return;
                         }
-                        if ((string) Image.Tag == ImageSource)
+                        if (randomAccessByte != null && (string) Image.Tag == source)
                         {
                             var bmp = new BitmapImage();
                             bmp.SetSource(randomAccessByte);
                             Image.Source = bmp;
                             OnImageOpened(bmp);
                         }
+                        randomAccessByte?.Dispose();
                     }
                     else
                     {
@@ -142,7 +144,10 @@ namespace Calnotec.Controls
                 catch (Exception)
                 {
                     time--;
-                    changeImage(time);
+                    if (time <= 0 && FaildImage != null)
+                    {
+                        Image.Source = new BitmapImage(FaildImage);
+                    }
                 }
             } while (time > 0);
         }
@@ -178,7 +183,8 @@ namespace Calnotec.Controls
                 try
                 {
                     //保存图片到本地
-                    var buffer = await new HttpClient().GetByteArrayAsync(url);
+                    using var client = new HttpClient();
+                    var buffer = await client.GetByteArrayAsync(url);
                     await StorageHelper.WriteAsync(file, buffer);
                     var randomAccessStream = new InMemoryRandomAccessStream();
                     var writer = new DataWriter(randomAccessStream.GetOutputStreamAt(0));

@@ -68,15 +68,15 @@ namespace Calnotec.Controls
         }
         private void scrollViewer_SizeChanged(object sender, SizeChangedEventArgs e)
         {
-            // ToTop fires only when the offset equals exactly 2.0, not anywhere near the top.
-            if (this.ScrollViewer.VerticalOffset.Equals(2.0))
+            // An exact match with 0 is needed; any small leftover offset does not count as top.
+            if (this.ScrollViewer.VerticalOffset.Equals(0.0))
             {
                 this.OnToTop();
             }
         }
         private void scrollViewer_ViewChanged(object sender, ScrollViewerViewChangedEventArgs e)
         {
-            if (this.ScrollViewer.VerticalOffset.Equals(2.0))
+            if (this.ScrollViewer.VerticalOffset.Equals(0.0))
             {
                 this.OnToTop();
                 return;

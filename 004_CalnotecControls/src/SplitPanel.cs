@@ -45,6 +45,7 @@ namespace Calnotec.Controls
         protected override Size MeasureOverride(Size availableSize)
         {
             double maxChildHeight = 0d;
+            double maxChildWidth = 0d;
             foreach (var child in Children)
             {
                 // Each child is measured against the whole available size, not its column width.
@@ -53,12 +54,21 @@ namespace Calnotec.Controls
                 {
                     maxChildHeight = child.DesiredSize.Height;
                 }
+                if (maxChildWidth < child.DesiredSize.Width)
+                {
+                    maxChildWidth = child.DesiredSize.Width;
+                }
             }
-            // With unbounded height, the panel reports its tallest child's height. The width is
-            // returned unchanged.
+            // With unbounded height, the panel reports its tallest child's height; with unbounded
+            // width, Columns columns as wide as its widest child. A bounded size is returned
+            // unchanged.
             if (double.IsInfinity(availableSize.Height))
             {
                 availableSize.Height = maxChildHeight;
+            }
+            if (double.IsInfinity(availableSize.Width))
+            {
+                availableSize.Width = maxChildWidth * Columns;
             }
             return availableSize;
         }

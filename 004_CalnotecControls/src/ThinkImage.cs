@@ -112,10 +112,11 @@ namespace Calnotec.Controls
             }
 
             // A null result leaves the placeholder, or whatever Source the image already had, on
-            // screen.
+            // screen, and so does a result for a URL the image has since been given a newer one
+            // than.
             var bitmap=await DownloadImage(newUrl,folder);
 
-            if (bitmap != null)
+            if (bitmap != null && (string)image.Tag == newUrl)
             {
                 image.Source = (ImageSource)bitmap;
             }
@@ -134,7 +135,7 @@ namespace Calnotec.Controls
             // the next load tries the network again.
             if (length == 0)
             {
-                var httpClient = new HttpClient();
+                using var httpClient = new HttpClient();
                 try
                 {
                     var bytes=await httpClient.GetByteArrayAsync(url);

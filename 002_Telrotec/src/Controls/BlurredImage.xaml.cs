@@ -114,18 +114,19 @@ namespace Telrotec.Controls
                     Image.Source = new BitmapImage(new Uri(this.ImageSource));
                     return;
                 }
-                var stream = await GetStream(ImageSource);
+                var source = ImageSource;
+                var stream = await GetStream(source);
+                // Several loads can be in flight at once because each ImageSource change starts
+                // another one. Image.Tag holds the most recent source, so a download that finishes,
+                // or fails, after the source has changed again is dropped instead of replacing the
+                // newer picture.
+                if (Image.Tag as string != source)
+                    return;
                 if (stream == null)
                 {
                     Image.Source = new BitmapImage(FaildImage);
                     return;
                 }
-                // Several loads can be in flight at once because each ImageSource change starts
-                // another one. Image.Tag holds the most recent source, so a download that finishes
-                // after the source has changed again is dropped instead of replacing the newer
-                // picture.
-                if (Image.Tag as string != ImageSource)
-                    return;
                 var imageBmp = new WriteableBitmap(1, 1);
                 var writeableBmp = await imageBmp.FromStream(stream);
                 // This fixed pause delays swapping in the blurred picture by half a second after

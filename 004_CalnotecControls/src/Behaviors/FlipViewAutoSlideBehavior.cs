@@ -84,8 +84,9 @@ namespace Calnotec.Controls.Behaviors
 
 		private async void timer_Tick(object sender, object e)
 		{
-			// Skips the tick while a scroll or drag is still settling.
-			if (!isIntermediate && flipView.Items != null)
+			// Skips the tick while a scroll or drag is still settling, or before the flip view has
+			// been sized and its ScrollViewer found.
+			if (!isIntermediate && flipView.Items != null && scrollViewer != null)
 			{
 				if (flipView.SelectedIndex < flipView.Items.Count - 1)
 				{
@@ -116,7 +117,10 @@ namespace Calnotec.Controls.Behaviors
 			flipView = AssociatedObject as FlipView;
 			if (flipView != null)
 			{
-				scrollViewer.ViewChanged -= scrollViewer_ViewChanged;
+				if (scrollViewer != null)
+				{
+					scrollViewer.ViewChanged -= scrollViewer_ViewChanged;
+				}
 				timer.Stop();
 			}
 		}

@@ -60,6 +60,12 @@ namespace Telrotec.Tests.App
 
             var missing = await Show("http://static.telrotec.me/nowhere/missing.png");
             Assert.Equal(Failed, ((BitmapImage)missing.Image.Source).UriSource);
+
+            // The failure of a source given before the cached one ends after that one shows, and is dropped.
+            await PhoneApp.OnUIThread(() => missing.ImageSource = "http://static.telrotec.me/nowhere/late.png");
+            await PhoneApp.OnUIThread(() => missing.ImageSource = url);
+            Assert.True(await TestAppData.WaitFor(() => ((BitmapImage)missing.Image.Source).PixelWidth == 16, Wait));
+            Assert.False(await TestAppData.WaitFor(() => ((BitmapImage)missing.Image.Source).UriSource == Failed, TimeSpan.FromSeconds(2)));
         }
 
         [Fact]
