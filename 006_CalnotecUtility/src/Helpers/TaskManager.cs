@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Runtime.ExceptionServices;
 using System.Threading;
 using System.Threading.Tasks;
 namespace Calnotec.Utility.Helpers
@@ -46,19 +47,30 @@ namespace Calnotec.Utility.Helpers
         public T AddTask<T>(Func<T> task)
         {
             T result = default(T);
-            ManualResetEvent mre = new ManualResetEvent(false);
-            // Wrapped as Func<T>, so the worker matches it only when T is one of the listed types
-            // or a reference type.
-            taskQueue.Enqueue(new Func<T>(() =>
+            Exception error = null;
+            using var mre = new ManualResetEvent(false);
+            // Wrapped as an Action, so the worker runs it whatever T is; what the task throws is
+            // handed to the caller instead of escaping the worker.
+            taskQueue.Enqueue(new Action(() =>
             {
-                result = task();
+                try
+                {
+                    result = task();
+                }
+                catch (Exception e)
+                {
+                    error = e;
+                }
                 mre.Set();
-                return result;
             }));
             sem.Release();
             // The caller blocks until the worker runs the task; calling this from a queued task or
             // before the first task can wait forever.
             mre.WaitOne();
+            if (error != null)
+            {
+                ExceptionDispatchInfo.Capture(error).Throw();
+            }
             return result;
         }
 
