@@ -245,21 +245,29 @@ namespace Calnotec.Utility.Helpers
             var pixels = pixelData.DetachPixelData();
 
             //write to stream
+            // Only the JPEG encoder takes a quality option.
             var resultProperties = new BitmapPropertySet();
             var imageQualityValue = new BitmapTypedValue(quality, Windows.Foundation.PropertyType.Single);
-            resultProperties.Add("ImageQuality", imageQualityValue);
+            if (encoderId == BitmapEncoder.JpegEncoderId)
+            {
+                resultProperties.Add("ImageQuality", imageQualityValue);
+            }
             var stream = new InMemoryRandomAccessStream();
             var encoder = await BitmapEncoder.CreateAsync(encoderId, stream, resultProperties);
+            // A quarter turn either way swaps the width and height of the pixels.
+            var turned = rotation == BitmapRotation.Clockwise90Degrees || rotation == BitmapRotation.Clockwise270Degrees;
             encoder.SetPixelData(
                 BitmapPixelFormat.Rgba8,
-                BitmapAlphaMode.Premultiplied,
-                width,
-                height,
+                BitmapAlphaMode.Straight,
+                turned ? height : width,
+                turned ? width : height,
                 decoder.DpiX,
                 decoder.DpiY,
                 pixels);
 
             await encoder.FlushAsync();
+
+            stream.Seek(0);
 
             return stream;
         }
