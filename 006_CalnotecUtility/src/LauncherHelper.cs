@@ -9,8 +9,9 @@ namespace Calnotec.Utility
     {
         public static async Task GoToSetting(string type)
         {
-            // The type is appended directly after the scheme prefix with no separator or escaping.
-            var uri = new Uri(string.Format("ms-settings-{0}", type));
+            // The type is appended after the scheme prefix and closes the scheme with its colon, as
+            // in ms-settings-wifi:.
+            var uri = new Uri(string.Format("ms-settings-{0}:", type));
             await Launcher.LaunchUriAsync(uri);
         }
 
@@ -31,8 +32,8 @@ namespace Calnotec.Utility
 
         public static async Task Search(string key)
         {
-            // The keyword is inserted unescaped, so characters such as & or # change the query.
-            var uri = new Uri(string.Format("zune://search/?keyword={0}", key));
+            // The keyword is escaped, so characters such as & or # stay part of it.
+            var uri = new Uri(string.Format("zune://search/?keyword={0}", Uri.EscapeDataString(key)));
             await Launcher.LaunchUriAsync(uri);
         }
 

@@ -31,11 +31,10 @@ namespace Calnotec.Utility.Helpers
             var foregroundBrush = (SolidColorBrush)Application.Current.Resources.ThemeDictionaries["PhoneForegroundBrush"];
             var backgroundBrush = (SolidColorBrush)Application.Current.Resources.ThemeDictionaries["PhoneBackgroundBrush"];
 
-            var backgroundAlphaBrush = foregroundBrush;
-            backgroundAlphaBrush.Color = Color.FromArgb(230, foregroundBrush.Color.R, foregroundBrush.Color.G,
-                foregroundBrush.Color.B);
+            var backgroundAlphaBrush = new SolidColorBrush(Color.FromArgb(230, foregroundBrush.Color.R, foregroundBrush.Color.G,
+                foregroundBrush.Color.B));
 
-            Show(text, backgroundBrush, foregroundBrush, action, TOAST_HEIGHT);
+            Show(text, backgroundBrush, backgroundAlphaBrush, action, TOAST_HEIGHT);
         }
 
         /// <summary>
@@ -88,11 +87,11 @@ namespace Calnotec.Utility.Helpers
 
             if (isNightMode)
             {
-                ShowExistComfirm("再按一次退出", back, backgroundAlphaBrush, action, TOAST_HEIGHT);
+                ShowExistComfirm("再按一次退出", backgroundAlphaBrush, back, action, TOAST_HEIGHT);
             }
             else
             {
-                ShowExistComfirm("再按一次退出", backgroundAlphaBrush, back, action, TOAST_HEIGHT);
+                ShowExistComfirm("再按一次退出", back, backgroundAlphaBrush, action, TOAST_HEIGHT);
             }
         }
 
