@@ -1,9 +1,11 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Threading.Tasks;
 using Calnotec.Common.Storage;
 using Calnotec.Utility.Helpers;
+using Windows.Graphics.Imaging;
 using Windows.System;
 using Windows.UI.Popups;
 using Xunit;
@@ -40,7 +42,7 @@ namespace Telrotec.Tests.Utility
         }
 
         [Fact]
-        public async Task TaskQueueRunsWorkInOrderAndHandsBackResults()
+        public async Task TaskQueueRunsWorkInOrderAndHandsBackResultsOfAnyTypeAndErrors()
         {
             var order = new List<string>();
             var manager = new TaskManager(async () =>
@@ -56,10 +58,23 @@ namespace Telrotec.Tests.Utility
             manager.AddTask(() => order.Add("second"));
             var number = await Task.Run(() => manager.AddTask(() => order.Count * 10));
             var text = await Task.Run(() => manager.AddTask(() => "done after " + string.Join(",", order)));
+            var price = await Task.Run(() => manager.AddTask(() => 2.5m)).WaitAsync(TimeSpan.FromSeconds(10));
+            var failure = await Assert.ThrowsAsync<InvalidOperationException>(() => Task.Run(() => manager.AddTask<int>(() => throw new InvalidOperationException("失败"))).WaitAsync(TimeSpan.FromSeconds(10)));
             manager.Close();
 
             Assert.Equal(30, number);
             Assert.Equal("done after init,first,second", text);
+            Assert.Equal(2.5m, price);
+            Assert.Equal("失败", failure.Message);
+        }
+
+        [Fact]
+        public async Task AResizedImageIsReadFromItsStart()
+        {
+            var resized = await ImageHelper.Resize(File.ReadAllBytes(App.AccountTests.PickedPicture()), 1, 1, BitmapEncoder.PngEncoderId);
+            var bytes = new MemoryStream();
+            resized.AsStreamForRead().CopyTo(bytes);
+            Assert.NotEmpty(bytes.ToArray());
         }
 
         [Fact]
