@@ -119,7 +119,7 @@ namespace Telrotec.Controls
                 // Several loads can be in flight at once because each ImageSource change starts
                 // another one. Image.Tag holds the most recent source, so a download that finishes,
                 // or fails, after the source has changed again is dropped instead of replacing the
-                // newer picture.
+                // newer picture; so is a picture whose source changed during its decode or pause.
                 if (Image.Tag as string != source)
                     return;
                 if (stream == null)
@@ -129,9 +129,12 @@ namespace Telrotec.Controls
                 }
                 var imageBmp = new WriteableBitmap(1, 1);
                 var writeableBmp = await imageBmp.FromStream(stream);
+                stream.Dispose();
                 // This fixed pause delays swapping in the blurred picture by half a second after
                 // decoding.
                 await Task.Delay(500);
+                if (Image.Tag as string != source)
+                    return;
                 Image.Source = CreateBlurredImage(writeableBmp);
             }
             else
@@ -209,7 +212,7 @@ namespace Telrotec.Controls
             {
                 try
                 {
-                    var httpClient = new HttpClient();
+                    using var httpClient = new HttpClient();
                     var bytes = await httpClient.GetByteArrayAsync(url);
                     // The bytes are written to the cache and also copied into a memory stream. The
                     // caller decodes from the memory stream, so it does not depend on the cache
