@@ -118,6 +118,11 @@ namespace Telrotec.ViewModels
         {
             base.NavigationOnNavigatedFrom(sender, e);
             NavigationService.BackPressed -= NavigationService_BackPressed;
+            // Left by going back, the page is done with the picked picture's stream.
+            if (e.NavigationMode == Windows.UI.Xaml.Navigation.NavigationMode.Back)
+            {
+                iconStream?.Dispose();
+            }
         }
 
         private async void NavigationService_BackPressed(object sender, Windows.Phone.UI.Input.BackPressedEventArgs e)
@@ -252,7 +257,8 @@ namespace Telrotec.ViewModels
         }
 
         /// <summary>
-        /// Stays open after picking and is reused by Publish; it is cleared only by RemoveImage.
+        /// Stays open after picking and is reused by Publish; it is closed by RemoveImage, by the
+        /// next pick and when the page is left by going back.
         /// </summary>
         IRandomAccessStream iconStream = null;
 
@@ -261,6 +267,7 @@ namespace Telrotec.ViewModels
         /// </summary>
         public void RemoveImage()
         {
+            iconStream?.Dispose();
             iconStream = null;
             FirstImage = null;
         }
@@ -280,6 +287,7 @@ namespace Telrotec.ViewModels
         {
             if (file != null)
             {
+                this.iconStream?.Dispose();
                 this.iconStream = await file.OpenAsync(FileAccessMode.Read);
                 BitmapImage img = new BitmapImage();
                 // The same stream is later uploaded, so the preview and the upload read the same

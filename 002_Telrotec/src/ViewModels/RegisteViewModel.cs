@@ -143,7 +143,7 @@ namespace Telrotec.ViewModels
 					ToastManager.Show("注册失败");
 				}
 			}
-			else
+			else if (!isCancel)
 			{
 				ToastManager.Show(model.ErrorMessage);
 			}
@@ -233,6 +233,7 @@ namespace Telrotec.ViewModels
 			{
 				var stream = await imageFile.OpenAsync(FileAccessMode.Read);
 
+				iconStream?.Dispose();
 				iconStream = stream;
 
 				var image = new BitmapImage();

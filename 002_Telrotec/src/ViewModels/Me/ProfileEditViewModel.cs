@@ -211,7 +211,7 @@ namespace Telrotec.ViewModels.Me
                     isCancel = true;
                 }, false, 0.8);
 
-                // The stream is kept in a field and sent to UploadIcon as it is.
+                // The stream is kept in a field, sent to UploadIcon as it is and closed after it.
                 this.iconStream = await storageFile.OpenAsync(Windows.Storage.FileAccessMode.Read);
 
                 var request = new Action<Domain.Models.ApiResult<Domain.Models.UploadIconResult>>((result) =>
@@ -235,6 +235,7 @@ namespace Telrotec.ViewModels.Me
                 });
 
                 await this.Request(this.commonService.UploadIcon(this.UserInfoManager.User.Auth, this.iconStream), request);
+                this.iconStream.Dispose();
 
                 if (!isCancel)
                     Calnotec.UI.Utility.PopupHelper.HideMask();
