@@ -39,9 +39,8 @@ namespace Telrotec.Demo
                 {
                     image.Width = Window.Current.Bounds.Width;
                     // A wider image is fitted to the window, and zoom is scaled so it can reach
-                    // 2.5x its pixel size; e.g. 1200 px in a 400 px window gives 7.5, rounded by
-                    // ToInt64 to 8.
-                    scrollVewer.MaxZoomFactor =Convert.ToInt64((bitmap.PixelWidth*2.5f)/Window.Current.Bounds.Width);
+                    // 2.5x its pixel size; e.g. 1200 px in a 400 px window gives 7.5.
+                    scrollVewer.MaxZoomFactor =(float)((bitmap.PixelWidth*2.5f)/Window.Current.Bounds.Width);
                 }
             }
         }

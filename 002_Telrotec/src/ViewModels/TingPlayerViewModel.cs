@@ -300,12 +300,12 @@ namespace Telrotec.ViewModels
 
             if (this.UserInfoManager.IsLog && playInfo != null)
             {
-
+                var asked = playInfo;
                 var result = await commonService.GetIfLikeFav(this.UserInfoManager.User.Auth, this.playInfo.TingContentId);
 
                 // Result 1 marks success in the response body; any other value leaves both flags
-                // false.
-                if (result.IsSuccess && result.Content.Result==1)
+                // false. An answer for a piece that is no longer current is dropped.
+                if (result.IsSuccess && result.Content.Result==1 && asked == playInfo)
                 {
                     IsFav = result.Content.Data.Fav == 1;
                     IsLike = result.Content.Data.Like == 1;

@@ -45,10 +45,10 @@ namespace Telrotec.ViewModels.Common
 
             var message = new ValueSet();
             // Asks the background task for its current timer state; the answer arrives through the
-            // handler attached on the next line.
+            // handler, attached first so that a quick answer is not missed.
             message.Add("IsOpened", null);
-            BackgroundMediaPlayer.SendMessageToBackground(message);
             BackgroundMediaPlayer.MessageReceivedFromBackground += BackgroundMediaPlayer_MessageReceivedFromBackground;
+            BackgroundMediaPlayer.SendMessageToBackground(message);
 
             // The remaining minutes are only recomputed on tick, so the shown value can lag by up
             // to 5 seconds.
