@@ -182,7 +182,8 @@ namespace Telrotec.AudioPlayer
                                 timer.Dispose();
                             }
                             var value = TimeSpan.FromSeconds((int)message[key]);
-                            timer = new Timer(timer_Tick, timer, value, value);
+                            timer = new Timer(timer_Tick);
+                            timer.Change(value, value);
                             break;
                         case "StopTimer":
                             if (timer != null)
@@ -205,13 +206,14 @@ namespace Telrotec.AudioPlayer
         /// <summary>
         /// Event handler for Timer
         /// </summary>
-        /// <param name="state">cookie</param>
+        /// <param name="state">the timer that fired, which is the one disposed, whatever timer a
+        /// newer request has set since</param>
         private void timer_Tick(object state)
         {
             try
             {
                 Windows.Media.Playback.BackgroundMediaPlayer.Shutdown();
-                timer.Dispose();
+                ((Timer)state).Dispose();
                 commonSettingManager.SetTimerTime = default(DateTime);
                 commonSettingManager.SetTimerSecond = 0;
             }
