@@ -196,7 +196,8 @@ namespace Calnotec.UI.Utility
             });
             maskPopup.Closed += new EventHandler<object>(delegate (object s, object e)
             {
-                if (page.BottomAppBar != null)
+                // A mask that closes after a newer one opened leaves the app bar to the newer one.
+                if (page.BottomAppBar != null && s == maskPopup)
                 {
                     page.BottomAppBar.Visibility = Visibility.Visible;
                 }
