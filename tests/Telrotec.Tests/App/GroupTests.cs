@@ -13,6 +13,7 @@ using Telrotec.Views.Common;
 using Telrotec.Views.Group;
 using Telrotec.Views.UserProfile;
 using Windows.UI.Xaml.Shapes;
+using Windows.UI.ViewManagement;
 using Xunit;
 
 namespace Telrotec.Tests.App
@@ -119,7 +120,8 @@ namespace Telrotec.Tests.App
             await PhoneApp.SignIn("demo@telrotec.me");
             await PhoneApp.OnUIThread(() => PhoneApp.Events.Nav2TopicDetail(new TopicInfo { ContentId = "p2" }));
             var topic = await PhoneApp.WaitForPage<GroupTopicDetailView, GroupTopicDetailViewModel>();
-            Assert.True(await TestAppData.WaitFor(() => topic.Paragraphs.Count > 0 && topic.TopicInfo?.Title == "深夜最想听的一首歌", Wait));
+            // Loaded with its comments: the status bar's indicator is hidden once they are in.
+            Assert.True(await TestAppData.WaitFor(() => topic.Paragraphs.Count > 0 && topic.TopicInfo?.Title == "深夜最想听的一首歌" && !StatusBar.GetForCurrentView().ProgressIndicator.IsShown, Wait));
             var before = topic.Comments.Count;
 
             await PhoneApp.OnUIThread(() => topic.AddComment());
