@@ -21,7 +21,7 @@ namespace Telrotec.AudioPlayer
         private string tingId = string.Empty;
         private List<MediaItem> playList = new List<MediaItem>();
 
-        private const string AUDIO_LAUDIO_INFO_FILE_NAME = "audioInfo.xml";
+        private const string AUDIO_INFO_FILE_NAME = "audioInfo.xml";
         #region Private Fields
 
         // Reference to background task deferral
@@ -72,7 +72,7 @@ namespace Telrotec.AudioPlayer
 
                 deferral = taskInstance.GetDeferral();
                 taskInstance.Canceled += OnCanceled;
-                taskInstance.Task.Completed += Taskcompleted;
+                taskInstance.Task.Completed += TaskCompleted;
 
                 commonSettingManager = new CommonSettingManager();
             }
@@ -149,8 +149,8 @@ namespace Telrotec.AudioPlayer
                         //Fired when a track has been selected in the foreground.  The background task will play this track.
                         case "NewTing":
                             readyToPlay = true;
-                            var newTignId = message[key].ToString();
-                            tingId = string.IsNullOrEmpty(newTignId) ? currentTingId : newTignId;
+                            var newTingId = message[key].ToString();
+                            tingId = string.IsNullOrEmpty(newTingId) ? currentTingId : newTingId;
                             Play();
                             break;
                         case "NewTingOrGetTingId":
@@ -206,8 +206,7 @@ namespace Telrotec.AudioPlayer
         /// <summary>
         /// Event handler for Timer
         /// </summary>
-        /// <param name="state">the timer that fired, which is the one disposed, whatever timer a
-        /// newer request has set since</param>
+        /// <param name="state">the timer that fired</param>
         private void timer_Tick(object state)
         {
             try
@@ -352,7 +351,7 @@ namespace Telrotec.AudioPlayer
                 {
                     case "WindowsPhone":
                         {
-                            return ((dynamic)ApplicationData.Current).LocalCacheFolder;
+                            return ApplicationData.Current.LocalCacheFolder;
                         }
 
                     case "Windows":
@@ -371,7 +370,7 @@ namespace Telrotec.AudioPlayer
             isReading = true;
             try
             {
-                var file = await LocalCacheFolder.GetFileAsync(AUDIO_LAUDIO_INFO_FILE_NAME);
+                var file = await LocalCacheFolder.GetFileAsync(AUDIO_INFO_FILE_NAME);
 
                 using (var stream = await file.OpenSequentialReadAsync())
                 {
@@ -419,7 +418,7 @@ namespace Telrotec.AudioPlayer
             deferral.Complete();
         }
 
-        private void Taskcompleted(BackgroundTaskRegistration sender, BackgroundTaskCompletedEventArgs args)
+        private void TaskCompleted(BackgroundTaskRegistration sender, BackgroundTaskCompletedEventArgs args)
         {
             systemMediaTransportControl.ButtonPressed -= MediaTransportControlButtonPressed;
             Windows.Media.Playback.BackgroundMediaPlayer.MessageReceivedFromForeground -= MessageReceivedFromForeground;

@@ -20,7 +20,7 @@ namespace Telrotec.Helpers
     /// </summary>
     public class AudioPlayer : PropertyChangedBase
     {
-        const string AUDIO_LAUDIO_INFO_FILE_NAME = "audioInfo.xml";
+        const string AUDIO_INFO_FILE_NAME = "audioInfo.xml";
         readonly MediaPlayer player;
         readonly DispatcherTimer timer;
         bool isBuffering;
@@ -271,7 +271,7 @@ namespace Telrotec.Helpers
                 items.Add(new MediaItem() { TingId = item.TingId, Source = item.MusicUrl, Title = item.Title, Artist = item.AuthorInfo.Uname });
             }
             var json = JsonConvert.SerializeObject(items);
-            await StorageHelper.WriteTextAsync(AUDIO_LAUDIO_INFO_FILE_NAME, json, CreationCollisionOption.ReplaceExisting);
+            await StorageHelper.WriteTextAsync(AUDIO_INFO_FILE_NAME, json, CreationCollisionOption.ReplaceExisting);
             var vs = new ValueSet();
             // Tells the background player to read the new list.
             vs.Add("ReadList", null);//让后台播放读取新列表
