@@ -92,23 +92,19 @@ namespace Telrotec
             Container.RegisterSingleton(typeof(ShareManager), null, typeof(ShareManager));
             Container.RegisterSingleton(typeof(CommonSettingManager), null, typeof(CommonSettingManager));
 
-            {
-                // The managers declared as resources in App.xaml are registered as the very same
-                // instances, so XAML bindings and IoC lookups share one object; Configure must run
-                // after the resources are loaded or this cast fails.
-                var userInfoManager = (UserInfoManager)Resources["UserInfoManager"];
-                Container.RegisterInstance(typeof(UserInfoManager), null, userInfoManager);
+            // The managers declared as resources in App.xaml are registered as the very same
+            // instances, so XAML bindings and IoC lookups share one object; Configure must run
+            // after the resources are loaded or this cast fails.
+            var userInfoManager = (UserInfoManager)Resources["UserInfoManager"];
+            Container.RegisterInstance(typeof(UserInfoManager), null, userInfoManager);
 
-                {
-                    var globalSettingManager = (GlobalSettingManager)Resources["GlobalSettingManager"];
-                    Container.RegisterInstance(typeof (GlobalSettingManager), null, globalSettingManager);
+            var globalSettingManager = (GlobalSettingManager)Resources["GlobalSettingManager"];
+            Container.RegisterInstance(typeof (GlobalSettingManager), null, globalSettingManager);
 
-                    Container.RegisterSingleton(typeof (Downloader), null, typeof (Downloader));
-                    // A keyed registration: resolve it with the key "NavigationParameter" to get
-                    // the store backed by navigation_parameter.db.
-                    Container.RegisterInstance(typeof (AppStorageContainer), "NavigationParameter", new AppStorageContainer("navigation_parameter.db"));
-                }
-            }
+            Container.RegisterSingleton(typeof (Downloader), null, typeof (Downloader));
+            // A keyed registration: resolve it with the key "NavigationParameter" to get
+            // the store backed by navigation_parameter.db.
+            Container.RegisterInstance(typeof (AppStorageContainer), "NavigationParameter", new AppStorageContainer("navigation_parameter.db"));
         }
 
         protected override void OnActivated(IActivatedEventArgs args)

@@ -14,7 +14,7 @@ using Windows.UI.Xaml.Navigation;
 namespace Telrotec.Common
 {
     /// <summary>
-    /// Base page: caches itself, binds its Caliburn view model on first navigation, reports page
+    /// Base page: caches itself, binds a Caliburn view model on first navigation and on each new one, reports page
     /// timing to Umeng and follows the global settings.
     /// </summary>
     public class PageBase : Windows.UI.Xaml.Controls.Page
@@ -44,7 +44,7 @@ namespace Telrotec.Common
 
             // Every page registers with GlobalSettingManager at construction; it unregisters only
             // on back navigation out of it.
-            GlobalSettingManager.Registe(this);
+            GlobalSettingManager.Register(this);
         }
 
         public NavigationHelper NavigationHelper
@@ -94,7 +94,7 @@ namespace Telrotec.Common
             // dropped and caching is disabled so the instance is not reused.
             if (e.NavigationMode == NavigationMode.Back)
             {
-                GlobalSettingManager.Unregiste(this);
+                GlobalSettingManager.Unregister(this);
                 NavigationCacheMode = NavigationCacheMode.Disabled;
             }
         }

@@ -184,8 +184,8 @@ namespace Telrotec.Controls
             // The cache name comes from the escaped URL run through MD5, so the same URL always
             // maps to the same file and characters that are not allowed in file names never reach
             // the file system.
-            var urlEncode = Uri.EscapeDataString(url);
-            urlEncode = MD5Helper.ComputeHash(urlEncode);
+            var fileName = Uri.EscapeDataString(url);
+            fileName = MD5Helper.ComputeHash(fileName);
             IStorageFile storageFile;
             ulong length;
             if (string.IsNullOrEmpty(CacheFolder))
@@ -194,14 +194,14 @@ namespace Telrotec.Controls
                     await
                     StorageHelper.LocalCacheFolder.CreateFolderAsync(CACHE_IMAGE_FOLDER,
                                                                      CreationCollisionOption.OpenIfExists);
-                storageFile = await cacheFolder.CreateFileAsync(urlEncode, CreationCollisionOption.OpenIfExists);
+                storageFile = await cacheFolder.CreateFileAsync(fileName, CreationCollisionOption.OpenIfExists);
                 length = await storageFile.GetFileSize();
             }
             else
             {
                 // CacheFolder is joined to the hash without a separator, so it must already end
                 // with one if it names a folder.
-                var cacheFile = CacheFolder + urlEncode;
+                var cacheFile = CacheFolder + fileName;
                 storageFile = await StorageHelper.CreateCacheFile(cacheFile);
                 length = await storageFile.GetFileSize();
             }

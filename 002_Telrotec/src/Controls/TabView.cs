@@ -7,7 +7,7 @@ namespace Telrotec.Controls
 {
     public class TabView : FlipView
     {
-        private void TemplatedListBox_SelectionChanged(Object sender, SelectionChangedEventArgs e)
+        private void TabView_SelectionChanged(Object sender, SelectionChangedEventArgs e)
         {
             foreach (var item in e.AddedItems)
             {

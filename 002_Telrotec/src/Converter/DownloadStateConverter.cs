@@ -10,8 +10,8 @@ namespace Telrotec.Converter
         {
             // The three paused states all offer resume, and Canceled and Error both offer restart;
             // Completed shows no action text.
-            var o = (BackgroundTransferStatus)value;
-            switch (o)
+            var status = (BackgroundTransferStatus)value;
+            switch (status)
             {
                 case BackgroundTransferStatus.PausedByApplication:
                 case BackgroundTransferStatus.PausedCostedNetwork:

@@ -297,7 +297,7 @@ namespace Telrotec.Helpers
         /// <summary>
         /// 获取后台播放的Ting Id
         /// </summary>
-        public void GetTindId()
+        public void GetTingId()
         {
             var vs = new ValueSet();
             vs.Add("GetTingId", null);
@@ -327,8 +327,8 @@ namespace Telrotec.Helpers
                     switch (item)
                     {
                         case "TingId":
-                            var tingd = (string)e.Data[item];
-                            OnTingChanged(tingd);
+                            var tingId = (string)e.Data[item];
+                            OnTingChanged(tingId);
                             break;
                         // Errors raised in the background task are reported to Umeng only when the
                         // text is not empty.

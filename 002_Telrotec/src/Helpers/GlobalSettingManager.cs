@@ -96,7 +96,7 @@ namespace Telrotec.Helpers
         /// 注册页面
         /// </summary>
         /// <param name="page">要注册的页</param>
-        public void Registe(Page page)
+        public void Register(Page page)
         {
             // Applies the current theme at registration so a new page matches before any later
             // change.
@@ -108,12 +108,12 @@ namespace Telrotec.Helpers
         /// 反注册
         /// </summary>
         /// <param name="page"></param>
-        public void Unregiste(Page page)
+        public void Unregister(Page page)
         {
-            // Compares by reference to the live target; if the page was never registered, weakly
+            // Compares by reference to the live target; if the page was never registered, reference
             // is null and Remove does nothing.
-            var weakly = pages.FirstOrDefault(p => p.Target == page);
-            pages.Remove(weakly);
+            var reference = pages.FirstOrDefault(p => p.Target == page);
+            pages.Remove(reference);
         }
 
         private void Cleanup()
@@ -129,9 +129,9 @@ namespace Telrotec.Helpers
             // Drops collected pages first so the loop only touches entries that may still be
             // alive.
             Cleanup();
-            foreach (var weakly in pages)
+            foreach (var reference in pages)
             {
-                var page = weakly.Target as Page;
+                var page = reference.Target as Page;
                 // A page can still be collected between Cleanup and this read, so the target is
                 // checked again.
                 if (page != null)

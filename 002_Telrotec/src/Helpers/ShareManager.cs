@@ -49,15 +49,13 @@ namespace Telrotec.Helpers
             var sharePanel = new SharePanelControl();
             var popupAnimator = new SlidePopupAnimator();
 
-            var sharePanelClickType =
+            return
                 await
                     EventAsync.FromEvent<string>(
                         eh => sharePanel.ShareItemClick += eh,
                         eh => sharePanel.ShareItemClick -= eh,
                         () =>
                             PopupHelper.ShowDialog(sharePanel, popupAnimator, true, false, 0.8));
-
-            return sharePanelClickType;
         }
 
         /// <summary>
@@ -143,27 +141,27 @@ namespace Telrotec.Helpers
                             // text.
                             if (result.ErrorCode == 20019)
                             {
-                                ToastManager.Show(string.Format("分享失败，内容重复"));
+                                ToastManager.Show("分享失败，内容重复");
                             }
                             else if (result.ErrorCode == 20012)
                             {
-                                ToastManager.Show(string.Format("分享失败，内容超过140个字"));
+                                ToastManager.Show("分享失败，内容超过140个字");
                             }
                             else
                             {
-                                ToastManager.Show(string.Format("分享失败"));
+                                ToastManager.Show("分享失败");
                             }
                             break;
                         default:
                             var otherResultString = await response.Content.ReadAsStringAsync();
-                            ToastManager.Show(string.Format("其他错误"));
+                            ToastManager.Show("其他错误");
                             break;
                     }
                 }
             }
             catch (Exception)
             {
-                ToastManager.Show(string.Format("发布失败"));
+                ToastManager.Show("发布失败");
             }
 
             return isSharedSuccess;

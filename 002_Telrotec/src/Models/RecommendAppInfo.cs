@@ -4,7 +4,7 @@ using System;
 namespace Telrotec.Models
 {
     /// <summary>
-    /// A recommended app entry; Descriptio is used under that name.
+    /// A recommended app entry.
     /// </summary>
     public class RecommendAppInfo
     {

@@ -77,17 +77,15 @@ namespace Telrotec.Utility
         /// </summary>
         public void Nav2View(string type)
         {
-            string viewType = type;
-
-            switch (viewType)
+            switch (type)
             {
                 case "my_avatar":
                     if (userInfoManager.IsLog)
                     {
                         this.navigationService
                             .UriFor<UserProfileViewModel>()
-                            .WithParam((UserProfileViewModel vm) => vm.NickName, this.userInfoManager.User.Uname)
-                            .WithParam((UserProfileViewModel vm) => vm.UserId, this.userInfoManager.User.Uid)
+                            .WithParam(vm => vm.NickName, this.userInfoManager.User.Uname)
+                            .WithParam(vm => vm.UserId, this.userInfoManager.User.Uid)
                             .Navigate();
                         return;
                     }
@@ -121,10 +119,10 @@ namespace Telrotec.Utility
                 case "edit_profile":
                     this.navigationService
                     .UriFor<ProfileEditViewModel>()
-                    .WithParam((ProfileEditViewModel vm) => vm.Gender, this.userInfoManager.User.Gender)
-                    .WithParam((ProfileEditViewModel vm) => vm.Icon, this.userInfoManager.User.Icon)
-                    .WithParam((ProfileEditViewModel vm) => vm.UserName, this.userInfoManager.User.Uname)
-                    .WithParam((ProfileEditViewModel vm) => vm.Signature, this.userInfoManager.User.Desc)
+                    .WithParam(vm => vm.Gender, this.userInfoManager.User.Gender)
+                    .WithParam(vm => vm.Icon, this.userInfoManager.User.Icon)
+                    .WithParam(vm => vm.UserName, this.userInfoManager.User.Uname)
+                    .WithParam(vm => vm.Signature, this.userInfoManager.User.Desc)
                     .Navigate();
                     return;
                 case "more_topic":
@@ -273,7 +271,7 @@ namespace Telrotec.Utility
             {
                 this.navigationService
                     .UriFor<WebViewViewModel>()
-                    .WithParam((WebViewViewModel vm) => vm.Url, userInfo.AboutUrl)
+                    .WithParam(vm => vm.Url, userInfo.AboutUrl)
                     .Navigate();
             }
             else
@@ -289,8 +287,8 @@ namespace Telrotec.Utility
         {
             this.navigationService
                  .UriFor<UserProfileViewModel>()
-                 .WithParam((UserProfileViewModel vm) => vm.NickName, userInfo.Uname)
-                 .WithParam((UserProfileViewModel vm) => vm.UserId, userInfo.Uid)
+                 .WithParam(vm => vm.NickName, userInfo.Uname)
+                 .WithParam(vm => vm.UserId, userInfo.Uid)
                  .Navigate();
         }
 
@@ -298,8 +296,8 @@ namespace Telrotec.Utility
         {
             this.navigationService
                 .UriFor<UserProfileViewModel>()
-                .WithParam((UserProfileViewModel vm) => vm.NickName, userInfo.Uname)
-                .WithParam((UserProfileViewModel vm) => vm.UserId, userInfo.Uid)
+                .WithParam(vm => vm.NickName, userInfo.Uname)
+                .WithParam(vm => vm.UserId, userInfo.Uid)
                 .Navigate();
         }
 
@@ -307,7 +305,7 @@ namespace Telrotec.Utility
         {
             this.navigationService
                 .UriFor<GroupTopicDetailViewModel>()
-                .WithParam((GroupTopicDetailViewModel vm) => vm.ContentId, topic.ContentId)
+                .WithParam(vm => vm.ContentId, topic.ContentId)
                 .Navigate();
         }
 
@@ -315,7 +313,7 @@ namespace Telrotec.Utility
         {
             this.navigationService
                 .UriFor<GroupDetailViewModel>()
-                .WithParam((GroupDetailViewModel vm) => vm.GroupId, group.GroupId)
+                .WithParam(vm => vm.GroupId, group.GroupId)
                 .Navigate();
         }
 
@@ -502,7 +500,7 @@ namespace Telrotec.Utility
             {
                 this.navigationService
                .UriFor<CommentViewModel>()
-               .WithParam((CommentViewModel vm) => vm.ContentId, fragment.ContentId)
+               .WithParam(vm => vm.ContentId, fragment.ContentId)
                .Navigate();
             }
             else
@@ -521,7 +519,7 @@ namespace Telrotec.Utility
             args.Handled = true;
             this.navigationService
                 .UriFor<CommentViewModel>()
-                .WithParam((CommentViewModel vm) => vm.ContentId, fragment.TingContentId)
+                .WithParam(vm => vm.ContentId, fragment.TingContentId)
                 .Navigate();
         }
 
@@ -530,7 +528,7 @@ namespace Telrotec.Utility
            
             this.navigationService
                 .UriFor<CommentViewModel>()
-                .WithParam((CommentViewModel vm) => vm.ContentId, playInfo.TingContentId)
+                .WithParam(vm => vm.ContentId, playInfo.TingContentId)
                 .Navigate();
         }
 
@@ -544,15 +542,15 @@ namespace Telrotec.Utility
             {
                 this.navigationService
                     .UriFor<ArticleDetailViewModel>()
-                    .WithParam((ArticleDetailViewModel vm) => vm.ContentId, fragment.ContentId)
-                    .WithParam((ArticleDetailViewModel vm) => vm.Title, fragment.Title)
+                    .WithParam(vm => vm.ContentId, fragment.ContentId)
+                    .WithParam(vm => vm.Title, fragment.Title)
                     .Navigate();
             }
             else
             {
                 this.navigationService
                     .UriFor<ArticleDetailViewModel>()
-                    .WithParam((ArticleDetailViewModel vm) => vm.ContentId, fragment.ContentId)
+                    .WithParam(vm => vm.ContentId, fragment.ContentId)
                    
                     .Navigate();
             }
@@ -567,7 +565,7 @@ namespace Telrotec.Utility
         {
             this.navigationService
                     .UriFor<GroupTopicDetailViewModel>()
-                    .WithParam((GroupTopicDetailViewModel vm) => vm.ContentId, fragment.ContentId)
+                    .WithParam(vm => vm.ContentId, fragment.ContentId)
                 
                     .Navigate();
         }
@@ -581,8 +579,8 @@ namespace Telrotec.Utility
             {
                 this.navigationService
                     .UriFor<ArticleDetailViewModel>()
-                    .WithParam((ArticleDetailViewModel vm) => vm.ContentId, readItem.ContentId)
-                    .WithParam((ArticleDetailViewModel vm) => vm.Title, readItem.Title)
+                    .WithParam(vm => vm.ContentId, readItem.ContentId)
+                    .WithParam(vm => vm.Title, readItem.Title)
                     .Navigate();
 
             }
@@ -590,7 +588,7 @@ namespace Telrotec.Utility
             {
                 this.navigationService
                     .UriFor<ArticleDetailViewModel>()
-                    .WithParam((ArticleDetailViewModel vm) => vm.ContentId, readItem.ContentId)
+                    .WithParam(vm => vm.ContentId, readItem.ContentId)
                     .Navigate();
             }
         }
@@ -614,7 +612,7 @@ namespace Telrotec.Utility
             {
                 this.navigationService
                     .UriFor<WebViewViewModel>()
-                    .WithParam((WebViewViewModel vm) => vm.Url, item.Link)
+                    .WithParam(vm => vm.Url, item.Link)
                     .Navigate();
             }
         }

@@ -190,7 +190,7 @@ namespace Telrotec.ViewModels
 
                 PlayInfo = Tings.FirstOrDefault();
                 this.audioPlayer.Play(Tings.ToList(), string.Empty);
-               this.audioPlayer.GetTindId();
+               this.audioPlayer.GetTingId();
 
             }
         }

@@ -44,7 +44,7 @@ namespace Telrotec.Tests.App
             Assert.Equal(tings[1].TingId, playing);
             Assert.True(await TestAppData.WaitFor(() => BackgroundMediaPlayer.Current.CurrentState == MediaPlayerState.Playing, TimeSpan.FromSeconds(10)));
 
-            audioPlayer.GetTindId();
+            audioPlayer.GetTingId();
             Assert.True(answers.TryTake(out var answered, TimeSpan.FromSeconds(10)));
             Assert.Equal(tings[1].TingId, answered);
         }
