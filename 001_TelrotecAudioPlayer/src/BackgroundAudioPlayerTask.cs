@@ -272,9 +272,9 @@ namespace Telrotec.AudioPlayer
                         }
                         else
                         {
-                            var temp = item.Source.Replace(ApplicationData.Current.LocalFolder.Path, string.Empty).Replace("\\", "/");
-                            temp = string.Format("ms-appdata:///local{0}", temp);
-                            player.SetUriSource(new Uri(temp));
+                            var path = item.Source.Replace(ApplicationData.Current.LocalFolder.Path, string.Empty).Replace("\\", "/");
+                            path = string.Format("ms-appdata:///local{0}", path);
+                            player.SetUriSource(new Uri(path));
                         }
                         isOpen = true;
                         var current = playList.IndexOf(item);
@@ -381,7 +381,7 @@ namespace Telrotec.AudioPlayer
             }
             catch (FileNotFoundException)
             {
-                SendMessageToForeground("Error", string.Format("ReadPlayList.FileNotFound"));
+                SendMessageToForeground("Error", "ReadPlayList.FileNotFound");
             }
             catch (Exception e)
             {
