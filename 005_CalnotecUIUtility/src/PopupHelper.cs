@@ -1,6 +1,5 @@
 using System;
 using Windows.UI.Xaml;
-using Calnotec.UI.Utility;
 using Windows.UI.Xaml.Media;
 using Windows.UI;
 using Calnotec.Utility.Helpers;
@@ -46,7 +45,7 @@ namespace Calnotec.UI.Utility
             view.Opacity = 0;
             view.Visibility = Visibility.Collapsed;
             //创建Popup与蒙层
-            var p = new Popup();
+            var popup = new Popup();
             // The border sized to the page is the dimmed backdrop, and it is also what receives
             // taps outside the view.
             var host = new Border
@@ -56,10 +55,10 @@ namespace Calnotec.UI.Utility
                 Background = new SolidColorBrush(Color.FromArgb(mask, 0, 0, 0)),
                 Child = view
             };
-            host.Tag = new PopupHost(host, view, popupAnimator, p); 
-            p.Child = host;
+            host.Tag = new PopupHost(host, view, popupAnimator, popup); 
+            popup.Child = host;
             //处理物理按键返回逻辑
-            var popupnavigationServiceBackPressed = new EventHandler<BackPressedEventArgs>((s, e) =>
+            var popupBackPressed = new EventHandler<BackPressedEventArgs>((s, e) =>
             {
                 // Back is always swallowed while the popup is open, so the page never navigates
                 // back from under it; isHandleBackButton only decides whether back also closes the
@@ -68,19 +67,19 @@ namespace Calnotec.UI.Utility
                 if (isHandleBackButton == false)
                 {
                     (view as IWindowHandler)?.OnClose();
-                    popupAnimator.Exit(host, view, () => { p.IsOpen = false; });
+                    popupAnimator.Exit(host, view, () => { popup.IsOpen = false; });
                 }
             });
 
-            p.Opened += new EventHandler<object>(delegate (object s, object e)
+            popup.Opened += (s, e) =>
             {
                 // The handler is attached on Opened and removed on Closed, so each open popup
                 // holds exactly one subscription.
-                navigationService.BackPressed += popupnavigationServiceBackPressed;
+                navigationService.BackPressed += popupBackPressed;
                 popupAnimator.Enter(host, view);
-            });
+            };
 
-            p.Closed += new EventHandler<object>(delegate (object s, object e)
+            popup.Closed += (s, e) =>
             {
                 // Restores whichever app bar state was changed before opening, matched on the same
                 // isHideAppbar flag.
@@ -95,22 +94,22 @@ namespace Calnotec.UI.Utility
                         page.BottomAppBar.IsEnabled = true;
                     }
                 }
-                navigationService.BackPressed -= popupnavigationServiceBackPressed;
-            });
+                navigationService.BackPressed -= popupBackPressed;
+            };
 
             //注册空白处点击事件
             if (isTapClose)
             {
-                host.Tapped += new TappedEventHandler((s, e) =>
+                host.Tapped += (s, e) =>
                 {
                     // Only taps on the backdrop itself close the popup; taps that start inside the
                     // view have a different OriginalSource.
                     if (e.OriginalSource == host)
                     {
                         (view as IWindowHandler)?.OnClose();
-                        popupAnimator.Exit(host, view, () => { p.IsOpen = false; });
+                        popupAnimator.Exit(host, view, () => { popup.IsOpen = false; });
                     }
-                });
+                };
             }
             if (page.BottomAppBar != null)
             {
@@ -124,17 +123,17 @@ namespace Calnotec.UI.Utility
                 }
             }
             // The app bar is changed before opening so it is not usable while the popup is shown.
-            p.IsOpen = true;
+            popup.IsOpen = true;
 
 
-            var wm = new WindowManager(host, view, p, popupAnimator);
+            var windowManager = new WindowManager(host, view, popup, popupAnimator);
             var h = view as IWindowHandler;
             if (h != null)
             {
-                h.WindowManager = wm;
+                h.WindowManager = windowManager;
             }
 
-            return wm;
+            return windowManager;
         }
 
 
@@ -184,7 +183,7 @@ namespace Calnotec.UI.Utility
                 Child = host,
                 IsLightDismissEnabled = false
             };
-            maskPopup.Opened += new EventHandler<object>(delegate (object s, object e)
+            maskPopup.Opened += (s, e) =>
             {
                 if (page.BottomAppBar != null)
                 {
@@ -193,8 +192,8 @@ namespace Calnotec.UI.Utility
                     // controls behind the mask.
                     page.BottomAppBar.Focus(FocusState.Programmatic);
                 }
-            });
-            maskPopup.Closed += new EventHandler<object>(delegate (object s, object e)
+            };
+            maskPopup.Closed += (s, e) =>
             {
                 // A mask that closes after a newer one opened leaves the app bar to the newer one.
                 if (page.BottomAppBar != null && s == maskPopup)
@@ -207,32 +206,32 @@ namespace Calnotec.UI.Utility
                 {
                     closeAction();
                 }
-            });
+            };
             var navigationService = IoC.Get<INavigationService>();
             if (isHandleBackButton)
             {
                 // Removing the handler before adding it keeps one subscription, even if the same
                 // handler was already attached.
-                navigationService.BackPressed -= MasknavigationService_HandledBackPressed;
-                navigationService.BackPressed += MasknavigationService_HandledBackPressed;
+                navigationService.BackPressed -= MaskBackPressedHandled;
+                navigationService.BackPressed += MaskBackPressedHandled;
             }
             else
             {
-                navigationService.BackPressed -= MasknavigationService_BackPressed;
-                navigationService.BackPressed += MasknavigationService_BackPressed;
+                navigationService.BackPressed -= MaskBackPressed;
+                navigationService.BackPressed += MaskBackPressed;
             }
             maskPopup.IsOpen = true;
 
             AnimationHelper.FadeIn(host, TimeSpan.FromSeconds(0.3), () => { });
         }
 
-        private static void MasknavigationService_BackPressed(object sender, BackPressedEventArgs e)
+        private static void MaskBackPressed(object sender, BackPressedEventArgs e)
         {
             HideMask();
             e.Handled = true;
         }
 
-        private static void MasknavigationService_HandledBackPressed(object sender, BackPressedEventArgs e)
+        private static void MaskBackPressedHandled(object sender, BackPressedEventArgs e)
         {
             e.Handled = true;
         }
@@ -252,8 +251,8 @@ namespace Calnotec.UI.Utility
             var navigationService = IoC.Get<INavigationService>();
             // Both handlers are removed at once, because the caller does not know which mode
             // ShowMask used.
-            navigationService.BackPressed -= MasknavigationService_BackPressed;
-            navigationService.BackPressed -= MasknavigationService_HandledBackPressed;
+            navigationService.BackPressed -= MaskBackPressed;
+            navigationService.BackPressed -= MaskBackPressedHandled;
 
         }
 
