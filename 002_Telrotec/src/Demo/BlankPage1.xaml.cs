@@ -24,23 +24,23 @@ namespace Telrotec.Demo
         {
             var image = (Image)sender;
             // Assumes the Image sits directly in a ScrollViewer, as in the XAML.
-            var scrollVewer = (ScrollViewer)image.Parent;
+            var scrollViewer = (ScrollViewer)image.Parent;
             var bitmap = image.Source as BitmapImage;
             if (bitmap != null)
             {
-                scrollVewer.MinZoomFactor = 1;
+                scrollViewer.MinZoomFactor = 1;
                 // An image narrower than the window keeps its pixel width and may zoom to 2.5x.
                 if (bitmap.PixelWidth < Window.Current.Bounds.Width)
                 {
                     image.Width = bitmap.PixelWidth;
-                    scrollVewer.MaxZoomFactor = 2.5f;
+                    scrollViewer.MaxZoomFactor = 2.5f;
                 }
                 else
                 {
                     image.Width = Window.Current.Bounds.Width;
                     // A wider image is fitted to the window, and zoom is scaled so it can reach
                     // 2.5x its pixel size; e.g. 1200 px in a 400 px window gives 7.5.
-                    scrollVewer.MaxZoomFactor =(float)((bitmap.PixelWidth*2.5f)/Window.Current.Bounds.Width);
+                    scrollViewer.MaxZoomFactor =(float)((bitmap.PixelWidth*2.5f)/Window.Current.Bounds.Width);
                 }
             }
         }

@@ -11,6 +11,6 @@ namespace Telrotec.Models
         public string Name { get; set; }
         public string Icon { get; set; }
         public string Guid { get; set; }
-        public string Descriptio { get; set; }
+        public string Description { get; set; }
     }
 }

@@ -92,24 +92,24 @@ namespace Telrotec.ViewModels
             switch (oauthType)
             {
                 case "douban":
-                    var url1 = args.WebAuthenticationResult.ResponseData;
-                    var match1 = Regex.Match(url1, "(?<=code=)[^&]*");
-                    if (!match1.Success)
+                    var doubanUrl = args.WebAuthenticationResult.ResponseData;
+                    var doubanMatch = Regex.Match(doubanUrl, "(?<=code=)[^&]*");
+                    if (!doubanMatch.Success)
                         break;
-                    var code1 = match1.Value;
+                    var doubanCode = doubanMatch.Value;
                     // This overload exchanges the code for a token. A null result means
                     // authorization failed.
-                    var douban = await this.shareManager.GetToken(doubanClient, oauthType, code1);
+                    var doubanToken = await this.shareManager.GetToken(doubanClient, oauthType, doubanCode);
                     if (isCancel)
                         break;
-                    if (douban != null)
+                    if (doubanToken != null)
                     {
-                        bool success1 = await this.shareManager.ShareToDouban(this.doubanClient, TEXT, douban.AccessToken);
-                        ToastManager.Show(success1 ? "发布成功" : "发布失败");
+                        bool doubanShared = await this.shareManager.ShareToDouban(this.doubanClient, TEXT, doubanToken.AccessToken);
+                        ToastManager.Show(doubanShared ? "发布成功" : "发布失败");
                     }
                     else
                     {
-                        ToastManager.Show(string.Format("授权失败"));
+                        ToastManager.Show("授权失败");
                     }
                     break;
                 case "weibo":
@@ -118,19 +118,19 @@ namespace Telrotec.ViewModels
                     if (!match.Success)
                         break;
                     var code = match.Value;
-                    var weibo = await this.shareManager.GetToken(weiboClient, oauthType, code);
+                    var weiboToken = await this.shareManager.GetToken(weiboClient, oauthType, code);
 
                     if (isCancel)
                         break;
 
-                    if (weibo != null)
+                    if (weiboToken != null)
                     {
-                        bool success = await this.shareManager.ShareToWeibo(this.weiboClient, TEXT, weibo.AccessToken);
+                        bool success = await this.shareManager.ShareToWeibo(this.weiboClient, TEXT, weiboToken.AccessToken);
                         ToastManager.Show(success ? "发布成功" : "发布失败");
                     }
                     else
                     {
-                        ToastManager.Show(string.Format("授权失败"));
+                        ToastManager.Show("授权失败");
                     }
                     break;
             }
@@ -208,30 +208,30 @@ namespace Telrotec.ViewModels
         public async void ShareToFriend()
         {
             // A null dialog result maps to a null key, which matches no case, so nothing happens.
-            var obj = await shareManager.ShowShareDialog();
-            string s = null;
-            if (obj != null)
-                s = obj.ToString();
+            var choice = await shareManager.ShowShareDialog();
+            string key = null;
+            if (choice != null)
+                key = choice.ToString();
 
-            switch (s)
+            switch (key)
             {
                 case "微博":
                     {
                         // This overload only reads a stored token. A null token ends the share
                         // quietly, with no sign-in flow started from here.
-                        var kk = this.shareManager.GetToken("weibo");
-                        if (kk == null)
+                        var token = this.shareManager.GetToken("weibo");
+                        if (token == null)
                             break;
-                        bool success = await this.shareManager.ShareToWeibo(weiboClient, TEXT, kk.AccessToken);
+                        bool success = await this.shareManager.ShareToWeibo(weiboClient, TEXT, token.AccessToken);
                         ToastManager.Show(success ? "发布成功" : "发布失败");
                         break;
                     }
                 case "豆瓣":
                     {
-                        var kk = this.shareManager.GetToken("douban");
-                        if (kk == null)
+                        var token = this.shareManager.GetToken("douban");
+                        if (token == null)
                             break;
-                        bool success = await this.shareManager.ShareToDouban(doubanClient, TEXT, kk.AccessToken);
+                        bool success = await this.shareManager.ShareToDouban(doubanClient, TEXT, token.AccessToken);
                         ToastManager.Show(success ? "发布成功" : "发布失败");
                         break;
                     }

@@ -162,7 +162,7 @@ namespace Telrotec.ViewModels
                 {
                     isCancel = true;
                 });
-            UploadIconResult micro = null;
+            UploadIconResult uploadedImage = null;
             // The picture is uploaded first because the post needs the returned PicUrl; any upload
             // failure stops the whole publish.
             if (iconStream != null)
@@ -174,7 +174,7 @@ namespace Telrotec.ViewModels
                     // reason may be in Data.Msg.
                     if (iconReqResult.Content.Result == 1)
                     {
-                        micro = iconReqResult.Content.Data;
+                        uploadedImage = iconReqResult.Content.Data;
                     }
                     else
                     {
@@ -202,7 +202,7 @@ namespace Telrotec.ViewModels
             if (!isCancel)
             {
                 // A missing mood or picture is sent as null rather than as an empty string.
-                var reqResult = await fragmentService.Add(UserInfoManager.User.Auth, selectedItem == null ? null : selectedItem.Value, micro == null ? null : micro.PicUrl, Content);
+                var reqResult = await fragmentService.Add(UserInfoManager.User.Auth, selectedItem == null ? null : selectedItem.Value, uploadedImage == null ? null : uploadedImage.PicUrl, Content);
                 if (reqResult.IsSuccess)
                 {
                     if (reqResult.Content.Result == 1)

@@ -46,12 +46,12 @@ namespace Telrotec.ViewModels
                 // The mask's cancel callback sets the flag, so the mask is not hidden a second
                 // time after the user has dismissed it.
                 PopupHelper.ShowMask("正在登录", () => isCancel = true, false, 0.8);
-                await this.Request(this.DataService.Login(this.email, this.password), ht);
+                await this.Request(this.DataService.Login(this.email, this.password), OnLoginResult);
                 if (!isCancel) PopupHelper.HideMask();
             }
         }
 
-        void ht(ApiResult<UserInfo> result)
+        void OnLoginResult(ApiResult<UserInfo> result)
         {
             // A Result of 1 means success; any other value shows the message carried in Data.
             if (result.Result == 1)

@@ -56,12 +56,12 @@ namespace Telrotec.ViewModels
             // audio player.
             if (string.IsNullOrEmpty(fragment.TingContentId))
             {
-                var uriBiulder = this.NavigationService.UriFor<ArticleDetailViewModel>().WithParam(vm => vm.ContentId, fragment.ContentId);
+                var uriBuilder = this.NavigationService.UriFor<ArticleDetailViewModel>().WithParam(vm => vm.ContentId, fragment.ContentId);
 
                 if (!string.IsNullOrEmpty(fragment.Title))
-                    uriBiulder = uriBiulder.WithParam(vm => vm.Title, fragment.Title);
+                    uriBuilder = uriBuilder.WithParam(vm => vm.Title, fragment.Title);
 
-                uriBiulder.Navigate();
+                uriBuilder.Navigate();
             }
             else
             {

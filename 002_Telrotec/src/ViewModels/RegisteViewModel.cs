@@ -119,24 +119,22 @@ namespace Telrotec.ViewModels
 				result = await DataService.Registe(userName, gender, email, password);
 			}
 
-			var model = result;
-
-			if (model.IsSuccess && !isCancel)
+			if (result.IsSuccess && !isCancel)
 			{
 				// Result 1 marks success; any other value shows the server message, or a generic
 				// failure text when it is empty.
-				if (model.Content.Result == 1)
+				if (result.Content.Result == 1)
 				{
 					if (!isCancel)
 					{
-						UserInfoManager.User = model.Content.Data;
+						UserInfoManager.User = result.Content.Data;
 
 						NavigationService.BackToMainPage();
 					}
 				}
-				else if (!string.IsNullOrEmpty(model.Content.Data.Msg))
+				else if (!string.IsNullOrEmpty(result.Content.Data.Msg))
 				{
-					ToastManager.Show(model.Content.Data.Msg);
+					ToastManager.Show(result.Content.Data.Msg);
 				}
 				else
 				{
@@ -145,7 +143,7 @@ namespace Telrotec.ViewModels
 			}
 			else if (!isCancel)
 			{
-				ToastManager.Show(model.ErrorMessage);
+				ToastManager.Show(result.ErrorMessage);
 			}
 
 			if (!isCancel)

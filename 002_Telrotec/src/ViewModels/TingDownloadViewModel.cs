@@ -161,9 +161,9 @@ namespace Telrotec.ViewModels
         /// Progress can arrive for an operation no longer in the list, for example after
         /// cancelling, and is then ignored.
         /// </summary>
-        private void DownloadProgress(DownloadOperation obj)
+        private void DownloadProgress(DownloadOperation operation)
         {
-            var tingDownloadInfo = DownloadingTings.FirstOrDefault(d=>d.DownloadOperation !=null && d.DownloadOperation.Guid.Equals(obj.Guid));
+            var tingDownloadInfo = DownloadingTings.FirstOrDefault(d=>d.DownloadOperation !=null && d.DownloadOperation.Guid.Equals(operation.Guid));
 
             if (tingDownloadInfo == null)
             {
@@ -172,14 +172,14 @@ namespace Telrotec.ViewModels
 
             // Only changes of status are written to the service, so repeated reports of the same
             // status do not cause repeated writes.
-            if (tingDownloadInfo.Status != obj.Progress.Status)
+            if (tingDownloadInfo.Status != operation.Progress.Status)
             {
-                tingDownloadInfo.Status = obj.Progress.Status; //防止重复
+                tingDownloadInfo.Status = operation.Progress.Status; //防止重复
                 tingDownloadService.UpdateState(tingDownloadInfo.Id, tingDownloadInfo.DownloadOperation.Progress.Status);
             }
 
-            tingDownloadInfo.TotalBytes = obj.Progress.TotalBytesToReceive;
-            tingDownloadInfo.ReceiveBytes = obj.Progress.BytesReceived;
+            tingDownloadInfo.TotalBytes = operation.Progress.TotalBytesToReceive;
+            tingDownloadInfo.ReceiveBytes = operation.Progress.BytesReceived;
         }
 
         public void DownloadedItemTapped(PlayInfo tingInfo)

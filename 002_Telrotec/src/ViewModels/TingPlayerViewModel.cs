@@ -267,8 +267,8 @@ namespace Telrotec.ViewModels
 
             if (article != null)
             {
-                var colletion = Telrotec.Helpers.ArticleHelper.LoadHtml(article.Html);
-                foreach (ArticleItem item in colletion)
+                var collection = Telrotec.Helpers.ArticleHelper.LoadHtml(article.Html);
+                foreach (ArticleItem item in collection)
                 {
                     Paragraphs.Add(item);
                 }
@@ -526,8 +526,8 @@ namespace Telrotec.ViewModels
                         var db_code = Regex.Match(db_rspData, "(?<=code=)[^&]*");
                         if (db_code.Success)
                         {
-                            var t = db_code.Value;
-                            token = await shareManager.GetToken(doubanClient, oauthType, t);
+                            var code = db_code.Value;
+                            token = await shareManager.GetToken(doubanClient, oauthType, code);
 
                             if (token != null)
                             {
@@ -536,7 +536,7 @@ namespace Telrotec.ViewModels
                             }
                             else
                             {
-                                ToastManager.Show(string.Format("授权失败"));
+                                ToastManager.Show("授权失败");
                             }
                         }
 
@@ -548,8 +548,8 @@ namespace Telrotec.ViewModels
                         if (wb_code.Success)
                         {
                             // 获取Code
-                            var t = wb_code.Value;
-                            token = await shareManager.GetToken(weiboClient, oauthType, t);
+                            var code = wb_code.Value;
+                            token = await shareManager.GetToken(weiboClient, oauthType, code);
 
                             if (token != null)
                             {
@@ -558,7 +558,7 @@ namespace Telrotec.ViewModels
                             }
                             else
                             {
-                                ToastManager.Show(string.Format("授权失败"));
+                                ToastManager.Show("授权失败");
                             }
                         }
 

@@ -68,9 +68,9 @@ namespace Telrotec.ViewModels.Common
             }
 
             //获取正在下载的Ting
-            foreach (var fileName in downloader.Downloadings)
+            foreach (var download in downloader.Downloadings)
             {
-                DownloadingFiles.Add(fileName);
+                DownloadingFiles.Add(download);
             }
         }
 

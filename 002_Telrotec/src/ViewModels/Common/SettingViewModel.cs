@@ -100,7 +100,7 @@ namespace Telrotec.ViewModels.Common
             {
                 ShowIndicator("正在清理缓存");
                 var cacheFolder = await StorageHelper.LocalCacheFolder.CreateFolderAsync("cachedata", CreationCollisionOption.OpenIfExists);
-                await StorageHelper.DeleteFolderAsync(cacheFolder); ;
+                await StorageHelper.DeleteFolderAsync(cacheFolder);
                 ToastManager.Show("清理完成");
                 CacheSize = "正在计算...";
 
@@ -126,7 +126,7 @@ namespace Telrotec.ViewModels.Common
             {
                 ShowIndicator("正在清理缓存");
                 var cacheFolder = await StorageHelper.LocalCacheFolder.CreateFolderAsync("cache_image", CreationCollisionOption.OpenIfExists);
-                await StorageHelper.DeleteFolderAsync(cacheFolder); ;
+                await StorageHelper.DeleteFolderAsync(cacheFolder);
                 ToastManager.Show("清理完成");
                 ImageCacheSize = "正在计算...";
 

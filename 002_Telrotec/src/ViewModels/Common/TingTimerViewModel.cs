@@ -113,7 +113,7 @@ namespace Telrotec.ViewModels.Common
             // Start time and length are saved in settings so the countdown can be worked out again
             // after the page is recreated.
             commonSettingManager.SetTimerSecond = 60 * SelectedInterval;
-            var message = new ValueSet(); ;
+            var message = new ValueSet();
             // The background task receives the length in seconds, e.g. 15 minutes is sent as 900.
             message.Add("SetTimer", 60 * SelectedInterval);
             BackgroundMediaPlayer.SendMessageToBackground(message);
@@ -127,7 +127,7 @@ namespace Telrotec.ViewModels.Common
             var message = new ValueSet();
             message.Add("StopTimer", null);
             BackgroundMediaPlayer.SendMessageToBackground(message);
-            Calnotec.Utility.Helpers.ToastManager.Show(string.Format("关闭定时器"), null);
+            Calnotec.Utility.Helpers.ToastManager.Show("关闭定时器", null);
 
             commonSettingManager.SetTimerTime = new DateTime();
             commonSettingManager.SetTimerSecond = 0;

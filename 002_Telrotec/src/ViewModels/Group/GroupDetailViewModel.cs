@@ -171,24 +171,20 @@ namespace Telrotec.ViewModels.Group
                     }
                     else
                     {
-                        var b = await groupService.ExistGroup(UserInfoManager.User.Auth, GroupId);
-                        result = b;
+                        result = await groupService.ExistGroup(UserInfoManager.User.Auth, GroupId);
                     }
 
                     if (result.IsSuccess)
                     {
-                        if (result.IsSuccess)
+                        if (result.Content.Result == 1)
                         {
-                            if (result.Content.Result == 1)
-                            {
-                                // IsMember is flipped locally instead of reloaded, so it stays in
-                                // step only while each call reports its own outcome.
-                                this.IsMember = !this.IsMember;
-                            }
-                            // The server message is shown whether or not the operation returned
-                            // Result 1.
-                            ToastManager.Show(result.Content.Data.Msg, null);
+                            // IsMember is flipped locally instead of reloaded, so it stays in
+                            // step only while each call reports its own outcome.
+                            this.IsMember = !this.IsMember;
                         }
+                        // The server message is shown whether or not the operation returned
+                        // Result 1.
+                        ToastManager.Show(result.Content.Data.Msg, null);
                     }
                     else
                     {

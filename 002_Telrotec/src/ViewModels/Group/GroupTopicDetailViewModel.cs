@@ -62,24 +62,24 @@ namespace Telrotec.ViewModels.Group
                     Paragraphs.Add(item);
                 }
 
-                var commnetResult = await groupService.GetTopicComment(UserInfoManager.User.Auth, ContentId, 0, Comments.PageCount);
-                if (commnetResult.IsSuccess)
+                var commentResult = await groupService.GetTopicComment(UserInfoManager.User.Auth, ContentId, 0, Comments.PageCount);
+                if (commentResult.IsSuccess)
                 {
                     Comments.Clear();
-                    foreach (var item in commnetResult.Content.Data.List)
+                    foreach (var item in commentResult.Content.Data.List)
                     {
                         Comments.Add(item);
                     }
                     // HasMore is only ever set true here; it is not cleared when all comments are
                     // already loaded.
-                    if (Comments.Count < commnetResult.Content.Data.Total)
+                    if (Comments.Count < commentResult.Content.Data.Total)
                     {
                         Comments.HasMore = true;
                     }
                 }
                 else
                 {
-                    ToastManager.Show(commnetResult.ErrorMessage);
+                    ToastManager.Show(commentResult.ErrorMessage);
                 }
             }
             else

@@ -140,7 +140,7 @@ namespace Telrotec.ViewModels.Me
             // nor navigates away.
             bool isCancel = false;
 
-            var request = new Action<Domain.Models.ApiResult<Domain.Models.OperationResult>>((result) =>
+            var onResult = new Action<Domain.Models.ApiResult<Domain.Models.OperationResult>>((result) =>
             {
                 if (result.Result == 1)
                 {
@@ -173,7 +173,7 @@ namespace Telrotec.ViewModels.Me
                 isCancel = true;
             }, false, 0.8);
 
-            await this.Request(this.commonService.EditUserInfo(this.UserInfoManager.User.Auth, this.userName, this.signature, this.Gender, this.UserInfoManager.User.Uid, this.Icon), request);
+            await this.Request(this.commonService.EditUserInfo(this.UserInfoManager.User.Auth, this.userName, this.signature, this.Gender, this.UserInfoManager.User.Uid, this.Icon), onResult);
 
             // If the mask was cancelled it is already closed, so it is hidden only when it is
             // still up.
@@ -214,7 +214,7 @@ namespace Telrotec.ViewModels.Me
                 // The stream is kept in a field, sent to UploadIcon as it is and closed after it.
                 this.iconStream = await storageFile.OpenAsync(Windows.Storage.FileAccessMode.Read);
 
-                var request = new Action<Domain.Models.ApiResult<Domain.Models.UploadIconResult>>((result) =>
+                var onResult = new Action<Domain.Models.ApiResult<Domain.Models.UploadIconResult>>((result) =>
                 {
                     if (!isCancel)
                     {
@@ -234,7 +234,7 @@ namespace Telrotec.ViewModels.Me
                     }
                 });
 
-                await this.Request(this.commonService.UploadIcon(this.UserInfoManager.User.Auth, this.iconStream), request);
+                await this.Request(this.commonService.UploadIcon(this.UserInfoManager.User.Auth, this.iconStream), onResult);
                 this.iconStream.Dispose();
 
                 if (!isCancel)

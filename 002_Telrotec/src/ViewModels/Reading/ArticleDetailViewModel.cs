@@ -90,7 +90,7 @@ namespace Telrotec.ViewModels.Reading
         }
         private async void Load()
         {
-            this.fragment = await CacheManager.GetArticle(this.ContentId); ;
+            this.fragment = await CacheManager.GetArticle(this.ContentId);
 
             // A cache miss goes to the server. A cache hit is shown as stored and is never
             // refreshed here.
@@ -332,17 +332,17 @@ namespace Telrotec.ViewModels.Reading
                     switch (s)
                     {
                         case "微博":
-                            var token1 = this.shareManager.GetToken("weibo");
+                            var weiboToken = this.shareManager.GetToken("weibo");
 
                             // With no stored token nothing is posted here. The sign-in reply, if
                             // one arrives, is handled in ContinueWebAuthentication.
-                            if (token1 != null)
+                            if (weiboToken != null)
                             {
                                 // The mask is shown before the post and hidden after it completes,
                                 // so an exception from ShareToWeibo would leave the mask up.
                                 Calnotec.UI.Utility.PopupHelper.ShowMask("正在分享");
 
-                                var weiboSuccess = await this.shareManager.ShareToWeibo(this.weiboClient, content, token1.AccessToken);
+                                var weiboSuccess = await this.shareManager.ShareToWeibo(this.weiboClient, content, weiboToken.AccessToken);
 
 
                                 ToastManager.Show(weiboSuccess ? "发布成功" : "发布失败");
@@ -353,13 +353,13 @@ namespace Telrotec.ViewModels.Reading
                             break;
                         case "豆瓣":
 
-                            var token2 = this.shareManager.GetToken("douban");
+                            var doubanToken = this.shareManager.GetToken("douban");
 
-                            if (token2 != null)
+                            if (doubanToken != null)
                             {
                                 Calnotec.UI.Utility.PopupHelper.ShowMask("正在分享");
 
-                                var doubanSuccess = await shareManager.ShareToDouban(this.doubanClient, content, token2.AccessToken);
+                                var doubanSuccess = await shareManager.ShareToDouban(this.doubanClient, content, doubanToken.AccessToken);
 
                                 ToastManager.Show(doubanSuccess ? "发布成功" : "发布失败");
 
@@ -436,14 +436,14 @@ namespace Telrotec.ViewModels.Reading
                 switch (type)
                 {
                     case "douban":
-                        var responseData1 = args.WebAuthenticationResult.ResponseData;
+                        var doubanResponseData = args.WebAuthenticationResult.ResponseData;
                         // The lookbehind pulls the value after "code=" up to the next '&'. For
                         // "…?code=abc123&state=x" it yields "abc123".
-                        var matchs1 = Regex.Match(responseData1, "(?<=code=)[^&]*");
+                        var doubanMatch = Regex.Match(doubanResponseData, "(?<=code=)[^&]*");
 
-                        if (matchs1.Success)
+                        if (doubanMatch.Success)
                         {
-                            var code = matchs1.Value;
+                            var code = doubanMatch.Value;
 
                             // After sign-in the code is exchanged for a token and the post is made
                             // at once, so the reader does not have to tap share a second time.
@@ -457,20 +457,18 @@ namespace Telrotec.ViewModels.Reading
                             }
                             else
                             {
-                                // The format string has no placeholder, so the type argument is
-                                // not used and the toast always reads the fixed text.
-                                ToastManager.Show(string.Format("授权失败", type));
+                                ToastManager.Show("授权失败");
                             }
                         }
 
                         break;
                     case "weibo":
                         var responseData = args.WebAuthenticationResult.ResponseData;
-                        var matchs = Regex.Match(responseData, "(?<=code=)[^&]*");
+                        var match = Regex.Match(responseData, "(?<=code=)[^&]*");
 
-                        if (matchs.Success)
+                        if (match.Success)
                         {
-                            var code = matchs.Value;
+                            var code = match.Value;
 
                             token = await this.shareManager.GetToken(this.weiboClient, type, code);
 

@@ -285,7 +285,7 @@ namespace Telrotec.ViewModels.Reading
                             }
                             else
                             {
-                                ToastManager.Show(string.Format("授权失败"));
+                                ToastManager.Show("授权失败");
                             }
                         }
                         break;
@@ -309,7 +309,7 @@ namespace Telrotec.ViewModels.Reading
                             }
                             else
                             {
-                                ToastManager.Show(string.Format("授权失败"));
+                                ToastManager.Show("授权失败");
                             }
                         }
                         break;

@@ -21,13 +21,13 @@ namespace Telrotec.ViewModels.SampleData
             // The JSON keys "wordcard", "feeling", "create" and "notebook" must match the
             // WriteCategory mapping, or the matching property comes back null and a null item is
             // added.
-            var list = JsonConvert.DeserializeObject<WriteCategory>(json);
+            var category = JsonConvert.DeserializeObject<WriteCategory>(json);
             // Order of these adds is the order the list shows: word card, topic, contest, free
             // notes.
-            Items.Add(list.Wordcard);
-            Items.Add(list.Feeling);
-            Items.Add(list.Create);
-            Items.Add(list.Notebook);
+            Items.Add(category.Wordcard);
+            Items.Add(category.Feeling);
+            Items.Add(category.Create);
+            Items.Add(category.Notebook);
         }
     }
 }

@@ -212,19 +212,16 @@ namespace Telrotec.ViewModels.UserProfile
                         var requestResult = await this.userService.FollowUser(this.UserInfoManager.User.Auth, this.UserId);
                         if (requestResult.IsSuccess)
                         {
-                            if (requestResult.IsSuccess)
+                            if (requestResult.Content.Result == 1)
                             {
-                                if (requestResult.Content.Result == 1)
-                                {
-                                    // Toggles between 0 and 1 only after the service confirms,
-                                    // e.g. 0 becomes 1 after a follow and 1 becomes 0 after an
-                                    // unfollow.
-                                    userProfileResult.IfStar = (userProfileResult.IfStar + 1) % 2;
-                                }
-                                // The service message is shown whatever Result is, so failures
-                                // reported by the service still reach the user.
-                                ToastManager.Show(requestResult.Content.Data.Msg);
+                                // Toggles between 0 and 1 only after the service confirms,
+                                // e.g. 0 becomes 1 after a follow and 1 becomes 0 after an
+                                // unfollow.
+                                userProfileResult.IfStar = (userProfileResult.IfStar + 1) % 2;
                             }
+                            // The service message is shown whatever Result is, so failures
+                            // reported by the service still reach the user.
+                            ToastManager.Show(requestResult.Content.Data.Msg);
 
                         }
                         else
@@ -237,14 +234,11 @@ namespace Telrotec.ViewModels.UserProfile
                         var requestResult = await this.userService.UnFollowUser(this.UserInfoManager.User.Auth, this.UserId);
                         if (requestResult.IsSuccess)
                         {
-                            if (requestResult.IsSuccess)
+                            if (requestResult.Content.Result == 1)
                             {
-                                if (requestResult.Content.Result == 1)
-                                {
-                                    userProfileResult.IfStar = (userProfileResult.IfStar + 1) % 2;
-                                }
-                                ToastManager.Show(requestResult.Content.Data.Msg);
+                                userProfileResult.IfStar = (userProfileResult.IfStar + 1) % 2;
                             }
+                            ToastManager.Show(requestResult.Content.Data.Msg);
 
                         }
                         else
