@@ -48,7 +48,7 @@ namespace Telrotec.Helpers
             }
             isInitialized = true;
             var operations = await BackgroundDownloader.GetCurrentDownloadsAsync();
-            foreach (var info in tingDownloadService.GetDownloadInfosByHashCode().Where(d => downloadings.All(f => f.Guid != d.Guid)))
+            foreach (var info in tingDownloadService.GetUnfinishedDownloadInfos().Where(d => downloadings.All(f => f.Guid != d.Guid)))
             {
                 info.DownloadOperation = operations.FirstOrDefault(o => o.Guid == info.Guid);
                 if (info.DownloadOperation != null)

@@ -277,9 +277,9 @@ namespace Telrotec.ViewModels
             RequestItems(
                 ReadRecommends,
                 type,
-                () => readService.GetRecommand(0, ReadRecommends.PageCount),
+                () => readService.GetRecommend(0, ReadRecommends.PageCount),
                 null,
-                count => readService.GetRecommand(ReadRecommends.Count, ReadRecommends.PageCount),
+                count => readService.GetRecommend(ReadRecommends.Count, ReadRecommends.PageCount),
                 null,
                 CacheManager.GetReadRecommend(),
                 CacheManager.SetReadRecommend);

@@ -53,7 +53,7 @@ namespace Telrotec.ViewModels
                 DownloadedTings.Add(tingInfo);
             }
 
-            var tingDownloadInfos = tingDownloadService.GetDownloadInfosByHashCode();
+            var tingDownloadInfos = tingDownloadService.GetUnfinishedDownloadInfos();
             foreach (var tingDownloadInfo in tingDownloadInfos)
             {
                 if (tingDownloadInfo.RequestUrl.ToLower().StartsWith("http://") || tingDownloadInfo.RequestUrl.ToLower().StartsWith("https://"))

@@ -349,7 +349,7 @@ namespace Telrotec.Domain.Core
         /// <summary>
         /// 退出群
         /// </summary>
-        public const string ExistGroupUrl = "http://api.telrotec.example/group/member_del";
+        public const string ExitGroupUrl = "http://api.telrotec.example/group/member_del";
 
         /// <summary>
         /// 我加入的群

@@ -10,7 +10,7 @@ namespace Telrotec.Domain.Interface
         /// Screen info comes back wrapped in the same request and API envelopes as every other
         /// call, so callers check both layers before reading the model.
         /// </summary>
-        Task<RequestResult<ApiResult<Models.ScreenInfo>>> GetSceenInfo();
+        Task<RequestResult<ApiResult<Models.ScreenInfo>>> GetScreenInfo();
         /// <summary>
         /// Paged by start offset and limit; auth is passed so the server can tailor results to the
         /// signed-in user.

@@ -31,15 +31,14 @@ namespace Telrotec.Domain.Interface
         /// </summary>
         Task<RequestResult<ApiResult<GroupInfoResult>>> GetGroupTopic(string auth, string groupId, int start, int limit);
 
-        Task<RequestResult<ApiResult<GroupInfoResult>>> GetGetGroupDesc(string auth, string groupId);
+        Task<RequestResult<ApiResult<GroupInfoResult>>> GetGroupDesc(string auth, string groupId);
 
         Task<RequestResult<ApiResult<OperationResult>>> JoinGroup(string auth, string groupId);
 
         /// <summary>
-        /// This sits in the join call's slot and has its signature, returning an OperationResult
-        /// like JoinGroup.
+        /// Leaves the group.
         /// </summary>
-        Task<RequestResult<ApiResult<OperationResult>>> ExistGroup(string auth, string groupId);
+        Task<RequestResult<ApiResult<OperationResult>>> ExitGroup(string auth, string groupId);
 
         Task<RequestResult<ApiResult<ListResult<GroupInfo>>>> MyJoin(string auth, int start, int limit);
 

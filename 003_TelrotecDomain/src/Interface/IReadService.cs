@@ -9,7 +9,7 @@ namespace Telrotec.Domain.Interface
         /// <summary>
         /// Paging is by start offset and limit, as elsewhere.
         /// </summary>
-        Task<RequestResult<ApiResult<ListResult<ReadItem>>>> GetRecommand(int start, int limit);
+        Task<RequestResult<ApiResult<ListResult<ReadItem>>>> GetRecommend(int start, int limit);
 
         Task<RequestResult<ApiResult<ListResult<ReadCategory>>>> GetReadCategory();
 

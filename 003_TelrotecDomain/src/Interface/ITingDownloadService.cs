@@ -35,12 +35,9 @@ namespace Telrotec.Domain.Interface
 
         bool DownloadExists(string tingId);
 
-        int DeleteDownloadeds();
+        int DeleteAllDownloads();
 
-        /// <summary>
-        /// Despite the name, this takes no hash codes.
-        /// </summary>
-        List<TingDownloadInfo> GetDownloadInfosByHashCode();
+        List<TingDownloadInfo> GetUnfinishedDownloadInfos();
 
         List<TingDownloadInfo> GetDownloadInfosByTingIds(List<string> tingIds);
 
@@ -55,7 +52,7 @@ namespace Telrotec.Domain.Interface
 
         int UpdateDownloadedInfoByTingId(List<string> tingIds);
 
-        PlayInfo GetTingInfoByHashCode(string hashCodes);
+        PlayInfo GetTingInfoByHashCode(string hashCode);
 
         List<TingDownloadInfo> GetDownload();
         int GetDownloadCount();

@@ -22,9 +22,6 @@ namespace Telrotec.Domain.Interface
         Task<RequestResult<ApiResult<ListResult<UserInfo>>>> GetUserFollowed(string auth, int uid, int start, int limit);
         Task<RequestResult<ApiResult<ListResult<UserInfo>>>> GetUserFans(string auth, int uid, int start, int limit);
 
-        /// <summary>
-        /// Has the same signature as GetMyData on the data service.
-        /// </summary>
         Task<RequestResult<ApiResult<UserProfile>>> GetMyData(string auth);
 
         /// <summary>

@@ -44,12 +44,9 @@ namespace Telrotec.Domain.Models
         public string TingContentId { get; set; }
 
         /// <summary>
-        /// The summary sits between attribute and property, so it is not attached as documentation.
-        /// </summary>
-        [JsonProperty("sharepic")]
-        /// <summary>
         /// 分享图片
         /// </summary>
+        [JsonProperty("sharepic")]
         public string SharePic { get; set; }
 
         /// <summary>

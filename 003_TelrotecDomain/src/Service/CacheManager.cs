@@ -26,38 +26,38 @@ namespace Telrotec.Domain.Service
         /// </summary>
         public static async Task<List<TingInfo1>> GetMainTingRecommend()
         {
-            var filePath = string.Format("cachedata/ting/recommend.db");
+            var filePath = "cachedata/ting/recommend.db";
             return await ReadFile<List<TingInfo1>>(filePath, new List<TingInfo1>());
         }
 
         public static async Task SetMainTingRecommend(List<TingInfo1> tings)
         {
-            var filePath = string.Format("cachedata/ting/recommend.db");
+            var filePath = "cachedata/ting/recommend.db";
             await SaveFile(filePath, tings);
         }
 
 
         public static async Task<List<RadioInfo>> GetMainTingRadio()
         {
-            var filePath = string.Format("cachedata/ting/radio.db");
+            var filePath = "cachedata/ting/radio.db";
             return await ReadFile<List<RadioInfo>>(filePath, new List<RadioInfo>());
         }
 
         public static async Task SetMainTingRadio(List<RadioInfo> radios)
         {
-            var filePath = string.Format("cachedata/ting/radio.db");
+            var filePath = "cachedata/ting/radio.db";
             await SaveFile(filePath, radios);
         }
 
         public static async Task<List<ChannelInfo>> GetMainTingChannel()
         {
-            var filePath = string.Format("cachedata/ting/channel.db");
+            var filePath = "cachedata/ting/channel.db";
             return await ReadFile<List<ChannelInfo>>(filePath, new List<ChannelInfo>());
         }
 
         public static async Task SetMainTingChannel(List<ChannelInfo> channels)
         {
-            var filePath = string.Format("cachedata/ting/channel.db");
+            var filePath = "cachedata/ting/channel.db";
             await SaveFile(filePath, channels);
         }
 
@@ -73,10 +73,10 @@ namespace Telrotec.Domain.Service
             return await ReadFile<List<TingInfo1>>(filePath, new List<TingInfo1>());
         }
 
-        public static async Task SetTingRadioDetail(string radioId, List<TingInfo1> channels)
+        public static async Task SetTingRadioDetail(string radioId, List<TingInfo1> tings)
         {
             var filePath = string.Format("cachedata/ting/radio_{0}.db", radioId);
-            await SaveFile(filePath, channels);
+            await SaveFile(filePath, tings);
         }
 
         /// <summary>
@@ -89,70 +89,70 @@ namespace Telrotec.Domain.Service
             return await ReadFile<List<TingInfo2>>(filePath, new List<TingInfo2>());
         }
 
-        public static async Task SetTingChannelDetail(int channelId, List<TingInfo2> channels)
+        public static async Task SetTingChannelDetail(int channelId, List<TingInfo2> tings)
         {
             var filePath = string.Format("cachedata/ting/channel_{0}.db", channelId);
-            await SaveFile(filePath, channels);
+            await SaveFile(filePath, tings);
         }
 
         public static async Task<List<Fragment>> GetFragments()
         {
-            var filePath = string.Format("cachedata/fragments/fragments.db");
+            var filePath = "cachedata/fragments/fragments.db";
             return await ReadFile<List<Fragment>>(filePath, new List<Fragment>());
         }
 
         public static async Task SetFragments(List<Fragment> fragments)
         {
-            var filePath = string.Format("cachedata/fragments/fragments.db");
+            var filePath = "cachedata/fragments/fragments.db";
             await SaveFile(filePath, fragments);
         }
 
         public static async Task<List<UserInfo>> GetHotAuthor()
         {
-            var filePath = string.Format("cachedata/user/hot_author.db");
+            var filePath = "cachedata/user/hot_author.db";
             return await ReadFile<List<UserInfo>>(filePath, new List<UserInfo>());
         }
 
         public static async Task SetHotAuthor(List<UserInfo> authors)
         {
-            var filePath = string.Format("cachedata/user/hot_author.db");
+            var filePath = "cachedata/user/hot_author.db";
             await SaveFile(filePath, authors);
         }
 
         public static async Task<List<UserInfo>> GetHotAnchorman()
         {
-            var filePath = string.Format("cachedata/user/hot_anchorman.db");
+            var filePath = "cachedata/user/hot_anchorman.db";
             return await ReadFile<List<UserInfo>>(filePath, new List<UserInfo>());
         }
 
         public static async Task SetHotAnchorman(List<UserInfo> authors)
         {
-            var filePath = string.Format("cachedata/user/hot_anchorman.db");
+            var filePath = "cachedata/user/hot_anchorman.db";
             await SaveFile(filePath, authors);
         }
 
         public static async Task<List<Draft>> GetMyDraft()
         {
-            var filePath = string.Format("cachedata/user/mydraft.db");
+            var filePath = "cachedata/user/mydraft.db";
             return await ReadFile<List<Draft>>(filePath, new List<Draft>());
         }
 
         public static async Task SetMyDraft(List<Draft> drafts)
         {
-            var filePath = string.Format("cachedata/user/mydraft.db");
+            var filePath = "cachedata/user/mydraft.db";
             await SaveFile(filePath, drafts);
         }
 
 
         public static async Task<List<Fragment>> GetMyFavArticle()
         {
-            var filePath = string.Format("cachedata/user/myfav_article.db");
+            var filePath = "cachedata/user/myfav_article.db";
             return await ReadFile<List<Fragment>>(filePath, new List<Fragment>());
         }
 
         public static async Task SetMyFavArticle(List<Fragment> articles)
         {
-            var filePath = string.Format("cachedata/user/myfav_article.db");
+            var filePath = "cachedata/user/myfav_article.db";
             await SaveFile(filePath, articles);
         }
 
@@ -162,50 +162,50 @@ namespace Telrotec.Domain.Service
         /// </summary>
         public static async Task<List<Fragment>> GetMyFavTing()
         {
-            var filePath = string.Format("cachedata/user/myfav_ting.db");
+            var filePath = "cachedata/user/myfav_ting.db";
             return await ReadFile<List<Fragment>>(filePath, new List<Fragment>());
         }
 
         public static async Task SetMyFavTing(List<Fragment> tings)
         {
-            var filePath = string.Format("cachedata/user/myfav_ting.db");
+            var filePath = "cachedata/user/myfav_ting.db";
             await SaveFile(filePath, tings);
         }
 
 
         public static async Task<List<Fragment>> GetHotFragment()
         {
-            var filePath = string.Format("cachedata/user/hot_fragment.db");
+            var filePath = "cachedata/user/hot_fragment.db";
             return await ReadFile<List<Fragment>>(filePath, new List<Fragment>());
         }
 
         public static async Task SetHotFragment(List<Fragment> fragments)
         {
-            var filePath = string.Format("cachedata/user/hot_fragment.db");
+            var filePath = "cachedata/user/hot_fragment.db";
             await SaveFile(filePath, fragments);
         }
 
         public static async Task<List<Fragment>> GetNewFragment()
         {
-            var filePath = string.Format("cachedata/user/new_fragment.db");
+            var filePath = "cachedata/user/new_fragment.db";
             return await ReadFile<List<Fragment>>(filePath, new List<Fragment>());
         }
 
         public static async Task SetNewFragment(List<Fragment> fragments)
         {
-            var filePath = string.Format("cachedata/user/new_fragment.db");
+            var filePath = "cachedata/user/new_fragment.db";
             await SaveFile(filePath, fragments);
         }
 
         public static async Task<List<Fragment>> GetMyFeed()
         {
-            var filePath = string.Format("cachedata/user/my_feed.db");
+            var filePath = "cachedata/user/my_feed.db";
             return await ReadFile<List<Fragment>>(filePath, new List<Fragment>());
         }
 
         public static async Task SetMyFeed(List<Fragment> fragments)
         {
-            var filePath = string.Format("cachedata/user/my_feed.db");
+            var filePath = "cachedata/user/my_feed.db";
             await SaveFile(filePath, fragments);
         }
 
@@ -215,37 +215,37 @@ namespace Telrotec.Domain.Service
         /// </summary>
         public static async Task<List<ReadItem>> GetReadRecommend()
         {
-            var filePath = string.Format("cachedata/read/recommend.db");
+            var filePath = "cachedata/read/recommend.db";
             return await ReadFile<List<ReadItem>>(filePath, new List<ReadItem>());
         }
 
         public static async Task SetReadRecommend(List<ReadItem> reads)
         {
-            var filePath = string.Format("cachedata/read/recommend.db");
+            var filePath = "cachedata/read/recommend.db";
             await SaveFile(filePath, reads);
         }
 
         public static async Task<List<ReadAlbum>> GetReadAlbum()
         {
-            var filePath = string.Format("cachedata/read/album.db");
+            var filePath = "cachedata/read/album.db";
             return await ReadFile<List<ReadAlbum>>(filePath, new List<ReadAlbum>());
         }
 
         public static async Task SetReadAlbum(List<ReadAlbum> reads)
         {
-            var filePath = string.Format("cachedata/read/album.db");
+            var filePath = "cachedata/read/album.db";
             await SaveFile(filePath, reads);
         }
 
         public static async Task<List<ReadCategory>> GetReadCategory()
         {
-            var filePath = string.Format("cachedata/read/category.db");
+            var filePath = "cachedata/read/category.db";
             return await ReadFile<List<ReadCategory>>(filePath, new List<ReadCategory>());
         }
 
         public static async Task SetReadCategory(List<ReadCategory> reads)
         {
-            var filePath = string.Format("cachedata/read/category.db");
+            var filePath = "cachedata/read/category.db";
             await SaveFile(filePath, reads);
         }
 
@@ -300,13 +300,13 @@ namespace Telrotec.Domain.Service
 
         public static async Task<List<Fragment>> GetLivingLab()
         {
-            var filePath = string.Format("cachedata/read/livinglab.db");
+            var filePath = "cachedata/read/livinglab.db";
             return await ReadFile<List<Fragment>>(filePath, new List<Fragment>());
         }
 
         public static async Task SetLivingLab(List<Fragment> items)
         {
-            var filePath = string.Format("cachedata/read/livinglab.db");
+            var filePath = "cachedata/read/livinglab.db";
             await SaveFile(filePath, items);
         }
 
@@ -314,7 +314,7 @@ namespace Telrotec.Domain.Service
 
         public static async Task<GroupHomeResult> GetGroupHome()
         {
-            var filePath = string.Format("cachedata/group/home.db");
+            var filePath = "cachedata/group/home.db";
             // Both lists are set so that callers reading an empty cache can enumerate HotGroup and
             // HotTopic without null checks. If a cached file omits either list, the deserialized
             // result may still have null there.
@@ -324,7 +324,7 @@ namespace Telrotec.Domain.Service
 
         public static async Task SetGroupHome(GroupHomeResult groupHome)
         {
-            var filePath = string.Format("cachedata/group/home.db");
+            var filePath = "cachedata/group/home.db";
             await SaveFile(filePath, groupHome);
         }
 

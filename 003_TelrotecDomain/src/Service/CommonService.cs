@@ -12,7 +12,7 @@ namespace Telrotec.Domain.Service
 {
     public class CommonService : ServiceBase, ICommonService
     {
-        public async Task<RequestResult<ApiResult<ScreenInfo>>> GetSceenInfo()
+        public async Task<RequestResult<ApiResult<ScreenInfo>>> GetScreenInfo()
         {
             Dictionary<string, string> param = new Dictionary<string, string>();
             param.Add("client", "1");
@@ -73,7 +73,7 @@ namespace Telrotec.Domain.Service
             param.Add("uid", userId.ToString());
             param.Add("uname", userName);
             param.Add("client", "1");
-            return await Post<ApiResult<OperationResult>>("https://api.telrotec.me/user/edit_userinfo", param); ;
+            return await Post<ApiResult<OperationResult>>("https://api.telrotec.me/user/edit_userinfo", param);
         }
 
         public async Task<RequestResult<ApiResult<ListResult<Models.Comment.Comment>>>> GetMyComment(string auth, int start, int limit)

@@ -20,8 +20,7 @@ namespace Telrotec.Domain.Service
 			dic.Add("contentid", contentId);
             dic.Add("copyright", "1");
             dic.Add("client", "1");
-            var result = await this.Post<ApiResult<string>>("https://api.telrotec.example/draft/ios_submit",dic);
-            return result;
+            return await this.Post<ApiResult<string>>("https://api.telrotec.example/draft/ios_submit",dic);
 		}
 
 		/// <summary>
@@ -33,8 +32,7 @@ namespace Telrotec.Domain.Service
 			dic.Add("auth", auth);
 			dic.Add("draftid", draftId);
 			dic.Add("client", "1");
-			var result = await this.Post<ApiResult<OperationResult>>("https://api.telrotec.example/draft/del", dic);
-			return result;
+			return await this.Post<ApiResult<OperationResult>>("https://api.telrotec.example/draft/del", dic);
 		}
 
 		/// <summary>
@@ -48,8 +46,7 @@ namespace Telrotec.Domain.Service
 			dic.Add("limit", limit.ToString());
 			dic.Add("start", start.ToString());
 			dic.Add("client", "1");
-			var result = await this.Post<ApiResult<ListResult<Draft>>>("https://api.telrotec.example/user/draft", dic);
-			return result;
+			return await this.Post<ApiResult<ListResult<Draft>>>("https://api.telrotec.example/user/draft", dic);
 		}
 	}
 }

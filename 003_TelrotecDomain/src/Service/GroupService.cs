@@ -59,7 +59,7 @@ namespace Telrotec.Domain.Service
             var handler = new HttpClientHandler
             {
                 AutomaticDecompression = System.Net.DecompressionMethods.GZip,
-                MaxRequestContentBufferSize = 2147483647
+                MaxRequestContentBufferSize = int.MaxValue
             };
 
             using (var client = new HttpClient(handler))
@@ -73,35 +73,35 @@ namespace Telrotec.Domain.Service
                     response.EnsureSuccessStatusCode();
 
                     string sResponse = await response.Content.ReadAsStringAsync();
-                    var list =
+                    var result =
                         JsonConvert.DeserializeObject<ApiResult<ListResult<object>>>(sResponse);
 
-                    var li = new List<TopicInfo>();
-                    foreach (JObject p in list.Data.List.ToArray())
+                    var topics = new List<TopicInfo>();
+                    foreach (JObject p in result.Data.List.ToArray())
                     {
                         if (p["title"] == null || string.IsNullOrEmpty(p["title"].ToString()))
                         {
                             continue;
                         }
 
-                        li.Add(p.ToObject<TopicInfo>());
+                        topics.Add(p.ToObject<TopicInfo>());
                     }
 
                     return new RequestResult<ApiResult<ListResult<TopicInfo>>>()
                     {
                         Content = new ApiResult<ListResult<TopicInfo>>()
                         {
-                            Message = list.Message,
-                            Result = list.Result,
+                            Message = result.Message,
+                            Result = result.Result,
                             Data = new ListResult<TopicInfo>()
                             {
-                                List = li,
-                                IsMyself = list.Data.IsMyself,
-                                TingTotal = list.Data.TingTotal,
-                                PostsTotal = list.Data.PostsTotal,
-                                RadioInfo = list.Data.RadioInfo,
-                                SendUserInfo = list.Data.SendUserInfo,
-                                Total = list.Data.Total
+                                List = topics,
+                                IsMyself = result.Data.IsMyself,
+                                TingTotal = result.Data.TingTotal,
+                                PostsTotal = result.Data.PostsTotal,
+                                RadioInfo = result.Data.RadioInfo,
+                                SendUserInfo = result.Data.SendUserInfo,
+                                Total = result.Data.Total
                             }
                         }
                     };
@@ -244,7 +244,7 @@ namespace Telrotec.Domain.Service
         /// 取得小组介绍
         /// </summary>
         /// <returns></returns>
-        public async Task<RequestResult<ApiResult<GroupInfoResult>>> GetGetGroupDesc(string auth, string groupId)
+        public async Task<RequestResult<ApiResult<GroupInfoResult>>> GetGroupDesc(string auth, string groupId)
         {
             var param = new Dictionary<string, string>();
             param.Add("auth", auth);
@@ -272,7 +272,7 @@ namespace Telrotec.Domain.Service
         /// 退出小组
         /// </summary>
         /// <returns></returns>
-        public async Task<RequestResult<ApiResult<OperationResult>>> ExistGroup(string auth, string groupId)
+        public async Task<RequestResult<ApiResult<OperationResult>>> ExitGroup(string auth, string groupId)
         {
             var param = new Dictionary<string, string>();
             param.Add("auth", auth);

@@ -16,15 +16,14 @@ namespace Telrotec.Domain.Service
         /// <param name="limit"></param>
         /// <param name="start"></param>
         /// <returns></returns>
-        public async Task<RequestResult<ApiResult<ListResult<ReadItem>>>> GetRecommand(int start, int limit)
+        public async Task<RequestResult<ApiResult<ListResult<ReadItem>>>> GetRecommend(int start, int limit)
         {
             var form = new Dictionary<string, string>();
             form.Add("limit", limit.ToString());
             form.Add("start", start.ToString());
             form.Add("notoday", "1");
             form.Add("client", "1");
-            var result = await Post<ApiResult<ListResult<ReadItem>>>("http://api.readapp.example/read/recommend",form);
-            return result;
+            return await Post<ApiResult<ListResult<ReadItem>>>("http://api.readapp.example/read/recommend",form);
         }
 
         /// <summary>
@@ -36,8 +35,7 @@ namespace Telrotec.Domain.Service
             var form = new Dictionary<string, string>();
             form.Add("latestpic", "1");
             form.Add("client", "1");
-            var result = await Post<ApiResult<ListResult<ReadCategory>>>("http://api.readapp.example/read/category", form);
-            return result;
+            return await Post<ApiResult<ListResult<ReadCategory>>>("http://api.readapp.example/read/category", form);
         }
 
         public async Task<RequestResult<ApiResult<ListResult<ReadItem>>>> GetReadCategoryDetail(int type, int start, int limit)
@@ -48,8 +46,7 @@ namespace Telrotec.Domain.Service
             form.Add("type", type.ToString());
             form.Add("sort", "addtime");
             form.Add("client", "1");
-            var result = await Post<ApiResult<ListResult<ReadItem>>>("http://api.readapp.example/read/category_detail", form);
-            return result;
+            return await Post<ApiResult<ListResult<ReadItem>>>("http://api.readapp.example/read/category_detail", form);
         }
 
         /// <summary>
@@ -64,8 +61,7 @@ namespace Telrotec.Domain.Service
             form.Add("limit", limit.ToString());
             form.Add("start", start.ToString());
             form.Add("client", "1");
-            var result = await Post<ApiResult<ListResult<ReadAlbum>>>("http://api.readapp.example/read/album", form);
-            return result;
+            return await Post<ApiResult<ListResult<ReadAlbum>>>("http://api.readapp.example/read/album", form);
         }
 
          /// <summary>
@@ -80,8 +76,7 @@ namespace Telrotec.Domain.Service
             form.Add("albumid", albumId);
             form.Add("auth", auth);
             form.Add("client", "1");
-            var result = await Post<ApiResult<ReadAlbumResult>>("https://api.readapp.example/read/album_detail", form);
-            return result;
+            return await Post<ApiResult<ReadAlbumResult>>("https://api.readapp.example/read/album_detail", form);
         }
 
         /// <summary>
@@ -100,8 +95,7 @@ namespace Telrotec.Domain.Service
             form.Add("albumid", albumId);
             form.Add("auth", auth);
             form.Add("client", "1");
-            var result = await Post<ApiResult<ListResult<FragmentComment>>>("https://api.readapp.example/comment/get_albumcmt", form);
-            return result;
+            return await Post<ApiResult<ListResult<FragmentComment>>>("https://api.readapp.example/comment/get_albumcmt", form);
         }
 
         public async Task<RequestResult<ApiResult<ListResult<Fragment>>>> GetLivingLab(int start,int limit)
@@ -110,8 +104,7 @@ namespace Telrotec.Domain.Service
             form.Add("start", start.ToString());
             form.Add("limit", limit.ToString());
             form.Add("client", "1");
-            var result = await Post<ApiResult<ListResult<Fragment>>>("http://api.readapp.example/read/livinglab", form);
-            return result;
+            return await Post<ApiResult<ListResult<Fragment>>>("http://api.readapp.example/read/livinglab", form);
         }
     }
 }

@@ -38,7 +38,7 @@ namespace Telrotec.Domain.Service
             HttpClientHandler decompressingHandler = new HttpClientHandler()
             {
                 AutomaticDecompression = DecompressionMethods.GZip,
-                MaxRequestContentBufferSize = 2147483647
+                MaxRequestContentBufferSize = int.MaxValue
             };
             using (var client = new System.Net.Http.HttpClient(decompressingHandler))
             {
@@ -81,7 +81,7 @@ namespace Telrotec.Domain.Service
             HttpClientHandler decompressingHandler = new HttpClientHandler()
             {
                 AutomaticDecompression = DecompressionMethods.GZip,
-                MaxRequestContentBufferSize = 2147483647
+                MaxRequestContentBufferSize = int.MaxValue
             };
             using (var client = new System.Net.Http.HttpClient(decompressingHandler))
             {
@@ -89,7 +89,7 @@ namespace Telrotec.Domain.Service
                 {
                     var response = await client.PostAsync(url, content);
                     response.EnsureSuccessStatusCode();
-                    var responseResult = await response.Content.ReadAsStringAsync();
+                    await response.Content.ReadAsStringAsync();
                     return new RequestResult();
                 }
                 catch (JsonException)
@@ -115,8 +115,7 @@ namespace Telrotec.Domain.Service
         {
             // Reads from position 0 whatever the stream's current position, so the whole picture
             // is sent.
-            var stream2 = stream.GetInputStreamAt(0).AsStreamForRead();
-            var fileContent = new StreamContent(stream2);
+            var fileContent = new StreamContent(stream.GetInputStreamAt(0).AsStreamForRead());
             // The part name and file name are fixed, so every upload through this method arrives
             // under the same field.
             fileContent.Headers.ContentDisposition = new ContentDispositionHeaderValue("form-data")

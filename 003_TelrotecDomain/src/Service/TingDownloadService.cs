@@ -228,7 +228,7 @@ namespace Telrotec.Domain.Service
         /// 删除所有TingDownload
         /// </summary>
         /// <returns></returns>
-        public int DeleteDownloadeds()
+        public int DeleteAllDownloads()
         {
             return this.task.AddTask(() =>
             {
@@ -242,16 +242,16 @@ namespace Telrotec.Domain.Service
 
 
 
-        public List<TingDownloadInfo> GetDownloadInfosByHashCode()
+        public List<TingDownloadInfo> GetUnfinishedDownloadInfos()
         {
             return  task.AddTask(() =>
             {                
                 using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
                 using (conn.Lock())
                 {
-                    // Rows whose State equals 5 are left out; every other state is returned.
+                    // Rows whose State is Completed are left out; every other state is returned.
                     return (from t in conn.Table<TingDownload>()
-                            where t.State != 5
+                            where t.State != (int)BackgroundTransferStatus.Completed
                             select new TingDownloadInfo
                             {
                                 TingId = t.TingId,
@@ -395,9 +395,9 @@ namespace Telrotec.Domain.Service
         /// <summary>
         /// 获取声音对象主节点
         /// </summary>
-        /// <param name="hash_codes"></param>
+        /// <param name="hashCode"></param>
         /// <returns></returns>
-        public PlayInfo GetTingInfoByHashCode(string hash_codes)
+        public PlayInfo GetTingInfoByHashCode(string hashCode)
         {
             return task.AddTask(() =>
             {
@@ -406,14 +406,14 @@ namespace Telrotec.Domain.Service
                 {
                     // If several rows share a hash, only the first row returned is used; when no
                     // row matches, null is returned.
-                    var list = conn.Query<TingDownloadInfo>("SELECT request_url,ting_json FROM ting_download WHERE hash_code=?", hash_codes);
-                    var ting_download = list.FirstOrDefault();
-                    if (ting_download != null)
+                    var list = conn.Query<TingDownloadInfo>("SELECT request_url,ting_json FROM ting_download WHERE hash_code=?", hashCode);
+                    var download = list.FirstOrDefault();
+                    if (download != null)
                     {
                         // MusicUrl is replaced by the stored request_url before the PlayInfo is
                         // returned.
-                        ting_download.PlayInfo.MusicUrl = ting_download.RequestUrl;
-                        return ting_download.PlayInfo;
+                        download.PlayInfo.MusicUrl = download.RequestUrl;
+                        return download.PlayInfo;
                     }
                     return null;
                 }
@@ -432,7 +432,7 @@ namespace Telrotec.Domain.Service
                 using (conn.Lock())
                 {
                     // This reads every row with no state filter, unlike
-                    // GetDownloadInfosByHashCode.
+                    // GetUnfinishedDownloadInfos.
                     return conn.Table<TingDownloadInfo>().ToList();
                 }
             });

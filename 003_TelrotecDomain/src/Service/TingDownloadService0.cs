@@ -171,7 +171,7 @@ namespace Telrotec.Domain.Service
                 return conn.Table<TingDownload>().Any(t => t.TingId.Equals(tingId));
             }
         }
-        public int DeleteDownloadeds()
+        public int DeleteAllDownloads()
         {
             using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
@@ -182,15 +182,14 @@ namespace Telrotec.Domain.Service
             }
         }
 
-        public List<TingDownloadInfo> GetDownloadInfosByHashCode()
+        public List<TingDownloadInfo> GetUnfinishedDownloadInfos()
         {
             using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
-                // Despite the name, no hash code filter is applied: this returns every row whose
-                // State is not 5, the value the completion methods write. That means in-progress
-                // rows only.
-                return conn.Table<TingDownload>().Where(t => t.State != 5).Select(t => new TingDownloadInfo
+                // Every row whose State is not Completed, the value the completion methods write.
+                // That means in-progress rows only.
+                return conn.Table<TingDownload>().Where(t => t.State != (int)BackgroundTransferStatus.Completed).Select(t => new TingDownloadInfo
                 {
                     TingId = t.TingId,
                     Title = t.Title,
@@ -257,9 +256,9 @@ namespace Telrotec.Domain.Service
                 var sqlIn = String.Join(",", hashCodes.Select(h => "?"));
                 var sql = string.Format("UPDATE ting_download SET state=? WHERE hash_code in({0})", sqlIn);
                 // The state value binds to the first "?", so it must come before the hash codes in
-                // the argument array. With two hashes the arguments are {5, h1, h2}.
+                // the argument array. With two hashes the arguments are {Completed, h1, h2}.
                 return conn.Execute(sql, new object[] {
-                    5
+                    (int)BackgroundTransferStatus.Completed
                 }.Concat(hashCodes.Cast<object>()).ToArray());
             }
         }
@@ -270,21 +269,21 @@ namespace Telrotec.Domain.Service
             {
                 var sqlIn = String.Join(",", tingIds.Select(t => "?"));
                 var sql = string.Format("UPDATE ting_download SET state=? WHERE ting_id in({0})", sqlIn);
-                // The 5 has to stay first in the arguments because it fills the "state=?"
+                // The state has to stay first in the arguments because it fills the "state=?"
                 // placeholder that comes before the IN list.
                 return conn.Execute(sql, new object[] {
-                    5
+                    (int)BackgroundTransferStatus.Completed
                 }.Concat(tingIds.Cast<object>()).ToArray());
             }
         }
-        public PlayInfo GetTingInfoByHashCode(string hash_codes)
+        public PlayInfo GetTingInfoByHashCode(string hashCode)
         {
             using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
                 // Only the first row is used when several rows share a hash code. If no row
                 // matches, null is returned.
-                var query = conn.Query<TingDownloadInfo>("SELECT request_url,ting_json FROM ting_download WHERE hash_code=?", hash_codes);
+                var query = conn.Query<TingDownloadInfo>("SELECT request_url,ting_json FROM ting_download WHERE hash_code=?", hashCode);
                 var downloadInfo = query.FirstOrDefault();
                 if (downloadInfo != null)
                 {
@@ -315,7 +314,7 @@ namespace Telrotec.Domain.Service
             }
         }
         /// <summary>
-        /// Marks the row with state 5, the same value the batch completion methods write, and
+        /// Marks the row Completed, the same value the batch completion methods write, and
         /// records the final url.
         /// </summary>
         public int CompleteDownloaded(int id, string url)
@@ -324,7 +323,7 @@ namespace Telrotec.Domain.Service
             using (conn.Lock())
             {
                 return conn.Execute("update ting_download set State=?, request_url=? where Id=?", new object[] { 
-                    5,
+                    (int)BackgroundTransferStatus.Completed,
                     url,
                     id
                 });
@@ -352,8 +351,8 @@ namespace Telrotec.Domain.Service
             using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
-                // Deletes only rows in state 5, the value written when a download completes.
-                return conn.Execute("delete from ting_download where State=?", new object[] { 5 });
+                // Deletes only rows in state Completed, the value written when a download completes.
+                return conn.Execute("delete from ting_download where State=?", new object[] { (int)BackgroundTransferStatus.Completed });
             }
         }
         public int DeleteDownloadingTingItem()
@@ -361,9 +360,9 @@ namespace Telrotec.Domain.Service
             using var conn = new SQLiteConnectionWithLock(sqLitePlatform, new SQLiteConnectionString(dbPath, true));
             using (conn.Lock())
             {
-                // Deletes every row not in state 5, which means any download that has not been
-                // marked complete.
-                return conn.Execute("delete from ting_download where State<>?", new object[] { 5 });
+                // Deletes every row not in state Completed, which means any download that has not
+                // been marked complete.
+                return conn.Execute("delete from ting_download where State<>?", new object[] { (int)BackgroundTransferStatus.Completed });
             }
         }
     }

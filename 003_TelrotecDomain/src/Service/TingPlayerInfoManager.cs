@@ -13,8 +13,7 @@ namespace Telrotec.Domain.Service
 
         public List<Telrotec.Domain.Models.PlayInfo> PlayInfos
         {
-            // Getter supplies an empty list when nothing is stored yet; the meaning of the
-            // trailing true is not shown here.
+            // Getter supplies an empty list when nothing is stored yet; the list is stored as JSON.
             get { return Get("PlayInfos", new List<Telrotec.Domain.Models.PlayInfo>(), true); }
             set { Set("PlayInfos", value, true); }
         }

@@ -22,8 +22,7 @@ namespace Telrotec.Domain.Service
                 { "type", "1" }
             };
             var url = "https://api.radioapp.example/pub/hotuser";
-            var rt = await Post<ApiResult<ListResult<UserInfo>>>(url, form);
-            return rt;
+            return await Post<ApiResult<ListResult<UserInfo>>>(url, form);
         }
         /// <summary>
         /// 热门作者（精选主播）
@@ -39,8 +38,7 @@ namespace Telrotec.Domain.Service
                 { "type", "17" }
             };
             var url = "https://api.radioapp.example/pub/hotuser";
-            var rt = await Post<ApiResult<ListResult<UserInfo>>>(url, form);
-            return rt;
+            return await Post<ApiResult<ListResult<UserInfo>>>(url, form);
         }
 
         /// <summary>
@@ -55,8 +53,7 @@ namespace Telrotec.Domain.Service
                 { "client", "1" }
             };
             var url = "https://api.radioapp.example/profile/info";
-            var rt = await Post<ApiResult<UserProfileResult>>(url, form);
-            return rt;
+            return await Post<ApiResult<UserProfileResult>>(url, form);
         }
         /// <summary>
         /// 获取用户的语音
@@ -72,8 +69,7 @@ namespace Telrotec.Domain.Service
                 { "client", "1" }
             };
             var url = "http://api.radioapp.example/profile/ting";
-            var rt = await Post<ApiResult<ListResult<Fragment>>>(url, form);
-            return rt;
+            return await Post<ApiResult<ListResult<Fragment>>>(url, form);
         }
 
         /// <summary>
@@ -90,8 +86,7 @@ namespace Telrotec.Domain.Service
                 { "client", "1" }
             };
             var url = "http://api.radioapp.example/profile/article";
-            var rt = await Post<ApiResult<ListResult<Fragment>>>(url, form);
-            return rt;
+            return await Post<ApiResult<ListResult<Fragment>>>(url, form);
         }
 
         /// <summary>
@@ -110,8 +105,7 @@ namespace Telrotec.Domain.Service
                 { "client", "1" }
             };
             var url = "https://api.radioapp.example/user/fav";
-            var rt = await Post<ApiResult<ListResult<Fragment>>>(url, form);
-            return rt;
+            return await Post<ApiResult<ListResult<Fragment>>>(url, form);
         }
         /// <summary>
         /// 获取收藏语音
@@ -128,8 +122,7 @@ namespace Telrotec.Domain.Service
                 { "client", "1" }
             };
             var url = "https://api.radioapp.example/user/fav";
-            var rt = await Post<ApiResult<ListResult<Fragment>>>(url, form);
-            return rt;
+            return await Post<ApiResult<ListResult<Fragment>>>(url, form);
         }
 
         /// <summary>
@@ -146,8 +139,7 @@ namespace Telrotec.Domain.Service
                 { "client", "1" }
             };
             var url = string.Format("https://api.radioapp.example/profile/follow?id={0}", uid);
-            var rt = await Post<ApiResult<ListResult<UserInfo>>>(url, form);
-            return rt;
+            return await Post<ApiResult<ListResult<UserInfo>>>(url, form);
         }
 
         /// <summary>
@@ -164,8 +156,7 @@ namespace Telrotec.Domain.Service
                 { "client", "1" }
             };
             var url = string.Format("https://api.radioapp.example/profile/fans?id={0}", uid);
-            var rt = await Post<ApiResult<ListResult<UserInfo>>>(url, form);
-            return rt;
+            return await Post<ApiResult<ListResult<UserInfo>>>(url, form);
         }
 
         /// <summary>
@@ -179,8 +170,7 @@ namespace Telrotec.Domain.Service
                 { "auth", auth }
             };
             var url = "https://api.radioapp.example/user/mydata";
-            var rt = await Post<ApiResult<UserProfile>>(url, form);
-            return rt;
+            return await Post<ApiResult<UserProfile>>(url, form);
         }
 
         /// <summary>
@@ -195,8 +185,7 @@ namespace Telrotec.Domain.Service
                 { "client", "1" }
             };
             var url = "https://api.radioapp.example/attention/follow";
-            var rt = await Post<ApiResult<OperationResult>>(url, form);
-            return rt;
+            return await Post<ApiResult<OperationResult>>(url, form);
         }
 
         /// <summary>
@@ -211,8 +200,7 @@ namespace Telrotec.Domain.Service
                 { "client", "1" }
             };
             var url = "https://api.radioapp.example/attention/unfollow";
-            var rt = await Post<ApiResult<OperationResult>>(url, form);
-            return rt;
+            return await Post<ApiResult<OperationResult>>(url, form);
         }
 
         /// <summary>
@@ -228,8 +216,7 @@ namespace Telrotec.Domain.Service
                 { "client", "1" }
             };
             var url = "https://api.radioapp.example/user/feed";
-            var rt = await Post<ApiResult<ListResult<Fragment>>>(url, form);
-            return rt;
+            return await Post<ApiResult<ListResult<Fragment>>>(url, form);
         }
     }
 }

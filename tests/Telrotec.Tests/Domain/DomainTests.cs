@@ -128,12 +128,12 @@ namespace Telrotec.Tests.Domain
             service.InsertDownload(record);
 
             Assert.True(service.DownloadExists("9001"));
-            Assert.Contains(service.GetDownloadInfosByHashCode(), d => d.TingId == "9001" && d.Title == "下载测试");
+            Assert.Contains(service.GetUnfinishedDownloadInfos(), d => d.TingId == "9001" && d.Title == "下载测试");
 
             service.UpdateDownloadState("9001", BackgroundTransferStatus.Completed, "/local/Tings/9001.wav");
             var stored = service.GetTingInfosByTingId(new List<string> { "9001" }).Single();
             Assert.Equal("/local/Tings/9001.wav", stored.MusicUrl);
-            Assert.DoesNotContain(service.GetDownloadInfosByHashCode(), d => d.TingId == "9001");
+            Assert.DoesNotContain(service.GetUnfinishedDownloadInfos(), d => d.TingId == "9001");
 
             Assert.Equal(1, service.DeleteDownload("9001"));
             Assert.False(service.DownloadExists("9001"));

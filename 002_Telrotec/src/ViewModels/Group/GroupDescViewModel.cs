@@ -52,7 +52,7 @@ namespace Telrotec.ViewModels.Group
         public async void Load()
         {
             ShowIndicator("正在加载");
-            var result = await groupService.GetGetGroupDesc(UserInfoManager.User.Auth, GroupId);
+            var result = await groupService.GetGroupDesc(UserInfoManager.User.Auth, GroupId);
 
             if (result.IsSuccess)
             {

@@ -151,7 +151,7 @@ namespace Telrotec.ViewModels.Group
         }
 
         /// <summary>
-        /// Toggles membership: joins when not a member, otherwise calls ExistGroup to leave.
+        /// Toggles membership: joins when not a member, otherwise calls ExitGroup to leave.
         /// </summary>
         public async void FollowButtonClick()
         {
@@ -171,7 +171,7 @@ namespace Telrotec.ViewModels.Group
                     }
                     else
                     {
-                        result = await groupService.ExistGroup(UserInfoManager.User.Auth, GroupId);
+                        result = await groupService.ExitGroup(UserInfoManager.User.Auth, GroupId);
                     }
 
                     if (result.IsSuccess)

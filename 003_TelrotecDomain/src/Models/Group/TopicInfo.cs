@@ -3,8 +3,7 @@ using Newtonsoft.Json;
 namespace Telrotec.Domain.Models.Group
 {
     /// <summary>
-    /// Topic record as sent by the service; each property maps to the JSON key named in its
-    /// attribute, so renaming a property is safe but changing a key string breaks binding.
+    /// Topic record as sent by the service.
     /// </summary>
     public class TopicInfo
     {

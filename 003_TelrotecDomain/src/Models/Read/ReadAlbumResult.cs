@@ -14,10 +14,6 @@ namespace Telrotec.Domain.Models.Read
         [JsonProperty("albumInfo")]
         public ReadAlbumInfo AlbumInfo { get; set; }
 
-        /// <summary>
-        /// The list type name is spelt ReadArtileList; keep that spelling wherever it is
-        /// referenced.
-        /// </summary>
         [JsonProperty("article_list")]
         public List<ReadArtileList> ArticleList { get; set; }
     }
