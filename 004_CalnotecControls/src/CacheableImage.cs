@@ -210,8 +210,7 @@ namespace Calnotec.Controls
             {
                 try
                 {
-                    var stream = await file.OpenReadAsync();
-                    return stream;
+                    return await file.OpenReadAsync();
                 }
                 catch (Exception e)
                 {
@@ -226,8 +225,7 @@ namespace Calnotec.Controls
         /// </summary>
         public async Task<IRandomAccessStream> GetStream()
         {
-            var stream = await GetStream(ImageSource);
-            return stream;
+            return await GetStream(ImageSource);
         }
 
         #endregion

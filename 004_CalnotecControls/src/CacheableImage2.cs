@@ -115,8 +115,8 @@ namespace Calnotec.Controls
                             return;
                         }
                         var source = ImageSource;
-                        var randomAccessByte = await GetStream(source);
-                        if (randomAccessByte == null && (string) Image.Tag == source)
+                        var stream = await GetStream(source);
+                        if (stream == null && (string) Image.Tag == source)
                         {
                             if (FaildImage != null)
                             {
@@ -124,14 +124,14 @@ namespace Calnotec.Controls
                             }
                             return;
                         }
-                        if (randomAccessByte != null && (string) Image.Tag == source)
+                        if (stream != null && (string) Image.Tag == source)
                         {
                             var bmp = new BitmapImage();
-                            bmp.SetSource(randomAccessByte);
+                            bmp.SetSource(stream);
                             Image.Source = bmp;
                             OnImageOpened(bmp);
                         }
-                        randomAccessByte?.Dispose();
+                        stream?.Dispose();
                     }
                     else
                     {
@@ -178,7 +178,7 @@ namespace Calnotec.Controls
             }
 
             //如果文件字节不为零则直接返回文件流
-            if (length.Equals((ulong) 0))
+            if (length.Equals(0ul))
             {
                 try
                 {

@@ -27,7 +27,7 @@ namespace Calnotec.Controls
 
         public void ScrollToBottom()
         {
-            var scrollViewer = (ScrollViewer)this.GetFirstDescendantOfType<ScrollViewer>();
+            var scrollViewer = this.GetFirstDescendantOfType<ScrollViewer>();
 
             // Re-measuring first lets ScrollableHeight include items added since the last layout
             // pass.
@@ -44,14 +44,14 @@ namespace Calnotec.Controls
             base.OnApplyTemplate();
             // ScrollViewer is set only here, so the members that use it need the template applied
             // first.
-            this.ScrollViewer = (ScrollViewer)this.GetFirstDescendantOfType<ScrollViewer>();
+            this.ScrollViewer = this.GetFirstDescendantOfType<ScrollViewer>();
             this.ScrollViewer.ViewChanged += scrollViewer_ViewChanged;
             this.ScrollViewer.SizeChanged += this.scrollViewer_SizeChanged;
         }
 
-        public void ChangeView(double horizontalOffser, double verticalOffset)
+        public void ChangeView(double horizontalOffset, double verticalOffset)
         {
-            this.ScrollViewer.ChangeView(horizontalOffser, verticalOffset, 1);
+            this.ScrollViewer.ChangeView(horizontalOffset, verticalOffset, 1);
         }
 
         public double VerticalOffset => this.ScrollViewer.VerticalOffset;

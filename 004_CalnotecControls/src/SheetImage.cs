@@ -128,7 +128,7 @@ namespace Calnotec.Controls
             rectangle = (Rectangle) GetTemplateChild("Rectangle");
             // The storyboard is built only here. Later changes to SheetRows, SheetColumns,
             // KeyFrame, Interval, Source or the rectangle's size do not rebuild it.
-            runningStoryboard = BeginSpriteSheetStoryboard(KeyFrame, Interval);
+            runningStoryboard = CreateSpriteSheetStoryboard(KeyFrame, Interval);
             // This must come after the storyboard is built, because Run uses runningStoryboard.
             Run();
         }
@@ -154,7 +154,7 @@ namespace Calnotec.Controls
             }
         }
 
-        private Storyboard BeginSpriteSheetStoryboard(KeyTime keyframe, KeyTime interval)
+        private Storyboard CreateSpriteSheetStoryboard(KeyTime keyframe, KeyTime interval)
         {
             // An ImageBrush already on the rectangle is reused as is, and Stretch and Source are
             // ignored then. Left/Top alignment makes offset 0 line up the top-left cell with the

@@ -23,11 +23,11 @@ namespace Calnotec.Controls
         private const string CACHE_PATH = "ImageCacheFolder";
 
 
-        public static void SetCacheFolderPath(Image image, string url)
+        public static void SetCacheFolderPath(Image image, string path)
         {
             if (image != null)
             {
-                image.SetValue(CacheFolderPathProperty, url);
+                image.SetValue(CacheFolderPathProperty, path);
             }
         }
 
@@ -93,7 +93,7 @@ namespace Calnotec.Controls
             var defaultImageUri=GetDefaultImageUri(image);
             if (defaultImageUri!=null)
             {
-                image.Source = (ImageSource)new Windows.UI.Xaml.Media.Imaging.BitmapImage(defaultImageUri);
+                image.Source = new Windows.UI.Xaml.Media.Imaging.BitmapImage(defaultImageUri);
             }
 
             // Tag is set before the awaits below, so a repeat of the same URL that arrives while
@@ -118,7 +118,7 @@ namespace Calnotec.Controls
 
             if (bitmap != null && (string)image.Tag == newUrl)
             {
-                image.Source = (ImageSource)bitmap;
+                image.Source = bitmap;
             }
         }
 

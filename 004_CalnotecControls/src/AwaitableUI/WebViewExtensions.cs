@@ -22,15 +22,15 @@ namespace Calnotec.Controls.AwaitableUI
 			var tcs = new TaskCompletionSource<object>();
 			// Declared as null first so the lambda can refer to itself and unsubscribe after the
 			// first completion.
-			TypedEventHandler<WebView, WebViewNavigationCompletedEventArgs> nceh = null;
-			nceh = (s, e) =>
+			TypedEventHandler<WebView, WebViewNavigationCompletedEventArgs> handler = null;
+			handler = (s, e) =>
 			{
-				webView.NavigationCompleted -= nceh;
+				webView.NavigationCompleted -= handler;
 				tcs.SetResult(null);
 			};
 			// Subscribed before Navigate so an early completion is not missed. Failed navigations
 			// also raise NavigationCompleted and complete the task.
-			webView.NavigationCompleted += nceh;
+			webView.NavigationCompleted += handler;
 			webView.Navigate(source);
 			await tcs.Task;
 		}

@@ -92,7 +92,7 @@ namespace Calnotec.Controls.Behaviors
 				{
 					// From SelectedIndex 1 this scrolls to offset 4 (2 + 2) before the selection
 					// moves to 2.
-					await scrollViewer.ScrollToHorizontalOffsetWithAnimation(2 + ((flipView.SelectedIndex + 1)), TimeSpan.FromSeconds(0.4));
+					await scrollViewer.ScrollToHorizontalOffsetWithAnimation(2 + (flipView.SelectedIndex + 1), TimeSpan.FromSeconds(0.4));
 					flipView.SelectedIndex++;
 				}
 				else
