@@ -20,7 +20,7 @@ namespace Calnotec.Utility
 
         public int PageIndex { get; private set; }
 
-        public bool IsLoadFaild { get; set; }
+        public bool IsLoadFailed { get; set; }
 
         public IncrementalSource(Func<Task> loadMoreFunc)
         {
@@ -69,8 +69,8 @@ namespace Calnotec.Utility
         public bool HasMoreItems
         {
             // A failed load hides further paging without losing the stored hasMore value, so
-            // clearing IsLoadFaild restores it.
-            get { return IsLoadFaild ? false : hasMore; }
+            // clearing IsLoadFailed restores it.
+            get { return IsLoadFailed ? false : hasMore; }
             set
             {
                 if (hasMore != value)

@@ -28,16 +28,14 @@ namespace Calnotec.Utility.Helpers
             maxSize *= 1024;
 
             var decoder = await GetDecoder(stream);
-            var oriWidth = decoder.PixelWidth;
-            var oriHeith = decoder.PixelHeight;
-            var stream2 = await ReEncodeImage(decoder, oriWidth, oriHeith, BitmapRotation.None, BitmapEncoder.JpegEncoderId);
-            if (stream2.Size <= maxSize)
+            var fullSize = await ReEncodeImage(decoder, decoder.PixelWidth, decoder.PixelHeight, BitmapRotation.None, BitmapEncoder.JpegEncoderId);
+            if (fullSize.Size <= maxSize)
             {
-                return stream2;
+                return fullSize;
             }
-            var radio = stream2.Size * 1.0 / maxSize;
-            return await ReEncodeImage(decoder, Convert.ToUInt32(decoder.PixelWidth / radio),
-                                Convert.ToUInt32(decoder.PixelHeight / radio),
+            var ratio = fullSize.Size * 1.0 / maxSize;
+            return await ReEncodeImage(decoder, Convert.ToUInt32(decoder.PixelWidth / ratio),
+                                Convert.ToUInt32(decoder.PixelHeight / ratio),
                                 BitmapRotation.None, BitmapEncoder.JpegEncoderId);
         }
 
@@ -46,23 +44,21 @@ namespace Calnotec.Utility.Helpers
             maxSize *= 1024;
 
             var decoder = await GetDecoder(data);
-            var oriWidth = decoder.PixelWidth;
-            var oriHeith = decoder.PixelHeight;
-            var stream2 = await ReEncodeImage(decoder, oriWidth, oriHeith, BitmapRotation.None, BitmapEncoder.JpegEncoderId);
-            if (stream2.Size <= maxSize)
+            var fullSize = await ReEncodeImage(decoder, decoder.PixelWidth, decoder.PixelHeight, BitmapRotation.None, BitmapEncoder.JpegEncoderId);
+            if (fullSize.Size <= maxSize)
             {
-                return stream2;
+                return fullSize;
             }
-            var radio = stream2.Size * 1.0 / maxSize;
-            return await ReEncodeImage(decoder, Convert.ToUInt32(decoder.PixelWidth / radio),
-                                Convert.ToUInt32(decoder.PixelHeight / radio),
+            var ratio = fullSize.Size * 1.0 / maxSize;
+            return await ReEncodeImage(decoder, Convert.ToUInt32(decoder.PixelWidth / ratio),
+                                Convert.ToUInt32(decoder.PixelHeight / ratio),
                                 BitmapRotation.None, BitmapEncoder.JpegEncoderId);
         }
 
         /// <summary>
         /// 按图片质量压缩图片
         /// </summary>
-        public static async Task<InMemoryRandomAccessStream> Compress(byte[] data, double radio, double quality = 0.8)
+        public static async Task<InMemoryRandomAccessStream> Compress(byte[] data, double ratio, double quality = 0.8)
         {
             var decoder = await GetDecoder(data);
             return await ReEncodeImage(decoder, decoder.PixelWidth, decoder.PixelHeight, BitmapRotation.None, BitmapEncoder.JpegEncoderId, quality);
@@ -71,7 +67,7 @@ namespace Calnotec.Utility.Helpers
         /// <summary>
         /// 按图片质量压缩图片
         /// </summary>
-        public static async Task<InMemoryRandomAccessStream> Compress(Stream stream, double radio, double quality = 0.8)
+        public static async Task<InMemoryRandomAccessStream> Compress(Stream stream, double ratio, double quality = 0.8)
         {
             var decoder = await GetDecoder(stream);
             return await ReEncodeImage(decoder, decoder.PixelWidth, decoder.PixelHeight, BitmapRotation.None, BitmapEncoder.JpegEncoderId, quality);
@@ -136,7 +132,7 @@ namespace Calnotec.Utility.Helpers
         public static async Task<Size> GetPixelSize(byte[] data)
         {
             var decoder = await GetDecoder(data);
-            return new Size((double)decoder.PixelWidth, (double)decoder.PixelHeight);
+            return new Size(decoder.PixelWidth, decoder.PixelHeight);
         }
 
 
@@ -146,7 +142,7 @@ namespace Calnotec.Utility.Helpers
         public static async Task<Size> GetPixelSize(Stream stream)
         {
             var decoder = await GetDecoder(stream);
-            return new Size((double)decoder.PixelWidth, (double)decoder.PixelHeight);
+            return new Size(decoder.PixelWidth, decoder.PixelHeight);
         }
 
 
@@ -156,8 +152,7 @@ namespace Calnotec.Utility.Helpers
         private static async Task<BitmapDecoder> GetDecoder(byte[] data)
         {
             var stream = await MemoryRandomAccessStream.CreateMemoryRandomAccessStream(data);
-            var decoder = await BitmapDecoder.CreateAsync(stream);
-            return decoder;
+            return await BitmapDecoder.CreateAsync(stream);
         }
 
 
@@ -166,9 +161,8 @@ namespace Calnotec.Utility.Helpers
         /// </summary>
         private static async Task<BitmapDecoder> GetDecoder(Stream stream)
         {
-            var stream2 = await MemoryRandomAccessStream.CreateMemoryRandomAccessStream(stream);
-            var decoder = await BitmapDecoder.CreateAsync(stream2);
-            return decoder;
+            var memoryStream = await MemoryRandomAccessStream.CreateMemoryRandomAccessStream(stream);
+            return await BitmapDecoder.CreateAsync(memoryStream);
         }
 
         /// <summary>
@@ -234,11 +228,10 @@ namespace Calnotec.Utility.Helpers
             transform.ScaledWidth = width;
             transform.ScaledHeight = height;
             transform.Rotation = rotation;
-            BitmapTransform transform2 = transform;
             PixelDataProvider pixelData = await decoder.GetPixelDataAsync(
                 BitmapPixelFormat.Rgba8,
                 BitmapAlphaMode.Straight,
-                transform2,
+                transform,
                 ExifOrientationMode.RespectExifOrientation,
                 ColorManagementMode.DoNotColorManage);
             //read the pixels

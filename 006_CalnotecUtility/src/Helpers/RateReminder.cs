@@ -41,7 +41,7 @@ namespace Calnotec.Utility.Helpers
             set { Set("HasRate", value); }
         }
 
-        public async void Reminde()
+        public async void Remind()
         {
             // Counting waits ten seconds after the call, so a launch that ends sooner is not
             // counted.

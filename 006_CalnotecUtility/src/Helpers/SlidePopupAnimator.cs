@@ -1,4 +1,3 @@
-using Calnotec.Utility.Helpers;
 using System;
 using Windows.UI.Xaml;
 

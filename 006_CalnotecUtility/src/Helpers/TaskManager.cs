@@ -20,16 +20,14 @@ namespace Calnotec.Utility.Helpers
             this.initTask = initTask;
             this.taskQueue = new ConcurrentQueue<object>();
             this.cts = new CancellationTokenSource();
-            CancellationToken ct = cts.Token;
-            Task.Factory.StartNew(Run, ct);
+            Task.Factory.StartNew(Run, cts.Token);
         }
         public TaskManager(Action initTask)
         {
             this.initTask = initTask;
             this.taskQueue = new ConcurrentQueue<object>();
             this.cts = new CancellationTokenSource();
-            CancellationToken ct = cts.Token;
-            Task.Factory.StartNew(Run, ct);
+            Task.Factory.StartNew(Run, cts.Token);
         }
 
         public void AddTask(Func<Task> task)

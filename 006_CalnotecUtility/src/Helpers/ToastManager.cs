@@ -17,10 +17,10 @@ namespace Calnotec.Utility.Helpers
         private const double TOAST_HEIGHT = 50;
 
         /// <summary>
-        /// Holds the most recently shown popup. Each Show or ShowExistComfirm call replaces it, so
+        /// Holds the most recently shown popup. Each Show or ShowExitConfirm call replaces it, so
         /// only the latest popup can be hidden by the next call.
         /// </summary>
-        private static Popup p;
+        private static Popup currentPopup;
 
         /// <summary>
         /// Uses the phone theme brushes. If "PhoneForegroundBrush" or "PhoneBackgroundBrush" is
@@ -42,19 +42,19 @@ namespace Calnotec.Utility.Helpers
         /// and the slide-in offset, so taller text can remain partly visible at the start of the
         /// slide.
         /// </summary>
-        public static void Show(string text, Brush foregroundBrush, Brush backgroundBrush, Action complete = null, double height = 50)
+        public static void Show(string text, Brush foregroundBrush, Brush backgroundBrush, Action complete = null, double height = TOAST_HEIGHT)
         {
-            if (p != null)
+            if (currentPopup != null)
             {
                 // Collapsing the old child hides it right away. Its own storyboard later sets
                 // IsOpen to false on that old popup, not on the new one.
-                if (p.IsOpen)
+                if (currentPopup.IsOpen)
                 {
-                    p.Child.Visibility = Visibility.Collapsed;
+                    currentPopup.Child.Visibility = Visibility.Collapsed;
                 }
             }
 
-            p = new Popup
+            currentPopup = new Popup
             {
                 Child = new Border
                 {
@@ -71,7 +71,7 @@ namespace Calnotec.Utility.Helpers
                 }
             };
 
-            SlideShow(p, complete, height);
+            SlideShow(currentPopup, complete, height);
         }
 
         /// <summary>
@@ -79,19 +79,19 @@ namespace Calnotec.Utility.Helpers
         /// sits on a dark panel. In day mode, dark text sits on a light panel. Both use alpha 230
         /// of 255, about 90% opaque.
         /// </summary>
-        public static void ShowExistComfirm(Action action, bool isNightMode)
+        public static void ShowExitConfirm(Action action, bool isNightMode)
         {
-            SolidColorBrush backgroundAlphaBrush = new SolidColorBrush(Color.FromArgb(230, 255, 255, 255));
+            SolidColorBrush lightBrush = new SolidColorBrush(Color.FromArgb(230, 255, 255, 255));
 
-            SolidColorBrush back = new SolidColorBrush(Color.FromArgb(230, 0, 0, 0));
+            SolidColorBrush darkBrush = new SolidColorBrush(Color.FromArgb(230, 0, 0, 0));
 
             if (isNightMode)
             {
-                ShowExistComfirm("再按一次退出", backgroundAlphaBrush, back, action, TOAST_HEIGHT);
+                ShowExitConfirm("再按一次退出", lightBrush, darkBrush, action, TOAST_HEIGHT);
             }
             else
             {
-                ShowExistComfirm("再按一次退出", back, backgroundAlphaBrush, action, TOAST_HEIGHT);
+                ShowExitConfirm("再按一次退出", darkBrush, lightBrush, action, TOAST_HEIGHT);
             }
         }
 
@@ -99,17 +99,17 @@ namespace Calnotec.Utility.Helpers
         /// The outer border fills the whole window so that the inner panel can sit 150 px above the
         /// bottom edge, centred horizontally.
         /// </summary>
-        private static void ShowExistComfirm(string text, Brush foregroundBrush, Brush backgroundBrush, Action complete = null, double height = 50)
+        private static void ShowExitConfirm(string text, Brush foregroundBrush, Brush backgroundBrush, Action complete = null, double height = TOAST_HEIGHT)
         {
-            if (p != null)
+            if (currentPopup != null)
             {
-                if (p.IsOpen)
+                if (currentPopup.IsOpen)
                 {
-                    p.Child.Visibility = Visibility.Collapsed;
+                    currentPopup.Child.Visibility = Visibility.Collapsed;
                 }
             }
 
-            p = new Popup
+            currentPopup = new Popup
             {
                 Child = new Border
                 {
@@ -142,14 +142,14 @@ namespace Calnotec.Utility.Helpers
             // In FadeShow, height only sets the starting TranslateY and MinHeight of the
             // full-window border. No animation moves it back, so the whole layer stays shifted up
             // by that height.
-            FadeShow(p, complete, height);
+            FadeShow(currentPopup, complete, height);
         }
 
         /// <summary>
         /// Timeline, for height 50: slide down from -50 to 0 and fade in during 0 to 0.5 s, hold
         /// until 2.4 s, then slide back to -50 and fade to 0.1 by 3.0 s. The popup closes at 3 s.
         /// </summary>
-        private static void SlideShow(Popup popup, Action complete = null, double height = 50)
+        private static void SlideShow(Popup popup, Action complete = null, double height = TOAST_HEIGHT)
         {
             // A CompositeTransform is required because the storyboard targets
             // CompositeTransform.TranslateY. Any other transform type on the child is replaced.
@@ -159,10 +159,10 @@ namespace Calnotec.Utility.Helpers
             }
             ((CompositeTransform)popup.Child.RenderTransform).TranslateY = -height;
 
-            var f = popup.Child as FrameworkElement;
-            // The child must be a FrameworkElement. A plain UIElement makes f null, and this line
+            var child = popup.Child as FrameworkElement;
+            // The child must be a FrameworkElement. A plain UIElement makes child null, and this line
             // throws.
-            f.MinHeight = height;
+            child.MinHeight = height;
 
             var sb = new Storyboard { AutoReverse = false };
 
@@ -191,23 +191,23 @@ namespace Calnotec.Utility.Helpers
                 Value = 0.1
             });
 
-            var CompositeAnimation = new DoubleAnimationUsingKeyFrames();
-            Storyboard.SetTarget(CompositeAnimation, popup.Child);
-            Storyboard.SetTargetProperty(CompositeAnimation, "(UIElement.RenderTransform).(CompositeTransform.TranslateY)");
-            sb.Children.Add(CompositeAnimation);
+            var translateYAnimation = new DoubleAnimationUsingKeyFrames();
+            Storyboard.SetTarget(translateYAnimation, popup.Child);
+            Storyboard.SetTargetProperty(translateYAnimation, "(UIElement.RenderTransform).(CompositeTransform.TranslateY)");
+            sb.Children.Add(translateYAnimation);
 
-            CompositeAnimation.KeyFrames.Add(new EasingDoubleKeyFrame
+            translateYAnimation.KeyFrames.Add(new EasingDoubleKeyFrame
             {
                 KeyTime = TimeSpan.FromSeconds(.5),
                 Value = 0,
                 EasingFunction = new CubicEase { EasingMode = EasingMode.EaseOut }
             });
-            CompositeAnimation.KeyFrames.Add(new EasingDoubleKeyFrame
+            translateYAnimation.KeyFrames.Add(new EasingDoubleKeyFrame
             {
                 KeyTime = TimeSpan.FromSeconds(2.4),
                 Value = 0,
             });
-            CompositeAnimation.KeyFrames.Add(new EasingDoubleKeyFrame
+            translateYAnimation.KeyFrames.Add(new EasingDoubleKeyFrame
             {
                 KeyTime = TimeSpan.FromSeconds(3d),
                 Value = -height,
@@ -216,21 +216,21 @@ namespace Calnotec.Utility.Helpers
 
             // IsOpen is driven by the storyboard, so the popup opens when Begin is called and
             // closes exactly when the slide-out ends.
-            var op = new ObjectAnimationUsingKeyFrames();
-            Storyboard.SetTarget(op, popup);
-            Storyboard.SetTargetProperty(op, "(Popup.IsOpen)");
-            op.KeyFrames.Add(new DiscreteObjectKeyFrame
+            var isOpenAnimation = new ObjectAnimationUsingKeyFrames();
+            Storyboard.SetTarget(isOpenAnimation, popup);
+            Storyboard.SetTargetProperty(isOpenAnimation, "(Popup.IsOpen)");
+            isOpenAnimation.KeyFrames.Add(new DiscreteObjectKeyFrame
             {
                 KeyTime = TimeSpan.FromSeconds(0),
                 Value = true
             });
-            op.KeyFrames.Add(new DiscreteObjectKeyFrame
+            isOpenAnimation.KeyFrames.Add(new DiscreteObjectKeyFrame
             {
                 KeyTime = TimeSpan.FromSeconds(3),
                 Value = false
             });
 
-            sb.Children.Add(op);
+            sb.Children.Add(isOpenAnimation);
 
 
             // The callback runs when the whole storyboard finishes, after the popup has closed at
@@ -248,7 +248,7 @@ namespace Calnotec.Utility.Helpers
         /// Timeline: fade in from 0 to 1 over 0.5 s, hold until 1.5 s, then fade to 0 by 2.0 s. The
         /// popup closes at 2 s, which is the window for a second back press.
         /// </summary>
-        private static void FadeShow(Popup popup, Action complete = null, double height = 50)
+        private static void FadeShow(Popup popup, Action complete = null, double height = TOAST_HEIGHT)
         {
             if (!(popup.Child.RenderTransform is CompositeTransform))
             {
@@ -256,8 +256,8 @@ namespace Calnotec.Utility.Helpers
             }
             ((CompositeTransform)popup.Child.RenderTransform).TranslateY = -height;
 
-            var f = popup.Child as FrameworkElement;
-            f.MinHeight = height;
+            var child = popup.Child as FrameworkElement;
+            child.MinHeight = height;
 
             var sb = new Storyboard { AutoReverse = false };
 
@@ -294,21 +294,21 @@ namespace Calnotec.Utility.Helpers
                 Value = 0.0
             });
 
-            var op = new ObjectAnimationUsingKeyFrames();
-            Storyboard.SetTarget(op, popup);
-            Storyboard.SetTargetProperty(op, "(Popup.IsOpen)");
-            op.KeyFrames.Add(new DiscreteObjectKeyFrame
+            var isOpenAnimation = new ObjectAnimationUsingKeyFrames();
+            Storyboard.SetTarget(isOpenAnimation, popup);
+            Storyboard.SetTargetProperty(isOpenAnimation, "(Popup.IsOpen)");
+            isOpenAnimation.KeyFrames.Add(new DiscreteObjectKeyFrame
             {
                 KeyTime = TimeSpan.FromSeconds(0),
                 Value = true
             });
-            op.KeyFrames.Add(new DiscreteObjectKeyFrame
+            isOpenAnimation.KeyFrames.Add(new DiscreteObjectKeyFrame
             {
                 KeyTime = TimeSpan.FromSeconds(2.00),
                 Value = false
             });
 
-            sb.Children.Add(op);
+            sb.Children.Add(isOpenAnimation);
 
             if (complete != null)
             {

@@ -1,4 +1,3 @@
-using Calnotec.Utility.Helpers;
 using Windows.UI.Xaml;
 using Windows.UI.Xaml.Controls.Primitives;
 

@@ -56,7 +56,7 @@ namespace Telrotec.ViewModels
             ReadCategories = new ObservableCollectionExt<ReadCategory> { PageCount = 25 };
             if (!DesignMode.DesignModeEnabled)
             {
-                rateReminder.Reminde();
+                rateReminder.Remind();
             }
         }
         
@@ -378,7 +378,7 @@ namespace Telrotec.ViewModels
             {
                 isReadyToExit = true;
                 Action resetAction = () => { isReadyToExit = false; };
-                ToastManager.ShowExistComfirm(resetAction, GlobalSettingManager.IsNightMode);
+                ToastManager.ShowExitConfirm(resetAction, GlobalSettingManager.IsNightMode);
                 e.Handled = true;
             }
             else if (!NavigationService.CanGoBack)

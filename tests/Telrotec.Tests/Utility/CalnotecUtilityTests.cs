@@ -88,7 +88,7 @@ namespace Telrotec.Tests.Utility
             store.Clear();
             store.Set("LaunchCount", 9);
             MessageDialog.NextAnswer = "残忍拒绝";
-            new RateReminder().Reminde();
+            new RateReminder().Remind();
             Assert.True(await TestAppData.WaitFor(() => store.Get<int>("LaunchCount") == 10, TimeSpan.FromSeconds(20)));
             await Task.Delay(300);
             Assert.Equal("残忍拒绝", MessageDialog.NextAnswer);
@@ -96,7 +96,7 @@ namespace Telrotec.Tests.Utility
 
             // Launch 20, answered "refuse": never asked again.
             store.Set("LaunchCount", 19);
-            new RateReminder().Reminde();
+            new RateReminder().Remind();
             Assert.True(await TestAppData.WaitFor(() => store.Get<bool>("NeverRemind"), TimeSpan.FromSeconds(20)));
             Assert.Null(MessageDialog.NextAnswer);
             Assert.False(store.Get<bool>("HasRate"));
@@ -104,7 +104,7 @@ namespace Telrotec.Tests.Utility
             // Launch 30 on a fresh record, answered with the default "rate": the store page opens.
             store.Clear();
             store.Set("LaunchCount", 29);
-            new RateReminder().Reminde();
+            new RateReminder().Remind();
             Assert.True(await TestAppData.WaitFor(() => store.Get<bool>("HasRate"), TimeSpan.FromSeconds(20)));
             Assert.StartsWith("zune:reviewapp?appid=", Launcher.Launched.Last().OriginalString);
             Assert.False(store.Get<bool>("NeverRemind"));
